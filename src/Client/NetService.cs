@@ -1,0 +1,141 @@
+using System;
+using System.Text;
+using System.Net.Sockets;
+using System.Net;
+using System.IO;
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+
+namespace Client
+{
+    class NetService
+    {
+        //接收与发送地址
+        private IPEndPoint m_ipEndPoint;
+
+        public IPEndPoint M_ipEndPoint
+        {
+            get { return m_ipEndPoint;}
+            set { m_ipEndPoint = value;}
+        }
+        private UdpClient m_udpClient = new UdpClient();
+
+        static Process m_process = new Process();
+        static int m_iMinPoint = 10000;
+        static int m_iMaxPoint = 20000;
+
+        #region 构造方法
+
+        /// <summary>
+        /// Sets up the shared static cmd.exe process so CheckPortUsed can feed it netstat through
+        /// redirected input and read the output with no console window.
+        /// </summary>
+        private NetService()
+        {
+            m_process.StartInfo.FileName = "cmd.exe";
+            m_process.StartInfo.UseShellExecute = false;
+            m_process.StartInfo.RedirectStandardInput = true;
+            m_process.StartInfo.RedirectStandardOutput = true;
+            m_process.StartInfo.RedirectStandardError = true;
+            m_process.StartInfo.CreateNoWindow = true;
+        }
+
+        /// <summary>
+        /// Returns true if netstat lists ":port|" among local addresses. Each row's second column
+        /// is stored with a trailing "|", so port 1000 does not match ":10000|".
+        /// </summary>
+        private static bool CheckPortUsed(int _iPort)
+        {
+            m_process.Start();
+            m_process.StandardInput.WriteLine(" netstat -an ");
+            m_process.StandardInput.WriteLine("exit");
+            StreamReader reader = m_process.StandardOutput;
+            String allText = "";
+            String strPortStr = "";
+            String strLine = reader.ReadLine();
+            int iLinNum = 0;
+            while (!reader.EndOfStream)
+            {
+                allText += strLine + "\r\n";
+                iLinNum++;
+                // Rows before the ninth are skipped as shell banner and netstat header text.
+                if (iLinNum >= 9 && strLine.Trim().Length > 0)
+                {
+                    strLine = strLine.Trim();
+                    Regex r = new Regex(@"\s+");
+                    string[] Pctstr = r.Split(strLine);
+                    strPortStr += Pctstr[1] + "|\r\n";
+                }
+                strLine = reader.ReadLine();
+            }
+            m_process.WaitForExit();
+            m_process.Close();
+            reader.Close();
+            if (strPortStr.IndexOf(":" + _iPort + "|") >= 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Random.Next excludes its upper bound, so ports fall in 10000–19999. It keeps drawing
+        /// until netstat does not list the port.
+        /// </summary>
+        private static int GeneratorPort()
+        {
+            int pc1 = (int)DateTime.Now.ToBinary();
+            Random random = new Random(pc1);
+            bool bBusy = false;
+            int iPort;
+            do
+            {
+                iPort = random.Next(m_iMinPoint, m_iMaxPoint);
+                bBusy = CheckPortUsed(iPort);
+            }
+            while (bBusy);
+            return iPort;
+        }
+
+        #endregion
+
+        private static NetService static_instance = null;
+
+        /// <summary>
+        /// The lock keeps each send paired with its receive on the shared client. Receive blocks
+        /// until a datagram arrives and replaces the endpoint with the sender's. Returns "" on a
+        /// socket error or an empty reply.
+        /// </summary>
+        public virtual string sendRequest(string _strXmlStreamSend)
+        {
+            String strXmlStreamResult;
+            try
+            {
+                lock (this)
+                {
+                    String strResult = _strXmlStreamSend;
+                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(strResult);
+                    m_udpClient.Send(arrbyStreamSend, arrbyStreamSend.Length, m_ipEndPoint);
+                    Byte[] arrbyStreamRecive = m_udpClient.Receive(ref m_ipEndPoint);
+                    if (arrbyStreamRecive.GetLength(0) > 0)
+                    {
+                        String strRetXmlStreamResult = Encoding.Default.GetString(arrbyStreamRecive);
+                        strXmlStreamResult = strRetXmlStreamResult;
+                        return strXmlStreamResult;
+                    }
+                }
+            }
+            catch (SocketException ex)
+            {
+                Console.Write(ex.ToString());
+            }
+            return "";
+
+        }
+
+        public virtual String reciveRequest()
+        {
+            return "";
+        }
+    };
+}

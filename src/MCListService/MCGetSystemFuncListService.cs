@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Xml;
+using MiveNor.MCService;
+using Common.Net;
+using System.Linq;
+
+using SyleTec.MiveNor;
+
+namespace SyleTec.MiveNor.MCListService
+{
+    /// <summary>
+    /// MCGetSystemFuncListService一类，用于Soap数据的封装和解包
+    /// </summary>
+    public class MCGetSystemFuncListService : global::MiveNor.MCService.MCService
+    {
+        //生成系统方法服务列表List类
+        private List<string> m_lsSystemFuncList = new List<string>();
+
+        public MCGetSystemFuncListService()
+        {
+            m_strServiceType = SERVICE_TYPE.MCActorControlService.ToString();
+            m_strServiceName = SERVICE_NAME.GetSystemFuncListService.ToString();
+            this.m_enumServiceName = ServiceList.enumService.GET_SYSTEMFUNCLIST;
+
+            //加入服务管理列表
+            MCServiceManager.getInstance().addMCService(this);
+
+            m_strServiceFormat = @"
+            <SERVICE>
+              <SERVICE_TYPE>{0}</SERVICE_TYPE>
+              <SERVICE_NAME>{1}</SERVICE_NAME>
+
+              <SERVICE_PARAS>
+                <SYSTEMFUNC_LIST>
+    	            null
+                </SYSTEMFUNC_LIST>
+              </SERVICE_PARAS>
+            	
+              <RESULT></RESULT>	
+            </SERVICE>
+            ";
+        }
+
+        public List<string> execute()
+        {
+            //下层类，序列化，通过socket连接发送，答复处理 
+            string strService = this.generateServicePackage();
+            string strResult = ServiceNetRequester.getInstance().sendRequest(strService);
+            this.spliteServicePackage(strResult);
+
+            return m_lsSystemFuncList;
+        }
+
+        /// <summary>
+        /// 服务包生成方法，参考mc_app_generator.py 用C#来写==>生成xml service_package.xml
+        /// 基类中发送前生成，发送后调用解析
+        /// 1.请求，2.
+        /// </summary>
+        /// <returns></returns>
+        protected override String generateServicePackage()
+        {
+            m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName);
+            return m_strService;
+        }
+
+        /// <summary>
+        /// 对应服务端的answer（没有request，这个只是基类的抽象方法的具体实现）
+        /// </summary>
+        /// <param name="_strXmlStream"></param>
+        /// <returns></returns>
+        protected override int spliteServicePackage(string _strXmlStream)
+        {
+            string strXmlStream = _strXmlStream;
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.XmlResolver = null;
+            xmlDoc.LoadXml(strXmlStream);
+
+            string strSystemFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/SYSTEMFUNC_LIST").InnerText;
+            this.m_lsSystemFuncList = strSystemFunc.Split(',').ToList();
+
+            return 1;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using MiveNor.MCService;
+using NetService;
+
+namespace SyleTec.MiveNor.MiveNorConfigService
+{
+    public class BaseRequest
+    {
+        #region 解析返回的Response信息
+        public SyleTec.MiveNor.MiveNorConfigService.Response.BaseResponse response;
+        protected string _request_string = "";
+
+        #endregion
+        public BaseRequest()
+        {
+            
+        }
+
+        /// <summary>
+        /// 从返回的xmlstring中根据自己的需求过滤内容。
+        /// </summary>
+        public virtual string getResponseXml(string responseXml)
+        {
+            return responseXml;
+        }
+
+        /// <summary>
+        /// 执行 发送Xml请求包 并解析返回的Xml包
+        /// </summary>
+        public virtual void execute()
+        {
+            // The request text comes from the subclass's ToString, and an empty string sends
+            // nothing. Any exception, including a null request or a missing response object, is
+            // swallowed.
+            try
+            {
+                _request_string = this.ToString();
+                if (_request_string.Length > 0)
+                {
+                    string responseXml = global::Common.Net.ServiceNetRequester.getInstance().sendRequest(_request_string);
+                    response.parseXml(this.getResponseXml(responseXml));
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+        }
+    }
+
+}

@@ -1,0 +1,77 @@
+using SyleTec.MiveNor.MiveNorConfigService.Response;
+using Common.Net;
+using Common.Log;
+
+namespace SyleTec.MiveNor.MiveNorConfigService
+{
+    /// <summary>
+    /// 合并游戏
+    /// </summary>
+    public class CombinMenu : BaseRequest
+    {
+        private const string const_service_type = "MiveNorConfigService";
+        private const string const_service_name = "CombinGame";
+
+        /// <summary>
+        /// These constants are not used by the shown request, which sends only the project path.
+        /// </summary>
+        private const string const_project_name = "null";
+        private const string const_project_type = "null";
+        private const string const_result = "null";
+        /// <summary>
+        /// This public field hides the base field of the same name; execute copies the base
+        /// response into it after the call.
+        /// </summary>
+        public SyleTec.MiveNor.MiveNorConfigService.Response.OpenProjectResponse response;
+
+        private const string requestFormat=@"
+        <SERVICE>
+            <SERVICE_TYPE>{0}</SERVICE_TYPE>
+            <SERVICE_NAME>{1}</SERVICE_NAME>
+            <SERVICE_PARAS>
+                <PROJECT_PATH>{2}</PROJECT_PATH>
+            </SERVICE_PARAS>
+        </SERVICE>
+        ";
+        private string request_string;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public CombinMenu()
+        {
+            // Setting the base response to OpenProjectResponse is what makes the cast in execute
+            // succeed.
+            base.response = new MiveNorConfigService.Response.OpenProjectResponse();
+        }
+
+        /// <summary>
+        /// 设置菜单请求属性
+        /// </summary>
+        /// <param name="project_path">项目位置</param>
+        public void SetAttribute(string project_path)
+        {
+            request_string = string.Format(requestFormat, const_service_type, const_service_name, project_path);
+        }
+
+        /// <summary>
+        /// 获取请求字符串
+        /// </summary>
+        /// <returns>请求字符串</returns>
+        public override string ToString()
+        {
+            return request_string;
+        }
+
+        /// <summary>
+        /// 请求服务
+        /// </summary>
+        public override void execute()
+        {
+            base.execute();
+            // The cast only works because the constructor stored an OpenProjectResponse in
+            // base.response.
+            response = (SyleTec.MiveNor.MiveNorConfigService.Response.OpenProjectResponse)base.response;
+        }
+     }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Xml;
+
+namespace SyleTec.Common
+{
+    public class XmlHelper
+    {
+        public XmlHelper()
+        { 
+        }
+
+        /// <summary>
+        /// node is an XPath for SelectSingleNode, and an empty attribute reads inner text. Any
+        /// failure, whether bad XML, no match or a missing attribute, returns "".
+        /// </summary>
+        public static string Read(string xmlString, string node, string attribute)
+        {
+            String strValue = "";
+            try
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                // With no resolver, LoadXml does not fetch external DTDs or entities.
+                xmlDoc.XmlResolver = null;
+                xmlDoc.LoadXml(xmlString);
+                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                strValue = attribute.Equals("") ? xn.InnerText : xn.Attributes[attribute].Value;
+            }
+            catch { }
+            return strValue;
+        }
+
+
+        /// <summary>
+        /// An empty element sets the attribute on the node itself, and does nothing if the
+        /// attribute is empty too. Otherwise a new child holds the value as text or as an
+        /// attribute. Errors are swallowed.
+        /// </summary>
+        public static void Insert(string xmlString, string node, string element, string attribute, string value)
+        {
+            try
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.XmlResolver = null;
+                xmlDoc.LoadXml(xmlString);
+                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                if (element.Equals(""))
+                {
+                    if (!attribute.Equals(""))
+                    {
+                        XmlElement xe = (XmlElement)xn;
+                        xe.SetAttribute(attribute, value);
+                    }
+                }
+                else
+                {
+                    XmlElement xe = xmlDoc.CreateElement(element);
+                    if (attribute.Equals("")) xe.InnerText = value;
+                    else xe.SetAttribute(attribute, value);
+                    xn.AppendChild(xe);
+                }
+                return;
+            }
+            catch { }
+        }
+
+
+        /// <summary>
+        /// An empty attribute replaces inner text. A missing or non-element node is swallowed as an
+        /// error.
+        /// </summary>
+        public static void Update(string xmlString, string node, string attribute, string value)
+        {
+            try
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.XmlResolver = null;
+                xmlDoc.LoadXml(xmlString);
+                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlElement xe = (XmlElement)xn;
+                if (attribute.Equals("")) xe.InnerText = value;
+                else xe.SetAttribute(attribute, value);
+
+                return;
+
+            }
+            catch { }
+        }
+
+
+        /// <summary>
+        /// An empty attribute removes the whole node from its parent; otherwise only that attribute
+        /// is removed.
+        /// </summary>
+        public static void Delete(string xmlString, string node, string attribute)
+        {
+            try
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.XmlResolver = null;
+                xmlDoc.LoadXml(xmlString);
+                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlElement xe = (XmlElement)xn;
+                if (attribute.Equals("")) xn.ParentNode.RemoveChild(xn);
+                else xe.RemoveAttribute(attribute);
+
+                return;
+
+            }
+            catch { }
+        }
+    }
+}//namespace SyleTec.Common
