@@ -80,3 +80,11 @@ public class MCLoginPackage : MCPackage
     }
 
 }
+
+/// <summary>
+/// 导出包的命令类型
+/// </summary>
+public enum MCEXPOT_COMMAND
+{
+    MCCMD_REQUEST
+}

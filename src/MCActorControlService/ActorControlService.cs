@@ -7,7 +7,6 @@ using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
 using SyleTec.MiveNor;
-using SyleTec.MiveNor.MCActorModule;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 using SyleTec.MiveNor.MCListService;
 

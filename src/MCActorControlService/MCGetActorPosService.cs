@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 
 using Common.Net;
-using Common.Log;
 
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;

@@ -1,7 +1,6 @@
 using System.Xml;
 
 using Common.Net;
-using Common.Log;
 
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using Common.Net;
-using Common.Log;
 using MiveNor;
 
 using MiveNor.MCService;

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Drawing;
 
 using Common.Net;
-using Common.Log;
 
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;

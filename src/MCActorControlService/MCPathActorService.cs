@@ -154,7 +154,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 }                
             }            
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_strState, this.m_iPathType,this.m_iPathId,this.m_strPathName,this.IPathFrameCount, strPathNodeList,m_strResult);
+                this.m_strServiceState, this.m_iPathType,this.m_iPathId,this.m_strPathName,this.IPathFrameCount, strPathNodeList,m_strResult);
             return m_strService;
         }
         
@@ -212,7 +212,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             this.m_strPathName = _strPathName;
             this.LsPathNode = _lsPathNode;
             this.IPathFrameCount = _iPathFrameCount;
-            this.m_strState = "ADD";
+            this.m_strServiceState = "ADD";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);
@@ -226,7 +226,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             //下层类，序列化，通过socket连接发送，答复处理 
             this.m_iPathId = _iPathId;
             this.m_strPathName = _strPathName;
-            this.m_strState = "DELETE";
+            this.m_strServiceState = "DELETE";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);
@@ -244,7 +244,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             this.m_strPathName = _strPathName;
             this.LsPathNode = _lsPathNode;
             this.m_iPathFrameCount = _iPathFrameCount;
-            this.m_strState = "UPDATE";
+            this.m_strServiceState = "UPDATE";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);
@@ -260,7 +260,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             this.m_iPathType = 0;//初始化固有状态参数
             this.m_iPathId = _iPathId;
             this.m_strPathName = _strPathName;
-            this.m_strState = "GET";
+            this.m_strServiceState = "GET";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);

@@ -118,7 +118,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_strState, this.StrTimerType, this.ITimerId, this.StrTimerName, this.ITimerRunInterval,
+                this.m_strServiceState, this.StrTimerType, this.ITimerId, this.StrTimerName, this.ITimerRunInterval,
                 this.ITimerMinInterval, this.StrTimerRunType, this.ITimerRunCount);
             return m_strService;
         }
@@ -165,7 +165,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             this.ITimerMinInterval = _iMinInterval;
             this.ITimerRunCount  =_iRunCount;
 
-            this.m_strState = "ADD";
+            this.m_strServiceState = "ADD";
             
 
             string strService = this.generateServicePackage();
@@ -182,7 +182,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             //下层类，序列化，通过socket连接发送，答复处理 
             this.ITimerId = _iTimerId;
             this.StrTimerName = _strTimerName;
-            this.m_strState = "DELETE";
+            this.m_strServiceState = "DELETE";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);
@@ -206,7 +206,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             this.ITimerMinInterval = _iMinInterval;
             this.ITimerRunCount = _iRunCount;
 
-            this.m_strState = "UPDATE";
+            this.m_strServiceState = "UPDATE";
 
 
             string strService = this.generateServicePackage();
@@ -222,7 +222,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             this.m_iTimerId = _iTimerId;
             this.m_strTimerName = _strTimerName;
-            this.m_strState = "GET";
+            this.m_strServiceState = "GET";
 
             string strService = this.generateServicePackage();
             string strResult = ServiceNetRequester.getInstance().sendRequest(strService);

@@ -1,10 +1,7 @@
 using Common.Net;
-using Common.Utility;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
-using SyleTec.MiveNor.Utility;
 using MiveNor.MCService;
-using Common.ErrorHandle;
 using MiveNor;
 
 namespace SyleTec.MiveNor.MCEventService

@@ -136,8 +136,11 @@ namespace MiveNor
         /// The four import steps run before any request, so every service is registered before it
         /// is used.
         /// </summary>
-        public static void Main()
+        public static void Main(string[] args)
         {
+            // 引擎的 UDP 端口由启动参数给出
+            ServiceNetRequester.getInstance().M_ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, int.Parse(args[0]));
+
             importMCEventService();
 
             importMCActorControlService();

@@ -1,6 +1,5 @@
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 using Common.Net;
-using Common.Log;
 
 namespace SyleTec.MiveNor.MiveNorConfigService
 {

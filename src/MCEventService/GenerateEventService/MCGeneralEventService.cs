@@ -1,10 +1,8 @@
 using Common.Net;
-using Common.Utility;
+using MiveNor;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
-using SyleTec.MiveNor.Utility;
 using MiveNor.MCService;
-using Common.ErrorHandle;
 using SyleTec.MiveNor.MCEventService;
 
 namespace SyleTec.MiveNor.MCEventService.GenerateEventService

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using SyleTec.MiveNor.ServiceList;
-using Common.ErrorHandle;
 using MiveNor;
 
 namespace SyleTec.MiveNor.MCEventService.MCAction

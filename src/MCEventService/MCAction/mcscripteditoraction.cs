@@ -6,7 +6,6 @@ using System.Xml;
 using SyleTec.MiveNor.ServiceList;
 using MiveNor;
 using Common.Net;
-using Common.TMXml;
 
 namespace SyleTec.MiveNor.MCEventService.MCAction
 {

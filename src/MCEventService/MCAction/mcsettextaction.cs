@@ -5,7 +5,6 @@ using System.Xml;
 using SyleTec.MiveNor.ServiceList;
 using MiveNor;
 using Common.Net;
-using Common.TMXml;
 
 namespace SyleTec.MiveNor.MCEventService.MCAction
 {

@@ -1,11 +1,9 @@
 using Common.Net;
-using Common.Utility;
+using MiveNor;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
-using SyleTec.MiveNor.Utility;
 using System.Xml;
 using MiveNor.MCService;
-using Common.ErrorHandle;
 using SyleTec.MiveNor.MCEventService.GenerateEventService;
 
 namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService

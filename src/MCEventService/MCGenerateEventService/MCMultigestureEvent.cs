@@ -7,7 +7,6 @@ using SyleTec.MiveNor.ServiceList;
 using SyleTec.MiveNor.MCEventService;
 
 using Common.Net;
-using Common.ErrorHandle;
 
 namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
 {

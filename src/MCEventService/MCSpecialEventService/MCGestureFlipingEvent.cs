@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using Common.ErrorHandle;
 using Common.Net;
 
 using MiveNor;

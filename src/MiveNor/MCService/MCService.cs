@@ -18,7 +18,7 @@ namespace MiveNor.MCService
         protected SyleTec.MiveNor.ServiceList.enumService m_enumServiceName;
         protected String m_strServiceType;
         protected String m_strServiceName;
-        protected String d;
+        protected String m_strServiceState;
         protected String m_strServiceFormat;
         protected String m_strService;
 
