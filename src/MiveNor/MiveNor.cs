@@ -7,6 +7,7 @@ using SyleTec.MiveNor.ServiceList;
 using MiveNor;
 using MiveNor.MCService;
 using MiveNor.MCEventService;
+using MiveNor.MCEventService.MCSpecialEventService;
 using MiveNor.MCActorControlService;
 using SyleTec.MiveNor.MCActorControlService;
 using SyleTec.MiveNor.MCEventService;
@@ -45,6 +46,43 @@ namespace MiveNor
             new MCChangeParentAction();
             new MCChangeZDepthAction();
             new MCChangeTransparencyAction();
+            new MCCustMsgEvent();
+            new MCContactEvent();
+            new MCFocusEvent();
+            new MCLostFocusEvent();
+            new MCNetFinishEvent();
+            new MCDestroyActorEvent();
+            new MCDrawActorEvent();
+            new MCErrorEvent();
+            new MCMessageEvent();
+            new MCMouseEnterEvent();
+            new MCMouseLeaveEvent();
+            new MCMoveFinish();
+            new MCOutofvisionEvent();
+            new MCCollisionEvent();
+            new MCKeyUpEvent();
+            new MCMouseUpEvent();
+            new MCPathFinishEvent();
+            new MCChangePathAction();
+            new MCChangeAnimationAction();
+            new MCChangeAnimaDirectAction();
+            new MCChangeCursorAction();
+            new MCChangeHsvAction();
+            new MCChangePhysicalAttributesAction();
+            new MCChangeScaleAngleAction();
+            new MCCollisionStateAction();
+            new MCDestroyActorAction();
+            new MCEventEnableAction();
+            new MCEventDisableAction();
+            new MCFollowMouseAction();
+            new MCMoveToAction();
+            new MCPhysicalResponse();
+            new MCPlayMusicAction();
+            new MCPlaySoundAction();
+            new MCToAnteriorPositionAction();
+            new MCUseTimerAction();
+            new MCUnuseTimerAction();
+            new MCVisibilityStateAction();
             
         }
         
@@ -72,6 +110,9 @@ namespace MiveNor
             new MCSerialCloneActorService();
             new MCPathCloneActorService();
             new MCTimerActorService();
+            new MCPathActorService();
+            new MCGetEventAction2Service();
+            new MCGetAllActorAnimations();
 
             new MCGetActorNameListService();
             new MCGetAnimaListService();
@@ -130,6 +171,10 @@ namespace MiveNor
             new MCGetActorCloneList();
             new MCGetRegionNameList();
             new MCGetChildActorNameList();
+            new MCGetFontNameListService();
+            new MCGetSystemFontNameListService();
+            new MCGetTimerListService();
+            new MCGetGlobalCodePageNameListService();
         }
 
         /// <summary>
