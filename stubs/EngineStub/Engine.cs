@@ -16,6 +16,12 @@ namespace EngineStub
         /// </summary>
         private Dictionary<string, string> m_dicValues = new Dictionary<string, string>();
 
+        /// <summary>
+        /// Every request answered so far, as its handler left it (filled in where it answered in
+        /// place), oldest first.
+        /// </summary>
+        private List<XmlDocument> m_lsAnswered = new List<XmlDocument>();
+
         private Dictionary<string, Func<XmlDocument, string>> m_dicHandlers = new Dictionary<string, Func<XmlDocument, string>>();
 
         public Engine()
@@ -43,11 +49,21 @@ namespace EngineStub
                 return "<SERVICE><RESULT>0</RESULT></SERVICE>";
             }
             Func<XmlDocument, string> handler;
-            if (m_dicHandlers.TryGetValue(Text(doc, "SERVICE/SERVICE_NAME"), out handler))
+            if (!m_dicHandlers.TryGetValue(Text(doc, "SERVICE/SERVICE_NAME"), out handler))
             {
-                return handler(doc);
+                handler = Echo;
             }
-            return Echo(doc);
+            string strReply = handler(doc);
+            m_lsAnswered.Add(doc);
+            return strReply;
+        }
+
+        /// <summary>
+        /// The requests answered so far under this SERVICE_NAME, oldest first.
+        /// </summary>
+        public List<XmlDocument> Answered(string _strServiceName)
+        {
+            return m_lsAnswered.FindAll(delegate (XmlDocument doc) { return Text(doc, "SERVICE/SERVICE_NAME") == _strServiceName; });
         }
 
         /// <summary>
