@@ -102,8 +102,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         string m_strExportName;
 
         /// <summary>
-        /// Field defaults; the constructor overwrites the server IP, but the listen IP always keeps
-        /// this value.
+        /// Field defaults; the constructor overwrites the server IP and port, but the listen IP always
+        /// keeps this value.
         /// </summary>
         private string m_strServerIP = "203.0.113.15";
         private int m_iServerPort = 12345;
@@ -115,9 +115,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         public MCExportToAndroid(string _strServerIP, int _iServerPort)
         {
             m_strServerIP = _strServerIP;
-            // The constructor's port goes to the listen port, which is sent back to the server in
-            // the header; connecting still uses m_iServerPort.
-            m_iLisenPort = _iServerPort;
+            m_iServerPort = _iServerPort;
             // A WinForms timer fires only while the creating thread pumps messages, so
             // SendServiceData has to run on a thread that does.
             m_timer = new System.Windows.Forms.Timer();
