@@ -54,6 +54,7 @@ namespace MiveNor.Tests
         public void UpdatedActorPropsComeBackInTheGet()
         {
             MCActorControl.GetInstance().updateActorProps(1, "actProps", 0, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
+            MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", 0, MCUpdateActorPropsService.LOCAL_X, 32, MCUpdateActorPropsService.PARENT_NAME, "actOther");
             MCGetActorPropsService props = MCActorControl.GetInstance().getActorProps(1, "actProps", 0);
             Assert.Equal(31, props.ILocalX);
             Assert.Equal("actParent", props.StrParentName);
@@ -81,6 +82,7 @@ namespace MiveNor.Tests
         {
             Service<MCAddActorAnimaSeqService>(enumService.ADD_ACTORANIMATIONSEQ).execute(1, "actSeq", 0, "walk", "walkSeq", 10, "1,2,3", "walk");
             Service<MCUpdateActorAnimaSeqService>(enumService.UPDATE_ACTORANIMATIONSEQ).execute(1, "actSeq", 0, "walkSeq", 12, "3,2,1");
+            Service<MCAddActorAnimaSeqService>(enumService.ADD_ACTORANIMATIONSEQ).execute(1, "actSeq", 0, "walk", "runSeq", 20, "4,5", "walk");
             MCGetActorAnimaSeqService seq = Service<MCGetActorAnimaSeqService>(enumService.GET_ACTORANIMATIONSEQ).execute(1, "actSeq", 0, "walkSeq");
             Assert.Equal(12, seq.IFrameRate);
             Assert.Equal("3,2,1", seq.StrFrameSeq);
@@ -144,8 +146,8 @@ namespace MiveNor.Tests
         {
             MCTimerActorService timer = Service<MCTimerActorService>(enumService.TIME_ACTOR);
             timer.Add(1, "timerA", "loop", 5, "run", 1, -1);
-            timer.Add(2, "timerB", "loop", 9, "run", 1, -1);
             timer.Update(1, "timerA", "loop", 7, "step", 2, 3);
+            timer.Add(2, "timerB", "loop", 9, "run", 1, -1);
             timer.Get(1, "timerA");
             Assert.Equal(new object[] { 7, "step", 3 }, new object[] { timer.ITimerRunInterval, timer.StrTimerRunType, timer.ITimerRunCount });
             Assert.Equal(1, timer.Delete(1, "timerA"));
@@ -202,6 +204,14 @@ namespace MiveNor.Tests
             MCEndDrawTile end = new MCEndDrawTile();
             end.EndDraw();
             Assert.Equal(new[] { true, true, true, true, false }, new[] { Tile(begin), Tile(add), Tile(remove), Tile(end), Tile(add) });
+        }
+
+        [Fact]
+        public void RequestsThatCannotBeBuiltSendNothing()
+        {
+            Assert.False(Tile(new MCAddTileRequest()));
+            Assert.Throws<NullReferenceException>(() => MCActorControl.GetInstance().updateActorProps(1, "actBad", 0, "NO_SUCH_TAG", 1));
+            Assert.Throws<IndexOutOfRangeException>(() => MCActorControl.GetInstance().updateActorProps(1, "actBad", 0, "LOCAL_X"));
         }
 
         [Fact]
