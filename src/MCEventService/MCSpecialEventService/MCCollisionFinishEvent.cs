@@ -151,7 +151,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.IEventActorId,
                 this.StrEventActorName,
                 this.IEventActorCloneIndex,
-                this.m_enumCollActorType,
+                (int)this.m_enumCollActorType,
                 this.m_iCollActorId,
                 this.m_strCollActorName,
                 this.m_iCollCloneIndex,

@@ -172,7 +172,7 @@ namespace MiveNor.MCEventService.MCSpecialEventService
                 this.IEventActorId,
                 this.StrEventActorName,
                 this.IEventActorCloneIndex,
-                this.m_enumCollActorType,
+                (int)this.m_enumCollActorType,
                 this.m_iCollActorId,
                 this.m_strCollActorName,
                 this.m_iCollCloneIndex,
@@ -197,7 +197,7 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             tmp_xmlDoc.LoadXml(tmp_strXmlStream);
 
             // Convert.ToInt32 throws on a non-numeric value, so COLACTOR_TYPE must come back as a
-            // number even though the package sends the enum name.
+            // number, as the package sends it.
             this.m_enumCollActorType = (enumActorType)Convert.ToInt32(tmp_xmlDoc.GetElementsByTagName("COLACTOR_TYPE").Item(0).InnerText);
             this.m_iCollActorId = Convert.ToInt32(tmp_xmlDoc.GetElementsByTagName("COLACTOR_ID").Item(0).InnerText);
             this.m_strCollActorName = tmp_xmlDoc.GetElementsByTagName("COLACTOR_NAME").Item(0).InnerText;
