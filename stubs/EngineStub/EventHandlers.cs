@@ -1,5 +1,6 @@
-// Stand-in for the engine's event services. Each event's reply is the default Echo, but for
-// NotifyActivatedEventTo: its reply lists in NOTIFYEVENTS the events that the same event actor
+// Stand-in for the engine's event services. Each event's reply is the default Echo, but a general
+// event's GET answers with the action that the latest ADD or UPDATE of that event on that actor
+// sent, and NotifyActivatedEventTo's reply lists in NOTIFYEVENTS the events that the same event actor
 // notifies to the same receiving actor. Each ADD links the event whose request came just before it
 // (the service activates that event first), and each DELETE drops the link at its ACTIVATE_INDEX.
 using System.Collections.Generic;
@@ -12,6 +13,23 @@ namespace EngineStub
         partial void RegisterEventHandlers()
         {
             m_dicHandlers.Add("NotifyActivatedEventTo", NotifyActivatedEventTo);
+            foreach (string strEvent in new[] { "CreateActorEvent", "ClickEvent", "LongPressEvent", "DestroyActorEvent", "AnimationEvent",
+                "ErrorEvent", "MessageEvent", "MouseEnterEvent", "MouseLeaveEvent", "MoveFinishEvent", "OutofvisionEvent", "CustMessage",
+                "ContactEvent", "GetFocusEvent", "LostFocusEvent", "NetFinishEvent" })
+            {
+                m_dicHandlers.Add(strEvent, GeneralEvent);
+            }
+        }
+
+        private string GeneralEvent(XmlDocument _doc)
+        {
+            List<XmlDocument> lsKept = Kept(_doc, new[] { "ACTOR_NAME" }, Text(_doc, "SERVICE/SERVICE_NAME"));
+            if (Text(_doc, "SERVICE/SERVICE_STATE") == "GET" && lsKept.Count > 0)
+            {
+                string strPath = "SERVICE/SERVICE_EVENT/EVENT_ACTION";
+                _doc.SelectSingleNode(strPath).InnerXml = lsKept[lsKept.Count - 1].SelectSingleNode(strPath).InnerXml;
+            }
+            return Echo(_doc);
         }
 
         private string NotifyActivatedEventTo(XmlDocument _doc)

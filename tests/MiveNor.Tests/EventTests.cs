@@ -163,44 +163,46 @@ namespace MiveNor.Tests
         public void EachActionKindComesBackFromTheReplyOfAnEventsAdd()
         {
             MCMoveToAction innerAction = EventAction<MCMoveToAction>(enumEventAction.MOVE_TO);
-            Dictionary<enumEventAction, Action<MCEventServiceAction>> dicSetParas = new Dictionary<enumEventAction, Action<MCEventServiceAction>>
+            Dictionary<enumEventAction, Action<MCEventServiceAction, string>> dicSetParas = new Dictionary<enumEventAction, Action<MCEventServiceAction, string>>
             {
-                { enumEventAction.CREATE_ACTOR, a => ((MCCreateActorAction)a).SetParas(1, 2, "RtCreated", 3, "RtAnima", 4, "RtParent", 5, "RtPath", 6, 7, 1) },
-                { enumEventAction.CHANGE_ANIMATION, a => ((MCChangeAnimationAction)a).SetParas(2, "RtActor", 1, "RtAnima", "RtLoop") },
-                { enumEventAction.CHANGE_ANIMATIONDIRECTION, a => ((MCChangeAnimaDirectAction)a).SetParas(2, "RtActor", 1, "RtBack") },
-                { enumEventAction.CHANGE_PATHACTION, a => ((MCChangePathAction)a).SetParas(2, "RtActor", 1, "RtPath", "Y") },
-                { enumEventAction.CHANGE_PARENT, a => ((MCChangeParentAction)a).SetParas(2, "RtActor", 1, 3, "RtParent", 4) },
-                { enumEventAction.CHANGE_CURSOR, a => ((MCChangeCursorAction)a).SetParas(2, "RtActor", 1, "RtCursor.png", 3, 4, 5, 6) },
-                { enumEventAction.CHANGE_HSV, a => ((MCChangeHsvAction)a).SetParas(2, "RtActor", 1, 0.5f, 0.25f, 2f) },
-                { enumEventAction.CHANGE_PHYSICAL_ATTRIBUTES, a => ((MCChangePhysicalAttributesAction)a).SetParas(2, "RtActor", 1, true, false, true, 1.5f, 2.5f, 3.5f, 4.5f, 5.5f, 6.5f, 7.5f) },
-                { enumEventAction.CHANGE_SCALE_ANGLE, a => ((MCChangeScaleAngleAction)a).SetParas(2, "RtActor", 1, 1.5f, 0.5f, 90) },
-                { enumEventAction.CHANGE_TRANSPARENCY, a => ((MCChangeTransparencyAction)a).SetParas(2, "RtActor", 1, 0.75f) },
-                { enumEventAction.CHANGE_ZDEPTH, a => ((MCChangeZDepthAction)a).SetParas(2, "RtActor", 1, 3.5f) },
-                { enumEventAction.COLLISION_STATE, a => ((MCCollisionStateAction)a).SetParas(2, "RtActor", 1, 1) },
-                { enumEventAction.DESTROY_ACTOR, a => ((MCDestroyActorAction)a).SetParas(2, "RtActor", 1) },
-                { enumEventAction.EVENT_ENABLE, a => ((MCEventEnableAction)a).SetParas(2, "RtActor", 1, "RtEnabled") },
-                { enumEventAction.EVENT_DISABLE, a => ((MCEventDisableAction)a).SetParas(2, "RtActor", 1, "RtDisabled") },
-                { enumEventAction.FOLLOW_MOUSE, a => ((MCFollowMouseAction)a).SetParas(2, "RtActor", 1, "XY") },
-                { enumEventAction.MOVE_TO, a => ((MCMoveToAction)a).SetParas(2, "RtActor", 1, "RtRelative", "RtIgnore", 3, 4, 5) },
-                { enumEventAction.PHYSICAL_RESPONSE, a => ((MCPhysicalResponse)a).SetParas("RtMoved", "RtMass", 1.5f, 2.5f, 3.5f, 4.5f) },
-                { enumEventAction.PLAY_MUSIC, a => ((MCPlayMusicAction)a).SetParas("RtMusic.ogg", 0.5f, 3, "RtHigh") },
-                { enumEventAction.PLAY_SOUND, a => ((MCPlaySoundAction)a).SetParas("RtSound.wav", 0.5f, 1.5f, 2) },
-                { enumEventAction.SCRIPT_EDITOR, a => ((MCScriptEditorAction)a).SetParas(3, "RtScript.lua") },
-                { enumEventAction.SET_TEXT, a => ((MCSetTextAction)a).SetTTFProps(2, "RtActor", 1, "RtText.txt", "RtFont.ttf", 12, 255, 0, 0, enumFontStyle.TTF_STYLE_NORMAL, 1) },
-                { enumEventAction.TO_ANTERIOR_POSITION, a => ((MCToAnteriorPositionAction)a).SetParas(2, "RtActor", 1) },
-                { enumEventAction.USE_TIMER, a => ((MCUseTimerAction)a).SetParas(2, "RtActor", 1, 3, "RtTimer") },
-                { enumEventAction.UNUSE_TIMER, a => ((MCUnuseTimerAction)a).SetParas(3, "RtTimer") },
-                { enumEventAction.VISIBILITY_STATE, a => ((MCVisibilityStateAction)a).SetParas(2, "RtActor", 1, "RtHidden") },
-                { enumEventAction.CONDITIONAL_ACTION, a => { ((MCConditionalAction)a).SetParas(4, 2, "RtLeft", "hp", "GT", 3, "RtRight", "mp"); ((MCConditionalAction)a).SetAction(innerAction); } },
+                { enumEventAction.CREATE_ACTOR, (a, s) => ((MCCreateActorAction)a).SetParas(1, 2, s + "RtCreated", 3, "RtAnima", 4, "RtParent", 5, "RtPath", 6, 7, 1) },
+                { enumEventAction.CHANGE_ANIMATION, (a, s) => ((MCChangeAnimationAction)a).SetParas(2, s + "RtActor", 1, "RtAnima", "RtLoop") },
+                { enumEventAction.CHANGE_ANIMATIONDIRECTION, (a, s) => ((MCChangeAnimaDirectAction)a).SetParas(2, s + "RtActor", 1, "RtBack") },
+                { enumEventAction.CHANGE_PATHACTION, (a, s) => ((MCChangePathAction)a).SetParas(2, s + "RtActor", 1, "RtPath", "Y") },
+                { enumEventAction.CHANGE_PARENT, (a, s) => ((MCChangeParentAction)a).SetParas(2, s + "RtActor", 1, 3, "RtParent", 4) },
+                { enumEventAction.CHANGE_CURSOR, (a, s) => ((MCChangeCursorAction)a).SetParas(2, s + "RtActor", 1, "RtCursor.png", 3, 4, 5, 6) },
+                { enumEventAction.CHANGE_HSV, (a, s) => ((MCChangeHsvAction)a).SetParas(2, s + "RtActor", 1, 0.5f, 0.25f, 2f) },
+                { enumEventAction.CHANGE_PHYSICAL_ATTRIBUTES, (a, s) => ((MCChangePhysicalAttributesAction)a).SetParas(2, s + "RtActor", 1, true, false, true, 1.5f, 2.5f, 3.5f, 4.5f, 5.5f, 6.5f, 7.5f) },
+                { enumEventAction.CHANGE_SCALE_ANGLE, (a, s) => ((MCChangeScaleAngleAction)a).SetParas(2, s + "RtActor", 1, 1.5f, 0.5f, 90) },
+                { enumEventAction.CHANGE_TRANSPARENCY, (a, s) => ((MCChangeTransparencyAction)a).SetParas(2, s + "RtActor", 1, 0.75f) },
+                { enumEventAction.CHANGE_ZDEPTH, (a, s) => ((MCChangeZDepthAction)a).SetParas(2, s + "RtActor", 1, 3.5f) },
+                { enumEventAction.COLLISION_STATE, (a, s) => ((MCCollisionStateAction)a).SetParas(2, s + "RtActor", 1, 1) },
+                { enumEventAction.DESTROY_ACTOR, (a, s) => ((MCDestroyActorAction)a).SetParas(2, s + "RtActor", 1) },
+                { enumEventAction.EVENT_ENABLE, (a, s) => ((MCEventEnableAction)a).SetParas(2, s + "RtActor", 1, "RtEnabled") },
+                { enumEventAction.EVENT_DISABLE, (a, s) => ((MCEventDisableAction)a).SetParas(2, s + "RtActor", 1, "RtDisabled") },
+                { enumEventAction.FOLLOW_MOUSE, (a, s) => ((MCFollowMouseAction)a).SetParas(2, s + "RtActor", 1, "XY") },
+                { enumEventAction.MOVE_TO, (a, s) => ((MCMoveToAction)a).SetParas(2, s + "RtActor", 1, "RtRelative", "RtIgnore", 3, 4, 5) },
+                { enumEventAction.PHYSICAL_RESPONSE, (a, s) => ((MCPhysicalResponse)a).SetParas(s + "RtMoved", "RtMass", 1.5f, 2.5f, 3.5f, 4.5f) },
+                { enumEventAction.PLAY_MUSIC, (a, s) => ((MCPlayMusicAction)a).SetParas(s + "RtMusic.ogg", 0.5f, 3, "RtHigh") },
+                { enumEventAction.PLAY_SOUND, (a, s) => ((MCPlaySoundAction)a).SetParas(s + "RtSound.wav", 0.5f, 1.5f, 2) },
+                { enumEventAction.SCRIPT_EDITOR, (a, s) => ((MCScriptEditorAction)a).SetParas(3, s + "RtScript.lua") },
+                { enumEventAction.SET_TEXT, (a, s) => ((MCSetTextAction)a).SetTTFProps(2, s + "RtActor", 1, "RtText.txt", "RtFont.ttf", 12, 255, 0, 0, enumFontStyle.TTF_STYLE_NORMAL, 1) },
+                { enumEventAction.TO_ANTERIOR_POSITION, (a, s) => ((MCToAnteriorPositionAction)a).SetParas(2, s + "RtActor", 1) },
+                { enumEventAction.USE_TIMER, (a, s) => ((MCUseTimerAction)a).SetParas(2, s + "RtActor", 1, 3, "RtTimer") },
+                { enumEventAction.UNUSE_TIMER, (a, s) => ((MCUnuseTimerAction)a).SetParas(3, s + "RtTimer") },
+                { enumEventAction.VISIBILITY_STATE, (a, s) => ((MCVisibilityStateAction)a).SetParas(2, s + "RtActor", 1, "RtHidden") },
+                { enumEventAction.CONDITIONAL_ACTION, (a, s) => { ((MCConditionalAction)a).SetParas(4, 2, s + "RtLeft", "hp", "GT", 3, "RtRight", "mp"); ((MCConditionalAction)a).SetAction(innerAction); } },
             };
             MCBaseGeneralEvent click = Service<MCBaseGeneralEvent>(enumService.EV_CLICK);
-            foreach (KeyValuePair<enumEventAction, Action<MCEventServiceAction>> kind in dicSetParas)
+            foreach (KeyValuePair<enumEventAction, Action<MCEventServiceAction, string>> kind in dicSetParas)
             {
                 MCEventServiceAction action = MCEventActionManager.getInstance().getMCEventAction(kind.Key);
                 Assert.Equal(kind.Key, action.EnumActionType);
-                kind.Value(action);
+                kind.Value(action, "Added");
                 string strSent = action.generateServicePackage();
                 click.Add(14, "RoundTripActor", 0, action);
+                kind.Value(action, "Other");
+                click.Get(14, "RoundTripActor", 0, action);
                 Assert.Equal(strSent, action.generateServicePackage());
             }
         }
