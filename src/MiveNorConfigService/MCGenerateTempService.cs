@@ -66,12 +66,14 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 		
 		/// <summary>
 		/// This overload takes the template fields, while the call at its end goes to the
-		/// parameterless execute, so no response object is set up here.
+		/// parameterless execute, which parses the reply into the response set up here.
 		/// </summary>
 		public void execute(TEMPTYPE _TEMPCODE, string _strTempName, string _strIntroduce,
 		                            string _strAuthor, string _strProductionDate, string _strCRC,
 		                            bool _bShare, string _strURL, string _strLocalPath)
 		{
+			base.response = new BaseResponse();
+			
 			TEMP_CODE = _TEMPCODE;
 			// Only BUTTON and WINDOW set a type name; for any other code TEMPTYPE_NAME keeps its
 			// value from the previous call, or null on the first.
@@ -105,6 +107,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			                               TEMP_NAME, TEMP_INTRODUCE, TEMP_AUTHOR, TEMP_PRODUCTIONDATE, TEMP_CRC, 
 			                               TEMPSHARE, TEMP_URL, TEMP_LOCAL_PATH);
 			this.execute();
+			
+			response = base.response;
 		}
 	}
 }
