@@ -42,8 +42,8 @@ namespace EngineStub
         }
 
         /// <summary>
-        /// The latest earlier request under this SERVICE_NAME in one of the states, whose text at
-        /// the path is the key; null when there is none.
+        /// The latest earlier request under this SERVICE_NAME in one of the states ("" for none
+        /// sent), whose text at the path is the key; null when there is none.
         /// </summary>
         private XmlDocument Latest(string _strServiceName, string _strPath, string _strKey, params string[] _arrStates)
         {
@@ -54,18 +54,27 @@ namespace EngineStub
         }
 
         /// <summary>
-        /// Sets each leaf under _nodeTo to the text of the element of the same name under _nodeFrom.
+        /// Answers a get in place: each leaf under its SERVICE_PARAS from the element of the same
+        /// name under the earlier request's, and the RESULT at the path 1; with no earlier request,
+        /// the get as sent with that RESULT 0.
         /// </summary>
-        private static void CopyLeaves(XmlNode _nodeFrom, XmlNode _nodeTo)
+        private static string AnswerFrom(XmlDocument _doc, XmlDocument _docEarlier, string _strResultPath)
         {
-            foreach (XmlElement element in _nodeTo.SelectNodes(".//*[not(*)]"))
+            if (_docEarlier == null)
             {
-                XmlNode node = _nodeFrom.SelectSingleNode(".//" + element.Name);
+                _doc.SelectSingleNode(_strResultPath).InnerText = "0";
+                return _doc.OuterXml;
+            }
+            foreach (XmlElement element in _doc.SelectNodes("SERVICE/SERVICE_PARAS//*[not(*)]"))
+            {
+                XmlNode node = _docEarlier.SelectSingleNode("SERVICE/SERVICE_PARAS//" + element.Name);
                 if (node != null)
                 {
                     element.InnerText = node.InnerText;
                 }
             }
+            _doc.SelectSingleNode(_strResultPath).InnerText = "1";
+            return _doc.OuterXml;
         }
 
         private string CombinGame(XmlDocument _doc)
@@ -90,21 +99,12 @@ namespace EngineStub
 
         private string ActorScript(XmlDocument _doc)
         {
-            Echo(_doc);
             if (Text(_doc, "SERVICE/SERVICE_STATE") == "GET")
             {
-                XmlDocument docUpdate = Latest("ActorScriptMenu", "SERVICE/SERVICE_PARAS/ACTORSCRIPTACTION_ID",
-                    Text(_doc, "SERVICE/SERVICE_PARAS/ACTORSCRIPTACTION_ID"), "UPDATE");
-                if (docUpdate == null)
-                {
-                    _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/RESULT").InnerText = "0";
-                }
-                else
-                {
-                    CopyLeaves(docUpdate.SelectSingleNode("SERVICE/SERVICE_PARAS"), _doc.SelectSingleNode("SERVICE/SERVICE_PARAS"));
-                }
+                return AnswerFrom(_doc, Latest("ActorScriptMenu", "SERVICE/SERVICE_PARAS/ACTORSCRIPTACTION_ID",
+                    Text(_doc, "SERVICE/SERVICE_PARAS/ACTORSCRIPTACTION_ID"), "UPDATE"), "SERVICE/SERVICE_PARAS/RESULT");
             }
-            return _doc.OuterXml;
+            return Echo(_doc);
         }
 
         private string CustomVar(XmlDocument _doc)
@@ -121,41 +121,25 @@ namespace EngineStub
                 _doc.SelectSingleNode("SERVICE/RESULT").InnerText = "1";
                 return _doc.OuterXml;
             }
-            Echo(_doc);
             if (strState == "GET")
             {
                 XmlDocument docAdd = Latest("CustomVarService", "SERVICE/SERVICE_PARAS/CUSTOMVAR_DESC",
                     Text(_doc, "SERVICE/SERVICE_PARAS/CUSTOMVAR_DESC"), "ADD", "DELETE");
-                if (docAdd == null || Text(docAdd, "SERVICE/SERVICE_STATE") == "DELETE")
-                {
-                    _doc.SelectSingleNode("SERVICE/RESULT").InnerText = "0";
-                }
-                else
-                {
-                    CopyLeaves(docAdd.SelectSingleNode("SERVICE/SERVICE_PARAS"), _doc.SelectSingleNode("SERVICE/SERVICE_PARAS"));
-                }
+                return AnswerFrom(_doc, docAdd != null && Text(docAdd, "SERVICE/SERVICE_STATE") == "ADD" ? docAdd : null, "SERVICE/RESULT");
             }
-            return _doc.OuterXml;
+            return Echo(_doc);
         }
 
         private string LoadTemplate(XmlDocument _doc)
         {
-            Echo(_doc);
-            XmlDocument docGenerate = Answered("MCGenerateTemplate").FindLast(delegate (XmlDocument doc)
+            XmlDocument docGenerate = Latest("MCGenerateTemplate", "SERVICE/SERVICE_PARAS/TEMP_PARAM/LOCAL_PATH",
+                Text(_doc, "SERVICE/SERVICE_PARAS/TEMP_PARAM/LOCAL_PATH"), "");
+            if (docGenerate != null)
             {
-                return Text(doc, "SERVICE/SERVICE_PARAS/TEMP_PARAM/LOCAL_PATH") == Text(_doc, "SERVICE/SERVICE_PARAS/TEMP_PARAM/LOCAL_PATH");
-            });
-            if (docGenerate == null)
-            {
-                _doc.SelectSingleNode("SERVICE/RESULT").InnerText = "0";
+                // The template's lists are empty: the generate sends none.
+                _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/TEMP_PARAM").InnerXml += "<ACTOR_LIST/><PATH_LIST/><SCRIPT_LIST/><REGINOS_LIST/>";
             }
-            else
-            {
-                CopyLeaves(docGenerate.SelectSingleNode("SERVICE/SERVICE_PARAS"), _doc.SelectSingleNode("SERVICE/SERVICE_PARAS"));
-                _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/TEMP_PARAM").InnerXml +=
-                    "<ACTOR_LIST/><PATH_LIST/><SCRIPT_LIST/><REGINOS_LIST/>";
-            }
-            return _doc.OuterXml;
+            return AnswerFrom(_doc, docGenerate, "SERVICE/RESULT");
         }
     }
 }
