@@ -207,7 +207,7 @@ namespace MiveNor.Tests
         [Fact]
         public void MenuFactoryRefusesAMenuItHasNoCaseFor()
         {
-            Exception e = Assert.Throws<Exception>(() => MenuFactory.GetInstance().GetMenu((MENUS)18));
+            Exception e = Assert.Throws<Exception>(() => MenuFactory.GetInstance().GetMenu((MENUS)(-1)));
             Assert.Equal("没有这个类型，客户端实例创建失败！", e.Message);
         }
     }
