@@ -31,7 +31,7 @@ namespace SyleTec.MiveNor.ServiceList
             m_vkeyNames[VirtualKeys.VK_RETURN] = "return";
            
             m_vkeyNames[VirtualKeys.VK_SPACE] = "space";
-            m_vkeyNames[VirtualKeys.VK_APOSTROPHE] = "space";
+            m_vkeyNames[VirtualKeys.VK_APOSTROPHE] = "'";
 
             m_vkeyNames[VirtualKeys.VK_COMMA] = ",";
             m_vkeyNames[VirtualKeys.VK_MINUS] = "-";
@@ -137,8 +137,8 @@ namespace SyleTec.MiveNor.ServiceList
             // down.
             m_vkeyNames[VirtualKeys.VK_RMENU] = "right alt";
             m_vkeyNames[VirtualKeys.VK_LMENU] = "left alt";
-            m_vkeyNames[VirtualKeys.VK_RWIN] = "left super";
-            m_vkeyNames[VirtualKeys.VK_LWIN] = "right super";
+            m_vkeyNames[VirtualKeys.VK_RWIN] = "right super";
+            m_vkeyNames[VirtualKeys.VK_LWIN] = "left super";
             m_vkeyNames[VirtualKeys.VK_HELP] = "help";
             // Several keys share one name, as VK_PRINT and VK_SNAPSHOT do here. A name therefore
             // cannot be mapped back to a single key.
