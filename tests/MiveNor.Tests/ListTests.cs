@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using global::MiveNor.MCService;
+using global::MiveNor.MCActorControlService;
+using SyleTec.MiveNor.MCActorControlService;
+using SyleTec.MiveNor.MCEventService.MCSpecialEventService;
+using SyleTec.MiveNor.MCListService;
+using SyleTec.MiveNor.MiveNorConfigService;
+using SyleTec.MiveNor.ServiceList;
+using Xunit;
+
+namespace MiveNor.Tests
+{
+    [Collection("Engine")]
+    public class ListTests
+    {
+        public ListTests(EngineFixture _fixture)
+        {
+        }
+
+        private static T Service<T>(enumService _enumService) where T : class
+        {
+            return MCServiceManager.getInstance().getMCService(_enumService) as T;
+        }
+
+        private static int CreateActor(string _strName, int _iX, int _iY)
+        {
+            MCCreateActorService create = Service<MCCreateActorService>(enumService.CREATE_ACTOR);
+            create.execute(0, 1, _strName, _iX, _iY);
+            return create.ICloneIndex;
+        }
+
+        [Fact]
+        public void ActorListsShowCreatedActorsTheirClonesChildrenAndAnimations()
+        {
+            int iFirst = CreateActor("L1Hero", 1, 2);
+            int iSecond = CreateActor("L1Hero", 3, 4);
+            Service<MCUpdateActorPropsService>(enumService.UPDATE_ACTORPROPS).execute(2, "L1Kid", 0, "PARENT_NAME", "L1Hero", "PARENT_INDEX", iFirst);
+            Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "L1Hero", iFirst, "L1Walk", "walk.png", 0, 0, 1, 1, 10);
+
+            ActorName hero = Service<MCGetActorNameListService>(enumService.GET_ACTORNAMELIST).execute().Single(a => a.StrActorName == "L1Hero");
+            Assert.Equal(new[] { iFirst, iSecond }, hero.LsCloneIndex);
+            Assert.Equal(new[] { iFirst, iSecond }, Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("L1Hero"));
+            Assert.Equal(new[] { "L1Kid" }, Service<MCGetChildActorNameList>(enumService.GET_CHILDACTORNAMELIST).execute("L1Hero", iFirst));
+            Assert.Equal(new[] { "L1Walk" }, Service<MCGetAnimaListService>(enumService.GET_ANIMATIONNAMELIST).execute(1, "L1Hero"));
+        }
+
+        [Fact]
+        public void VariableListsShowTheCustomVarsAddedByScopeAndGroup()
+        {
+            MCCustomVarService customVar = new MCCustomVarService();
+            customVar.Add("L2Speed", enumCustomVarType.INTEGER, false, 0, enumCustomVarScope.ACTORVAR, "L2Group");
+            customVar.Add("L2Score", enumCustomVarType.REAL, true, 4, enumCustomVarScope.GLOBAL, "L2Other");
+            MCGetCustomVarListService customVarList = Service<MCGetCustomVarListService>(enumService.GET_CUSTOMVARLIST);
+
+            Assert.Contains("L2Score", customVarList.execute(enumCustomVarDescType.DESC_ONLYNAME));
+            Assert.Contains("L2Score,Real,1,4,Global,L2Other", customVarList.execute(enumCustomVarDescType.DESN_DETAIL));
+            List<string> lsMemVar = Service<MCGetActorMemVarListService>(enumService.GET_ACTORMEMVARLIST).execute();
+            Assert.True(lsMemVar.Contains("L2Speed") && !lsMemVar.Contains("L2Score"));
+            List<string> lsGlobalVar = Service<MCGetGlobalVarListService>(enumService.GET_GLOBALVARLIST).execute();
+            Assert.True(lsGlobalVar.Contains("L2Score") && !lsGlobalVar.Contains("L2Speed"));
+            Assert.Contains("L2Group", Service<MCGetCustomVarGroupNameListService>(enumService.GET_CUSTOMVARGROUPNAMELIST).execute());
+        }
+
+        [Fact]
+        public void ListsNoRequestFeedsComeBackWithTheEngineDefault()
+        {
+            Assert.Equal(new[] { "0" }, Service<MCGetRegionNameList>(enumService.GET_REGIONNAMELIST).execute());
+            Assert.Equal(new[] { "0" }, Service<MCGetCustomFuncListService>(enumService.GET_CUSTOMFUNCLIST).execute());
+            Assert.Equal(new[] { "0" }, Service<MCGetSystemFuncListService>(enumService.GET_SYSTEMFUNCLIST).execute());
+            Assert.Equal("0", Service<MCGetFuncDesc>(enumService.GET_FUNCDESC).execute("L2Func"));
+        }
+
+        [Fact]
+        public void PathListsShowTheAddedPathAndItsNodes()
+        {
+            Service<MCPathActorService>(enumService.PATH_ACTOR).Add(1, "L3Path", 10,
+                new List<MCPathNode> { new MCPathNode(0, 10, 20, 0), new MCPathNode(1, 30, 40, 1) });
+
+            Assert.Contains("L3Path", Service<MCGetPathListService>(enumService.GET_PATHNAMELIST).execute());
+            Assert.Equal(new[] { new Point(10, 20), new Point(30, 40) }, Service<MCGetPathSubPointList>(enumService.GET_PATHSUBPOINTLIST).execute("L3Path"));
+        }
+
+        [Fact]
+        public void ResourceListsShowTheFilesFontsTimersAndCodePagesSent()
+        {
+            Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "L3Actor", 0, "L3Run", @"res\L3\run_1.png", 0, 0, 1, 1, 10);
+            MCSetActorTextFontService font = Service<MCSetActorTextFontService>(enumService.SET_ACTORTEXTFONT);
+            font.SetTTFProps("L3Font", 12, 0, 0, 0, enumFontStyle.TTF_STYLE_NORMAL, 0);
+            font.execute(1, "L3Actor", 0);
+            Service<MCTimerActorService>(enumService.TIME_ACTOR).Add(1, "L3Timer", "L3Type", 100, "L3RunType", 10, -1);
+            new GlobalScriptMenu().Add("L3Page", "l3.script");
+
+            Assert.Equal(new[] { @"res\L3\run_1.png" }, Service<MCGetMulFileList>(enumService.GET_MULFILELIST).execute(@"res\L3\run_*.png"));
+            Assert.Contains("L3Font", Service<MCGetFontNameListService>(enumService.GET_FONTNAMELIST).execute());
+            Assert.Contains("L3Font", Service<MCGetSystemFontNameListService>(enumService.GET_SYSTEMFONTLIST).execute());
+            Assert.Contains("L3Timer", Service<MCGetTimerListService>(enumService.GET_TIMERNAMELIST).execute());
+            Assert.Contains("L3Page", Service<MCGetGlobalCodePageNameListService>(enumService.GET_GLOBALCODEPAGENAMELIST).execute());
+        }
+
+        [Fact]
+        public void ActivationEventLinesJoinTheLinkedActorsPositions()
+        {
+            int iFrom = CreateActor("L3From", 5, 6);
+            int iTo = CreateActor("L3To", 70, 80);
+            Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT).Add(1, "L3From", iFrom,
+                Service<MCActivationEvent>(enumService.EV_ACTIVATION_EVENT), 2, "L3To", iTo);
+
+            int iX1 = 0, iY1 = 0, iX2 = 0, iY2 = 0;
+            Service<MCGetActivationEventLinesService>(enumService.GET_ACTIVATIONEVENTLINES).execute().Last().Get(ref iX1, ref iY1, ref iX2, ref iY2);
+            Assert.Equal(new[] { 5, 6, 70, 80 }, new[] { iX1, iY1, iX2, iY2 });
+        }
+
+        [Fact]
+        public void ListsDropWhatTheEditorDeletedOrUpdatedAway()
+        {
+            MCCustomVarService customVar = new MCCustomVarService();
+            customVar.Add("L5Old", enumCustomVarType.STRING, false, 0, enumCustomVarScope.GLOBAL, "L5Group");
+            customVar.Update("L5Old,String,0,0,Global,L5Group", "L5New", enumCustomVarType.STRING, false, 0, enumCustomVarScope.GLOBAL, "L5Group");
+            MCPathActorService path = Service<MCPathActorService>(enumService.PATH_ACTOR);
+            path.Add(5, "L5Path", 1, new List<MCPathNode>());
+            path.Delete(5, "L5Path");
+
+            List<string> lsGlobalVar = Service<MCGetGlobalVarListService>(enumService.GET_GLOBALVARLIST).execute();
+            Assert.True(lsGlobalVar.Contains("L5New") && !lsGlobalVar.Contains("L5Old"));
+            Assert.DoesNotContain("L5Path", Service<MCGetPathListService>(enumService.GET_PATHNAMELIST).execute());
+        }
+
+        [Fact]
+        public void ListsWithNothingToShowAreEmptyOrFailAsTheirParseSays()
+        {
+            Assert.Empty(Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("L6Nobody"));
+            Assert.Empty(Service<MCGetCustomVarListService>(enumService.GET_CUSTOMVARLIST).execute(enumCustomVarDescType.DESC_FULL));
+            Assert.Throws<FormatException>(() => Service<MCGetPathSubPointList>(enumService.GET_PATHSUBPOINTLIST).execute("L6NoPath"));
+        }
+
+        [Fact]
+        public void KeyNamesAreTheOnesTheEditorShows()
+        {
+            Assert.Equal("'", MapVKeyToName.GetName(VirtualKeys.VK_APOSTROPHE));
+            Assert.Equal("left super", MapVKeyToName.GetName(VirtualKeys.VK_LWIN));
+            Assert.Equal("right super", MapVKeyToName.GetName(VirtualKeys.VK_RWIN));
+            Assert.Null(MapVKeyToName.GetName((VirtualKeys)0x07));
+        }
+    }
+}
