@@ -19,8 +19,12 @@ namespace EngineStub
             m_dicHandlers.Add("GetActorNameList", doc => Reply(doc, "ACTOR_LIST", string.Join("|",
                 Answered("CreateActor").Select(docActor => Text(docActor, "//ACTOR_NAME")).Distinct()
                     .Select(strName => string.Join(",", new[] { strName }.Concat(CloneIndexes(strName)))))));
-            m_dicHandlers.Add("GetActorCloneList", doc => Reply(doc, "CLONE_LIST",
-                CloneIndexes(Text(doc, "//ACTOR_NAME")).Count == 0 ? "null" : string.Join(",", CloneIndexes(Text(doc, "//ACTOR_NAME")))));
+            // An actor with no clones is answered "null", which the service reads as an empty list.
+            m_dicHandlers.Add("GetActorCloneList", doc =>
+            {
+                List<string> lsCloneIndex = CloneIndexes(Text(doc, "//ACTOR_NAME"));
+                return Reply(doc, "CLONE_LIST", lsCloneIndex.Count == 0 ? "null" : string.Join(",", lsCloneIndex));
+            });
             m_dicHandlers.Add("GetChildActorNameList", doc => Reply(doc, "ACTOR_CHILDNAMELIST", string.Join(",",
                 Answered("UpdateActorProps").Where(docChild => Text(docChild, "//PARENT_NAME") == Text(doc, "//ACTOR_NAME")
                     && Text(docChild, "//PARENT_INDEX") == Text(doc, "//ACTOR_CLONEINDEX"))
@@ -29,25 +33,26 @@ namespace EngineStub
                 Answered("AddActorAnimation").Where(docAnima => Text(docAnima, "//ACTOR_NAME") == Text(doc, "//ACTOR_NAME"))
                     .Select(docAnima => Text(docAnima, "//ANIMATION_NAME")).Distinct()));
 
-            m_dicHandlers.Add("GetActorMemVarListService", doc => Reply(doc, "MEMVAR_LIST", string.Join(",", CustomVars("Actor variable").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
-            m_dicHandlers.Add("GetGlobalVarListService", doc => Reply(doc, "GLOBALVAR_LIST", string.Join(",", CustomVars("Global").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
-            // CUSTOMVAR_DESCTYPE 1 is enumCustomVarDescType.DESC_ONLYNAME: names split by ','; else details split by '|'.
+            m_dicHandlers.Add("GetActorMemVarListService", doc => Reply(doc, "MEMVAR_LIST",
+                string.Join(",", CustomVars("Actor variable").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
+            m_dicHandlers.Add("GetGlobalVarListService", doc => Reply(doc, "GLOBALVAR_LIST",
+                string.Join(",", CustomVars("Global").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
+            // CUSTOMVAR_DESCTYPE 1 is enumCustomVarDescType.DESC_ONLYNAME, names joined by ',';
+            // other types get the details, joined by '|'.
             m_dicHandlers.Add("GetCustomVarListService", doc => Reply(doc, "CUSTOMVAR_NAME", Text(doc, "//CUSTOMVAR_DESCTYPE") == "1"
                 ? string.Join(",", CustomVars(null).Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))
                 : string.Join("|", CustomVars(null).Select(CustomVarDetail))));
             m_dicHandlers.Add("GetCustomVarGroupNameListService", doc => Reply(doc, "CUSTOMVARGROUPNAME_LIST", string.Join(",",
                 CustomVars(null).Select(docVar => Text(docVar, "//CUSTOMVAR_SAVETOGROUP")).Where(strGroup => strGroup != "null").Distinct())));
 
-            m_dicHandlers.Add("GetPathNameList", doc => Reply(doc, "PATH_LIST", "PATH_NAME",
-                Standing("PathActorService", docPath => Text(docPath, "//PATH_NAME")).Select(docPath => Text(docPath, "//PATH_NAME"))));
+            m_dicHandlers.Add("GetPathNameList", doc => Reply(doc, "PATH_LIST", "PATH_NAME", StandingNames("PathActorService", "PATH_NAME")));
             m_dicHandlers.Add("GetPathSubPointList", PathSubPointList);
             m_dicHandlers.Add("GetMulFileList", MulFileList);
             m_dicHandlers.Add("GetFontNameList", FontNameList);
             m_dicHandlers.Add("GetSystemFontNameList", FontNameList);
-            m_dicHandlers.Add("GetTimerNameList", doc => Reply(doc, "TIMER_LIST", "TIMER_NAME",
-                Standing("TimerActorService", docTimer => Text(docTimer, "//TIMER_NAME")).Select(docTimer => Text(docTimer, "//TIMER_NAME"))));
-            m_dicHandlers.Add("GetGlobalCodePageNameList", doc => Reply(doc, "GLOBALCODEPAGENAME_LIST", string.Join(",",
-                Standing("GlobalScript", docPage => Text(docPage, "//CODEPAGE_NAME")).Select(docPage => Text(docPage, "//CODEPAGE_NAME")))));
+            m_dicHandlers.Add("GetTimerNameList", doc => Reply(doc, "TIMER_LIST", "TIMER_NAME", StandingNames("TimerActorService", "TIMER_NAME")));
+            m_dicHandlers.Add("GetGlobalCodePageNameList", doc => Reply(doc, "GLOBALCODEPAGENAME_LIST",
+                string.Join(",", StandingNames("GlobalScript", "CODEPAGE_NAME"))));
             m_dicHandlers.Add("GetActivationEventLinesService", ActivationEventLines);
         }
 
@@ -106,6 +111,14 @@ namespace EngineStub
                 }
             }
             return lsStanding;
+        }
+
+        /// <summary>
+        /// The names (the element's text, also the key) of the standing requests of this service.
+        /// </summary>
+        private IEnumerable<string> StandingNames(string _strServiceName, string _strElement)
+        {
+            return Standing(_strServiceName, doc => Text(doc, "//" + _strElement)).Select(doc => Text(doc, "//" + _strElement));
         }
 
         /// <summary>
