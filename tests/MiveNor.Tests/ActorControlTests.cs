@@ -8,6 +8,7 @@ using SyleTec.MiveNor.MCListService;
 using SyleTec.MiveNor.MiveNorConfigService;
 using SyleTec.MiveNor.ServiceList;
 using Xunit;
+using static MiveNor.Tests.EngineFixture;
 
 namespace MiveNor.Tests
 {
@@ -16,11 +17,6 @@ namespace MiveNor.Tests
     {
         public ActorControlTests(EngineFixture _fixture)
         {
-        }
-
-        private static T Service<T>(enumService _enumService) where T : global::MiveNor.MCService.MCService
-        {
-            return (T)MCServiceManager.getInstance().getMCService(_enumService);
         }
 
         private static int CreatedCloneIndex(string _strActorName)

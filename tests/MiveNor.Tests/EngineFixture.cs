@@ -37,6 +37,14 @@ namespace MiveNor.Tests
             m_strMainOutput = mainOut.ToString();
         }
 
+        /// <summary>
+        /// The service registered under this key, as the editor looks it up.
+        /// </summary>
+        public static T Service<T>(global::SyleTec.MiveNor.ServiceList.enumService _enumService)
+        {
+            return (T)(object)global::MiveNor.MCService.MCServiceManager.getInstance().getMCService(_enumService);
+        }
+
         public static int FreeUdpPort()
         {
             using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))

@@ -8,6 +8,7 @@ using SyleTec.MiveNor.MCEventService.MCSpecialEventService;
 using SyleTec.MiveNor.MiveNorConfigService;
 using SyleTec.MiveNor.ServiceList;
 using Xunit;
+using static MiveNor.Tests.EngineFixture;
 
 namespace MiveNor.Tests
 {
@@ -20,11 +21,6 @@ namespace MiveNor.Tests
     {
         public EventTests(EngineFixture _fixture)
         {
-        }
-
-        private static T Service<T>(enumService _enumService)
-        {
-            return (T)(object)MCServiceManager.getInstance().getMCService(_enumService);
         }
 
         private static T EventAction<T>(enumEventAction _enumAction)

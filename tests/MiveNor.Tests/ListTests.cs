@@ -10,6 +10,7 @@ using SyleTec.MiveNor.MCListService;
 using SyleTec.MiveNor.MiveNorConfigService;
 using SyleTec.MiveNor.ServiceList;
 using Xunit;
+using static MiveNor.Tests.EngineFixture;
 
 namespace MiveNor.Tests
 {
@@ -18,11 +19,6 @@ namespace MiveNor.Tests
     {
         public ListTests(EngineFixture _fixture)
         {
-        }
-
-        private static T Service<T>(enumService _enumService) where T : class
-        {
-            return MCServiceManager.getInstance().getMCService(_enumService) as T;
         }
 
         private static int CreateActor(string _strName, int _iX, int _iY)
