@@ -1,9 +1,12 @@
 // Stand-in for the engine's actor control side: actors and their clones, properties, animations
 // and sequences, paths, timers, edit boxes, names, templates, tile drawing and the event lists
-// of an actor. Each reply is the request in the shape its service parses, filled from what
-// earlier requests sent (the answered requests, oldest first), never from fixed data.
-using System;
+// of an actor. Each is an item of the store (see Engine.cs): an actor instance by name and clone
+// index, made by CreateActor or by a clone and set by its property and size updates; an animation
+// or a sequence by actor and name; a template by its path; a path or a timer by name; an edit box
+// by actor instance. Each reply is the request in the shape its service parses, filled from the
+// item's own requests, never from fixed data.
 using System.Collections.Generic;
+using System.Linq;
 using System.Security;
 using System.Xml;
 
@@ -13,20 +16,27 @@ namespace EngineStub
     {
         partial void RegisterActorHandlers()
         {
+            string[] arrActor = { "//ACTOR_NAME", "//ACTOR_CLONEINDEX" };
+            Item("CreateActor", arrActor, "CreateActor", "UpdateActorProps", "UpdateActorSize", "DeleteActor",
+                "GetActorProps", "GetActorPosition", "GetActorTrans", "GetActorScaleRotate");
+            Item("AddActorAnimation", new[] { "//ACTOR_NAME", "//ANIMATION_NAME | //ACTORANIMATION_NAME" },
+                "AddActorAnimation", "UpdateActorAnimation", "GetActorAnimation", "DeleteActorAnimation");
+            Item("AddActorAnimationSequence", new[] { "//ACTOR_NAME", "//ANIMASEQUENCE_NAME" },
+                "AddActorAnimationSequence", "UpdateActorAnimationSequence", "GetActorAnimationSequence");
+            Item("MCGenerateTemplate", new[] { "//LOCAL_PATH" }, "MCGenerateTemplate", "MCGetTempInfo", "MCLoadTemplate");
+            Item("PathActorService", new[] { "//PATH_NAME" }, "PathActorService");
+            Item("TimerActorService", new[] { "//TIMER_NAME" }, "TimerActorService");
+            foreach (string strBox in new[] { "SingleEditBoxService", "MulitiEditBoxService", "PasswordEditBoxService" })
+            {
+                Item(strBox, arrActor, strBox);
+            }
             m_dicHandlers.Add("CreateActor", CreateActor);
-            m_dicHandlers.Add("GetActorProps", delegate (XmlDocument doc) { return Recall(doc, new[] { "ACTOR_NAME", "ACTOR_CLONEINDEX" }, false, "UpdateActorProps"); });
-            m_dicHandlers.Add("GetActorPosition", delegate (XmlDocument doc) { return Recall(doc, new[] { "ACTOR_NAME", "ACTOR_CLONEINDEX" }, false, "UpdateActorProps"); });
-            m_dicHandlers.Add("GetActorTrans", delegate (XmlDocument doc) { return Recall(doc, new[] { "ACTOR_NAME", "ACTOR_CLONEINDEX" }, true, "UpdateActorProps"); });
-            m_dicHandlers.Add("GetActorAnimation", delegate (XmlDocument doc) { return Recall(doc, new[] { "ACTOR_NAME", "ANIMATION_NAME" }, false, "AddActorAnimation", "UpdateActorAnimation"); });
-            m_dicHandlers.Add("GetActorAnimationSequence", delegate (XmlDocument doc) { return Recall(doc, new[] { "ACTOR_NAME", "ANIMASEQUENCE_NAME" }, false, "AddActorAnimationSequence", "UpdateActorAnimationSequence"); });
-            m_dicHandlers.Add("MCGetTempInfo", delegate (XmlDocument doc) { return Recall(doc, new[] { "LOCAL_PATH" }, true, "MCGenerateTemplate"); });
+            m_dicHandlers.Add("CloneActor", Clone);
+            m_dicHandlers.Add("SerialCloneActor", Clone);
+            m_dicHandlers.Add("PathCloneActor", Clone);
+            m_dicHandlers.Add("UpdateEditActorName", Rename);
             m_dicHandlers.Add("DeleteActorAnimation", DeleteActorAnimation);
             m_dicHandlers.Add("GetAnimaNameByActorList", GetAllActorAnimations);
-            m_dicHandlers.Add("PathActorService", delegate (XmlDocument doc) { return Stored(doc, "SERVICE/SERVICE_PARAS/PATH_PROPS", "PATH_NAME"); });
-            m_dicHandlers.Add("TimerActorService", delegate (XmlDocument doc) { return Stored(doc, "SERVICE/SERVICE_PARAS/TIMER_PROPS", "TIMER_NAME"); });
-            m_dicHandlers.Add("SingleEditBoxService", delegate (XmlDocument doc) { return Stored(doc, "SERVICE/SERVICE_PARAS", "ACTOR_NAME", "ACTOR_CLONEINDEX"); });
-            m_dicHandlers.Add("MulitiEditBoxService", delegate (XmlDocument doc) { return Stored(doc, "SERVICE/SERVICE_PARAS", "ACTOR_NAME", "ACTOR_CLONEINDEX"); });
-            m_dicHandlers.Add("PasswordEditBoxService", delegate (XmlDocument doc) { return Stored(doc, "SERVICE/SERVICE_PARAS", "ACTOR_NAME", "ACTOR_CLONEINDEX"); });
             m_dicHandlers.Add("CheckName", CheckName);
             m_dicHandlers.Add("MCCheckTempConflict", Conflict);
             m_dicHandlers.Add("CheckMCDConflict", Conflict);
@@ -40,134 +50,96 @@ namespace EngineStub
         }
 
         /// <summary>
-        /// The earlier ADD/UPDATE (or stateless) requests of these services that sent the same
-        /// key values, since the last DELETE of them, oldest first.
+        /// The store's key of an actor instance.
         /// </summary>
-        private List<XmlDocument> Kept(XmlDocument _doc, string[] _arrKeys, params string[] _arrServiceNames)
+        private static string ActorKey(string _strActorName, string _strCloneIndex)
         {
-            List<XmlDocument> lsKept = new List<XmlDocument>();
-            foreach (XmlDocument doc in m_lsAnswered)
-            {
-                if (Array.IndexOf(_arrServiceNames, Text(doc, "SERVICE/SERVICE_NAME")) < 0
-                    || !Array.TrueForAll(_arrKeys, delegate (string strKey) { return Text(doc, "//" + strKey) == Text(_doc, "//" + strKey); }))
-                {
-                    continue;
-                }
-                string strState = Text(doc, "SERVICE/SERVICE_STATE");
-                if (strState == "DELETE")
-                {
-                    lsKept.Clear();
-                }
-                else if (strState == "" || strState == "ADD" || strState == "UPDATE")
-                {
-                    lsKept.Add(doc);
-                }
-            }
-            return lsKept;
+            return "CreateActor|" + _strActorName + "|" + _strCloneIndex;
         }
 
         /// <summary>
-        /// Fills each "null" leaf (each leaf when _bAll) with the latest value that a kept request
-        /// sent under the same element name; the rest as Echo does.
+        /// The requests that stand for an actor instance, none when it does not stand.
         /// </summary>
-        private string Recall(XmlDocument _doc, string[] _arrKeys, bool _bAll, params string[] _arrServiceNames)
+        private List<XmlDocument> Actor(string _strActorName, string _strCloneIndex)
         {
-            List<XmlDocument> lsKept = Kept(_doc, _arrKeys, _arrServiceNames);
-            foreach (XmlElement element in _doc.SelectNodes("SERVICE/SERVICE_PARAS//*[not(*)]"))
-            {
-                for (int i = lsKept.Count - 1; i >= 0 && (_bAll || element.InnerText.Trim() == "null"); i--)
-                {
-                    string strValue = Text(lsKept[i], "//" + element.Name);
-                    if (strValue != "" && strValue != "null")
-                    {
-                        element.InnerText = strValue;
-                        break;
-                    }
-                }
-            }
-            return Echo(_doc);
+            return Stored(ActorKey(_strActorName, _strCloneIndex)) ?? new List<XmlDocument>();
         }
 
         /// <summary>
-        /// Paths, timers and edit boxes: ADD, UPDATE and DELETE are echoed; GET answers with the
-        /// props that the latest kept request sent, or with empty lists when none is kept.
+        /// How many actor instances this request makes: one by CreateActor and CloneActor, rows
+        /// times columns by SerialCloneActor, CLONE_NUM by PathCloneActor.
         /// </summary>
-        private string Stored(XmlDocument _doc, string _strPropsPath, params string[] _arrKeys)
+        private static int Made(XmlDocument _doc)
         {
-            if (Text(_doc, "SERVICE/SERVICE_STATE") == "GET")
+            switch (Text(_doc, "SERVICE/SERVICE_NAME"))
             {
-                List<XmlDocument> lsKept = Kept(_doc, _arrKeys, Text(_doc, "SERVICE/SERVICE_NAME"));
-                XmlNode nodeProps = _doc.SelectSingleNode(_strPropsPath);
-                if (lsKept.Count > 0)
-                {
-                    nodeProps.InnerXml = lsKept[lsKept.Count - 1].SelectSingleNode(_strPropsPath).InnerXml;
-                }
-                else
-                {
-                    foreach (XmlNode node in nodeProps.SelectNodes("*[contains(name(), '_LIST')]"))
-                    {
-                        node.InnerXml = "";
-                    }
-                }
+                case "CreateActor":
+                case "CloneActor":
+                    return 1;
+                case "SerialCloneActor":
+                    return int.Parse(Text(_doc, "//HCLONE_NUM")) * int.Parse(Text(_doc, "//VCLONE_NUM"));
+                case "PathCloneActor":
+                    return int.Parse(Text(_doc, "//CLONE_NUM"));
             }
-            return Echo(_doc);
+            return 0;
         }
 
         /// <summary>
-        /// The clone index of a new actor is the count of instances made so far under its name.
+        /// The count of instances made so far under this name, deleted ones too: the next clone
+        /// index.
+        /// </summary>
+        private int NextCloneIndex(string _strActorName)
+        {
+            return m_lsAnswered.Where(doc => Text(doc, "//ACTOR_NAME") == _strActorName).Sum(doc => Made(doc));
+        }
+
+        /// <summary>
+        /// A new actor gets the next clone index under its name.
         /// </summary>
         private string CreateActor(XmlDocument _doc)
         {
-            string strName = Text(_doc, "SERVICE/SERVICE_PARAS/ACTOR_NAME");
-            int iCount = 0;
-            foreach (XmlDocument doc in m_lsAnswered)
-            {
-                if (Text(doc, "//ACTOR_NAME") != strName)
-                {
-                    continue;
-                }
-                switch (Text(doc, "SERVICE/SERVICE_NAME"))
-                {
-                    case "CreateActor":
-                    case "CloneActor":
-                        iCount++;
-                        break;
-                    case "SerialCloneActor":
-                        iCount += int.Parse(Text(doc, "//HCLONE_NUM")) * int.Parse(Text(doc, "//VCLONE_NUM"));
-                        break;
-                    case "PathCloneActor":
-                        iCount += int.Parse(Text(doc, "//CLONE_NUM"));
-                        break;
-                }
-            }
-            _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_CLONEINDEX").InnerText = iCount.ToString();
+            _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_CLONEINDEX").InnerText = NextCloneIndex(Text(_doc, "//ACTOR_NAME")).ToString();
             return Echo(_doc);
         }
 
         /// <summary>
-        /// Whether an actor of this name was created (or renamed to it) and not deleted (or
-        /// renamed away) since.
+        /// Each clone is an actor instance under the next clone index, made by this request.
         /// </summary>
-        private bool Exists(string _strActorName)
+        private string Clone(XmlDocument _doc)
         {
-            bool bExists = false;
-            foreach (XmlDocument doc in m_lsAnswered)
+            string strName = Text(_doc, "//ACTOR_NAME");
+            for (int i = NextCloneIndex(strName), iEnd = i + Made(_doc); i < iEnd; i++)
             {
-                string strService = Text(doc, "SERVICE/SERVICE_NAME");
-                if (Text(doc, "//ACTOR_NAME") == _strActorName && (strService == "CreateActor" || strService == "DeleteActor" || strService == "UpdateEditActorName"))
-                {
-                    bExists = strService == "CreateActor";
-                }
-                if (strService == "UpdateEditActorName" && Text(doc, "//NEWACTOR_NAME") == _strActorName)
-                {
-                    bExists = true;
-                }
+                m_dicItems[ActorKey(strName, i.ToString())] = new List<XmlDocument> { _doc };
             }
-            return bExists;
+            return Echo(_doc);
         }
 
         /// <summary>
-        /// A name is free (RESULT 1) unless an actor has it; then RESULT 0 and INFO names it.
+        /// The actor instance takes its new name and clone index.
+        /// </summary>
+        private string Rename(XmlDocument _doc)
+        {
+            string strKey = ActorKey(Text(_doc, "//ACTOR_NAME"), Text(_doc, "//ACTOR_CLONEINDEX"));
+            List<XmlDocument> lsActor = Stored(strKey);
+            if (lsActor != null)
+            {
+                m_dicItems.Remove(strKey);
+                m_dicItems[ActorKey(Text(_doc, "//NEWACTOR_NAME"), Text(_doc, "//NEWACTOR_CLONEINDEX"))] = lsActor;
+            }
+            return Echo(_doc);
+        }
+
+        /// <summary>
+        /// Whether an instance of an actor of this name stands.
+        /// </summary>
+        private bool Exists(string _strActorName)
+        {
+            return Keys("CreateActor").Any(arrKey => arrKey[0] == _strActorName);
+        }
+
+        /// <summary>
+        /// A name is free (RESULT 1) unless an actor instance has it; then RESULT 0 and INFO names it.
         /// </summary>
         private string CheckName(XmlDocument _doc)
         {
@@ -175,55 +147,30 @@ namespace EngineStub
             Echo(_doc);
             if (Exists(strName))
             {
-                _doc.SelectSingleNode("SERVICE/RESULT").InnerText = "0";
-                _doc.SelectSingleNode("SERVICE/INFO").InnerText = strName;
+                Refuse(_doc, "SERVICE/", strName);
             }
             return _doc.OuterXml;
         }
 
         /// <summary>
-        /// The templates generated at this file path whose name an existing actor already has,
-        /// '|'-separated.
+        /// Sets the RESULT under the path to 0 and its INFO to why.
         /// </summary>
-        private string Conflict(XmlDocument _doc)
+        private static void Refuse(XmlDocument _doc, string _strPath, string _strWhy)
         {
-            List<string> lsNames = new List<string>();
-            foreach (XmlDocument doc in Answered("MCGenerateTemplate"))
-            {
-                string strName = Text(doc, "//NAME");
-                if (Text(doc, "//LOCAL_PATH") == Text(_doc, "//TEMPFILE_PATH") && Exists(strName) && !lsNames.Contains(strName))
-                {
-                    lsNames.Add(strName);
-                }
-            }
-            _doc.SelectSingleNode("//CONFLICTACTOR_NAME").InnerText = string.Join("|", lsNames);
-            return Echo(_doc);
+            _doc.SelectSingleNode(_strPath + "RESULT").InnerText = "0";
+            _doc.SelectSingleNode(_strPath + "INFO").InnerText = _strWhy;
         }
 
         /// <summary>
-        /// The animations added to each actor and not deleted since, by actor name.
+        /// The name of the template at this file path, when an actor instance has it.
         /// </summary>
-        private Dictionary<string, List<string>> Animations()
+        private string Conflict(XmlDocument _doc)
         {
-            Dictionary<string, List<string>> dicAnims = new Dictionary<string, List<string>>();
-            foreach (XmlDocument doc in m_lsAnswered)
-            {
-                string strService = Text(doc, "SERVICE/SERVICE_NAME");
-                string strActor = Text(doc, "//ACTOR_NAME");
-                if (strService == "AddActorAnimation")
-                {
-                    if (!dicAnims.ContainsKey(strActor))
-                    {
-                        dicAnims[strActor] = new List<string>();
-                    }
-                    dicAnims[strActor].Add(Text(doc, "//ANIMATION_NAME"));
-                }
-                else if (strService == "DeleteActorAnimation" && Text(doc, "SERVICE/SERVICE_STATE") == "DELETE" && dicAnims.ContainsKey(strActor))
-                {
-                    dicAnims[strActor].Remove(Text(doc, "//ACTORANIMATION_NAME"));
-                }
-            }
-            return dicAnims;
+            List<XmlDocument> lsTemplate = Stored("MCGenerateTemplate|" + Text(_doc, "//TEMPFILE_PATH"));
+            string strName = lsTemplate == null ? "" : Text(lsTemplate.Last(), "//NAME");
+            Echo(_doc);
+            _doc.SelectSingleNode("//CONFLICTACTOR_NAME").InnerText = Exists(strName) ? strName : "";
+            return _doc.OuterXml;
         }
 
         /// <summary>
@@ -233,13 +180,11 @@ namespace EngineStub
         private string DeleteActorAnimation(XmlDocument _doc)
         {
             string strAnim = Text(_doc, "//ACTORANIMATION_NAME");
-            List<string> lsAnims;
-            bool bHas = Animations().TryGetValue(Text(_doc, "//ACTOR_NAME"), out lsAnims) && lsAnims.Contains(strAnim);
+            bool bHas = Stored("AddActorAnimation|" + Text(_doc, "//ACTOR_NAME") + "|" + strAnim) != null;
             Echo(_doc);
             if (Text(_doc, "SERVICE/SERVICE_STATE") == "DELETECHECK" && !bHas)
             {
-                _doc.SelectSingleNode("SERVICE/RESULT").InnerText = "0";
-                _doc.SelectSingleNode("SERVICE/INFO").InnerText = strAnim;
+                Refuse(_doc, "SERVICE/", strAnim);
             }
             return _doc.OuterXml;
         }
@@ -250,15 +195,12 @@ namespace EngineStub
         private string GetAllActorAnimations(XmlDocument _doc)
         {
             XmlNode nodeParas = _doc.SelectSingleNode("SERVICE/SERVICE_PARAS");
-            foreach (KeyValuePair<string, List<string>> pair in Animations())
+            foreach (IGrouping<string, string[]> actor in Keys("AddActorAnimation").GroupBy(arrKey => arrKey[0]))
             {
-                if (pair.Value.Count > 0)
-                {
-                    XmlElement element = _doc.CreateElement("ACTORANIM");
-                    element.AppendChild(_doc.CreateElement("NAME")).InnerText = pair.Key;
-                    element.AppendChild(_doc.CreateElement("ANIM")).InnerText = string.Join(",", pair.Value);
-                    nodeParas.AppendChild(element);
-                }
+                XmlElement element = _doc.CreateElement("ACTORANIM");
+                element.AppendChild(_doc.CreateElement("NAME")).InnerText = actor.Key;
+                element.AppendChild(_doc.CreateElement("ANIM")).InnerText = string.Join(",", actor.Select(arrKey => arrKey[1]));
+                nodeParas.AppendChild(element);
             }
             return Echo(_doc);
         }
@@ -285,24 +227,23 @@ namespace EngineStub
         }
 
         /// <summary>
-        /// The actions that earlier event ADD requests attached to this actor, as DOACTION
+        /// The actions of the events of the request's actor instance that stand, as DOACTION
         /// elements by event name (type 1: one action, not a sequence).
         /// </summary>
-        private Dictionary<string, string> Actions(string _strActorName)
+        private Dictionary<string, string> Actions(XmlDocument _doc)
         {
             Dictionary<string, string> dicActions = new Dictionary<string, string>();
-            for (int i = 0; i < m_lsAnswered.Count; i++)
+            string strActor = "|" + Text(_doc, "//ACTOR_NAME") + "|" + Text(_doc, "//ACTOR_CLONEINDEX");
+            foreach (KeyValuePair<string, List<XmlDocument>> pair in m_dicItems)
             {
-                XmlDocument doc = m_lsAnswered[i];
-                string strAction = Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_NAME");
-                if (Text(doc, "SERVICE/SERVICE_STATE") != "ADD" || Text(doc, "SERVICE/SERVICE_EVENT/ACTOR_NAME") != _strActorName || strAction == "" || strAction == "null")
-                {
-                    continue;
-                }
+                XmlDocument doc = pair.Value.Last();
                 string strEvent = Text(doc, "SERVICE/SERVICE_NAME");
-                string strDo = string.Format("<DOACTION id='{0}' uuid='{1}' desc='{2}' type='1'/>",
-                    Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_ID"), i, SecurityElement.Escape(strAction));
-                dicActions[strEvent] = (dicActions.ContainsKey(strEvent) ? dicActions[strEvent] : "") + strDo;
+                string strAction = Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_NAME");
+                if (pair.Key == strEvent + strActor && strAction != "" && strAction != "null")
+                {
+                    dicActions[strEvent] = string.Format("<DOACTION id='{0}' uuid='{1}' desc='{2}' type='1'/>",
+                        Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_ID"), m_lsAnswered.IndexOf(doc), SecurityElement.Escape(strAction));
+                }
             }
             return dicActions;
         }
@@ -313,7 +254,7 @@ namespace EngineStub
         private string EventActions(XmlDocument _doc)
         {
             string strActions;
-            Actions(Text(_doc, "//ACTOR_NAME")).TryGetValue(Text(_doc, "//EVENT_NAME"), out strActions);
+            Actions(_doc).TryGetValue(Text(_doc, "//EVENT_NAME"), out strActions);
             Echo(_doc);
             _doc.SelectSingleNode("//EVENT/ACTION_LIST").InnerXml = strActions ?? "";
             return _doc.OuterXml;
@@ -321,17 +262,17 @@ namespace EngineStub
 
         /// <summary>
         /// GetEventsAction2: one EVENT per event of the actor with its actions, and the actor that
-        /// its latest property update inherits events from.
+        /// its property updates last set it to inherit events from.
         /// </summary>
         private string EventsActions(XmlDocument _doc)
         {
-            List<XmlDocument> lsKept = Kept(_doc, new[] { "ACTOR_NAME" }, "UpdateActorProps");
-            string strInherit = lsKept.Count > 0 ? Text(lsKept[lsKept.Count - 1], "//INHERI_FROM") : "";
+            string strInherit = Recall(Actor(Text(_doc, "//ACTOR_NAME"), Text(_doc, "//ACTOR_CLONEINDEX")), "INHERI_FROM");
+            Dictionary<string, string> dicActions = Actions(_doc);
             Echo(_doc);
             XmlNode nodeProps = _doc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS");
-            nodeProps.SelectSingleNode("INHERITTEDACTOR_NAME").InnerText = strInherit == "" ? "null" : strInherit;
+            nodeProps.SelectSingleNode("INHERITTEDACTOR_NAME").InnerText = strInherit ?? "null";
             nodeProps.RemoveChild(nodeProps.SelectSingleNode("EVENT"));
-            foreach (KeyValuePair<string, string> pair in Actions(Text(_doc, "//ACTOR_NAME")))
+            foreach (KeyValuePair<string, string> pair in dicActions)
             {
                 XmlElement element = _doc.CreateElement("EVENT");
                 element.InnerXml = "<EVENT_NAME>" + SecurityElement.Escape(pair.Key) + "</EVENT_NAME><ACTION_LIST>" + pair.Value + "</ACTION_LIST>";

@@ -1,9 +1,11 @@
-// Stand-in for the engine's event services. Each event's reply is the default Echo, but a general
-// event's GET answers with the action that the latest ADD or UPDATE of that event on that actor
-// sent, and NotifyActivatedEventTo's reply lists in NOTIFYEVENTS the events that the same event actor
-// notifies to the same receiving actor. Each ADD links the event whose request came just before it
-// (the service activates that event first), and each DELETE drops the link at its ACTIVATE_INDEX.
+// Stand-in for the engine's event services. Each event is an item of the store (see Engine.cs) by
+// its service and its event actor's name and clone index, so an event's GET answers with what its
+// latest ADD, UPDATE or OVERRIDE sent, parameters and action together. NotifyActivatedEventTo's
+// reply lists in NOTIFYEVENTS the events that the same event actor notifies to the same receiving
+// actor: each ADD links the event whose request came just before it (the service activates that
+// event first), and each DELETE drops the link at its ACTIVATE_INDEX.
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 namespace EngineStub
@@ -15,21 +17,13 @@ namespace EngineStub
             m_dicHandlers.Add("NotifyActivatedEventTo", NotifyActivatedEventTo);
             foreach (string strEvent in new[] { "CreateActorEvent", "ClickEvent", "LongPressEvent", "DestroyActorEvent", "AnimationEvent",
                 "ErrorEvent", "MessageEvent", "MouseEnterEvent", "MouseLeaveEvent", "MoveFinishEvent", "OutofvisionEvent", "CustMessage",
-                "ContactEvent", "GetFocusEvent", "LostFocusEvent", "NetFinishEvent" })
+                "ContactEvent", "GetFocusEvent", "LostFocusEvent", "NetFinishEvent", "MultiGestureEvent", "GestureFlipingEvent",
+                "ReciveActivationEvent", "AnimationFinishEvent", "PathFinishEvent", "CollisionEvent", "CollisionFinishEvent",
+                "KeyDownEvent", "KeyUpEvent", "MouseDownEvent", "MouseUpEvent", "TimerProcEvent" })
             {
-                m_dicHandlers.Add(strEvent, GeneralEvent);
+                Item(strEvent, new[] { "SERVICE/SERVICE_EVENT/ACTOR_NAME | SERVICE/SERVICE_EVENT/EVENTACTOR_NAME",
+                    "SERVICE/SERVICE_EVENT/ACTOR_CLONEINDEX | SERVICE/SERVICE_EVENT/EVENTACTOR_CLONEINDEX" }, strEvent);
             }
-        }
-
-        private string GeneralEvent(XmlDocument _doc)
-        {
-            List<XmlDocument> lsKept = Kept(_doc, new[] { "ACTOR_NAME" }, Text(_doc, "SERVICE/SERVICE_NAME"));
-            if (Text(_doc, "SERVICE/SERVICE_STATE") == "GET" && lsKept.Count > 0)
-            {
-                string strPath = "SERVICE/SERVICE_EVENT/EVENT_ACTION";
-                _doc.SelectSingleNode(strPath).InnerXml = lsKept[lsKept.Count - 1].SelectSingleNode(strPath).InnerXml;
-            }
-            return Echo(_doc);
         }
 
         private string NotifyActivatedEventTo(XmlDocument _doc)
@@ -39,42 +33,43 @@ namespace EngineStub
             if (nodeNotifyEvents != null)
             {
                 nodeNotifyEvents.RemoveAll();
-                foreach (string strEvent in NotifiedEvents(_doc))
+                foreach (XmlDocument docLink in Links().Where(doc => LinkedActors(doc) == LinkedActors(_doc)))
                 {
-                    nodeNotifyEvents.AppendChild(_doc.CreateElement("EVENT")).InnerText = strEvent;
+                    nodeNotifyEvents.AppendChild(_doc.CreateElement("EVENT")).InnerText = Text(m_lsAnswered[m_lsAnswered.IndexOf(docLink) - 1], "SERVICE/SERVICE_NAME");
                 }
             }
             return _doc.OuterXml;
         }
 
         /// <summary>
-        /// The events linked so far between the request's event actor and receiving actor, oldest
-        /// first.
+        /// The event actor and the receiving actor of a notification, each by name and clone index.
         /// </summary>
-        private List<string> NotifiedEvents(XmlDocument _doc)
+        private static string LinkedActors(XmlDocument _doc)
         {
-            string strParas = "SERVICE/SERVICE_EVENT/EVENT_PARAS/";
-            List<string> lsEvents = new List<string>();
-            for (int i = 1; i < m_lsAnswered.Count; i++)
+            return string.Join("|", new[] { "EVENTACTOR_NAME", "EVENTACTOR_CLONEINDEX", "RECIVEEVENTACTOR_NAME", "RECIVEEVENTACTOR_CLONEINDEX" }
+                .Select(strName => Text(_doc, "SERVICE/SERVICE_EVENT//" + strName)));
+        }
+
+        /// <summary>
+        /// The NotifyActivatedEventTo ADD requests whose link stands, oldest first.
+        /// </summary>
+        private List<XmlDocument> Links()
+        {
+            List<XmlDocument> lsLinks = new List<XmlDocument>();
+            foreach (XmlDocument doc in Answered("NotifyActivatedEventTo"))
             {
-                XmlDocument doc = m_lsAnswered[i];
-                if (Text(doc, "SERVICE/SERVICE_NAME") != "NotifyActivatedEventTo"
-                    || Text(doc, "SERVICE/SERVICE_EVENT/EVENTACTOR_NAME") != Text(_doc, "SERVICE/SERVICE_EVENT/EVENTACTOR_NAME")
-                    || Text(doc, strParas + "RECIVEEVENTACTOR_NAME") != Text(_doc, strParas + "RECIVEEVENTACTOR_NAME"))
-                {
-                    continue;
-                }
                 string strState = Text(doc, "SERVICE/SERVICE_STATE");
+                List<XmlDocument> lsPair = lsLinks.Where(docLink => LinkedActors(docLink) == LinkedActors(doc)).ToList();
                 if (strState == "ADD")
                 {
-                    lsEvents.Add(Text(m_lsAnswered[i - 1], "SERVICE/SERVICE_NAME"));
+                    lsLinks.Add(doc);
                 }
-                else if (strState == "DELETE" && int.Parse(Text(doc, strParas + "ACTIVATE_INDEX")) < lsEvents.Count)
+                else if (strState == "DELETE" && int.Parse(Text(doc, "//ACTIVATE_INDEX")) < lsPair.Count)
                 {
-                    lsEvents.RemoveAt(int.Parse(Text(doc, strParas + "ACTIVATE_INDEX")));
+                    lsLinks.Remove(lsPair[int.Parse(Text(doc, "//ACTIVATE_INDEX"))]);
                 }
             }
-            return lsEvents;
+            return lsLinks;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MiveNor.MCActorControlService;
 using MiveNor.MCService;
 using SyleTec.MiveNor.MCActorControlService;
@@ -25,6 +26,13 @@ namespace MiveNor.Tests
             return Service<MCCreateActorService>(enumService.CREATE_ACTOR).ICloneIndex;
         }
 
+        private static int CreatedAt(string _strActorName, int _iX, int _iY)
+        {
+            MCCreateActorService create = Service<MCCreateActorService>(enumService.CREATE_ACTOR);
+            create.execute(0, 1, _strActorName, _iX, _iY);
+            return create.ICloneIndex;
+        }
+
         private static int CheckName(string _strName)
         {
             return Service<MCCheckName>(enumService.CHECK_NAME).CheckActorName(_strName);
@@ -38,22 +46,30 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void DeleteActorFreesItsName()
+        public void DeleteActorTakesOneInstanceAwayAndFreesTheNameWithTheLast()
         {
             CreatedCloneIndex("actDelete");
-            Assert.Equal(0, CheckName("actDelete"));
+            CreatedCloneIndex("actDelete");
             Assert.Equal(1, MCActorControl.GetInstance().deleteActor(1, "actDelete", 0));
+            Assert.Equal(0, CheckName("actDelete"));
+            Assert.Equal(new[] { 1 }, Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("actDelete"));
+            Assert.Equal(new[] { 1 }, Service<MCGetActorNameListService>(enumService.GET_ACTORNAMELIST).execute()
+                .Single(actor => actor.StrActorName == "actDelete").LsCloneIndex);
+            Assert.Equal(1, MCActorControl.GetInstance().deleteActor(1, "actDelete", 1));
             Assert.Equal(1, CheckName("actDelete"));
         }
 
         [Fact]
-        public void UpdatedActorPropsComeBackInTheGet()
+        public void ActorPropsComeFromThatActorsOwnCreateAndUpdates()
         {
-            MCActorControl.GetInstance().updateActorProps(1, "actProps", 0, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
-            MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", 0, MCUpdateActorPropsService.LOCAL_X, 32, MCUpdateActorPropsService.PARENT_NAME, "actOther");
-            MCGetActorPropsService props = MCActorControl.GetInstance().getActorProps(1, "actProps", 0);
-            Assert.Equal(31, props.ILocalX);
-            Assert.Equal("actParent", props.StrParentName);
+            int iIndex = CreatedAt("actProps", 11, 12);
+            int iOther = CreatedAt("actPropsOther", 21, 22);
+            MCActorControl.GetInstance().updateActorProps(1, "actProps", iIndex, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
+            MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", iOther, "LOCAL_Y", 32, "DEPTH", 5, "LOCAL_WIDTH", 50);
+            Service<MCUpdateActorSizeService>(enumService.UPDATE_ACTORSIZE).execute(1, 1, "actProps", iIndex, 1, 2, 30, 40);
+            MCGetActorPropsService props = MCActorControl.GetInstance().getActorProps(1, "actProps", iIndex);
+            Assert.Equal(new object[] { 31, 12, 0f, "actParent", 30, 40 },
+                new object[] { props.ILocalX, props.ILocalY, props.FDepth, props.StrParentName, props.ILocalWidth, props.ILocalHeight });
         }
 
         [Fact]
@@ -71,6 +87,9 @@ namespace MiveNor.Tests
             MCGetActorAnimService get = Service<MCGetActorAnimService>(enumService.GET_ACTORANIMATION);
             get.execute(1, "actAnim", 0, "walk");
             Assert.Equal(new object[] { "walk.png", 5, 10, "1" }, new object[] { get.StrAnimationFilePath, get.IHFrame, get.IFrameRate, get.StrResult });
+            Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "actAnimOther", 0, "jump", "other.png", 1, 0, 3, 1, 12);
+            get.execute(1, "actAnim", 0, "jump");
+            Assert.Equal(new object[] { "0", "0" }, new object[] { get.StrAnimationFilePath, get.StrResult });
         }
 
         [Fact]
@@ -82,6 +101,8 @@ namespace MiveNor.Tests
             MCGetActorAnimaSeqService seq = Service<MCGetActorAnimaSeqService>(enumService.GET_ACTORANIMATIONSEQ).execute(1, "actSeq", 0, "walkSeq");
             Assert.Equal(12, seq.IFrameRate);
             Assert.Equal("3,2,1", seq.StrFrameSeq);
+            seq.execute(1, "actSeq", 0, "noSeq");
+            Assert.Equal(0, seq.IFrameRate);
         }
 
         [Fact]
@@ -92,19 +113,27 @@ namespace MiveNor.Tests
             Assert.Equal(1, Service<MCSerialCloneActorService>(enumService.SERIALCLONE_ACTOR).execute(1, "actClone", 0, 2, 3, 10, 10, 0));
             Assert.Equal(1, Service<MCPathCloneActorService>(enumService.PATHCLONE_ACTOR).execute(1, "actClone", 0, 1, "path", 4));
             Assert.Equal(12, CreatedCloneIndex("actClone"));
+            Assert.Equal(Enumerable.Range(0, 13), Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("actClone"));
         }
 
         [Fact]
         public void PositionScaleRotationAndTransparencyAreGot()
         {
-            MCActorControl.GetInstance().updateActorProps(1, "actPos", 0, "LOCAL_X", 70, "LOCAL_Y", 71, "TRANS_RATE", "0.25");
-            POSITION pos = Service<MCGetActorPosService>(enumService.GET_ACTORPOSITION).execute("actPos", 0);
+            int iIndex = CreatedAt("actPos", 70, 71);
+            MCGetActorPosService position = Service<MCGetActorPosService>(enumService.GET_ACTORPOSITION);
+            POSITION pos = position.execute("actPos", iIndex);
             Assert.Equal(new[] { 70, 71 }, new[] { pos.ILocalX, pos.ILocalY });
+            MCActorControl.GetInstance().updateActorProps(1, "actPos", iIndex, "LOCAL_X", 75, "TRANS_RATE", "0.25", "SCALEX", "1.5", "SCALEY", "2", "ANGLE", "90");
+            pos = position.execute("actPos", iIndex);
+            Assert.Equal(new[] { 75, 71 }, new[] { pos.ILocalX, pos.ILocalY });
+            pos = position.execute("actPosNeverCreated", 0);
+            Assert.Equal(new[] { 0, 0 }, new[] { pos.ILocalX, pos.ILocalY });
             MCGetActorTrans trans = Service<MCGetActorTrans>(enumService.GET_ACTORTRANS);
-            trans.execute(1, "actPos", 0, false);
+            trans.execute(1, "actPos", iIndex, false);
             Assert.Equal(0.25f, trans.FTranRate);
             MCGetActorScaleRotate scale = Service<MCGetActorScaleRotate>(enumService.GET_ACTORSCALEROTATE);
-            Assert.Equal(1, scale.execute(1, "actPos", 0));
+            Assert.Equal(1, scale.execute(1, "actPos", iIndex));
+            Assert.Equal(new[] { 1.5f, 2f, 90f }, new[] { scale.FScaleWidth, scale.FScaleHeight, scale.FRotate });
         }
 
         [Fact]
@@ -135,6 +164,7 @@ namespace MiveNor.Tests
             path.Delete(1, "pathA");
             path.Get(1, "pathA");
             Assert.Empty(path.LsPathNode);
+            Assert.Equal(0, path.IPathFrameCount);
         }
 
         [Fact]
@@ -147,6 +177,8 @@ namespace MiveNor.Tests
             timer.Get(1, "timerA");
             Assert.Equal(new object[] { 7, "step", 3 }, new object[] { timer.ITimerRunInterval, timer.StrTimerRunType, timer.ITimerRunCount });
             Assert.Equal(1, timer.Delete(1, "timerA"));
+            timer.Get(1, "timerA");
+            Assert.Equal(0, timer.ITimerRunInterval);
         }
 
         [Fact]
@@ -216,7 +248,11 @@ namespace MiveNor.Tests
             MCEventServiceAction action = MCEventActionManager.getInstance().getMCEventAction(enumEventAction.CHANGE_ZDEPTH);
             action.IEventActionId = 7;
             action.StrActionName = "raise";
-            ((SyleTec.MiveNor.MCEventService.MCGenerateEventService.MCBaseGeneralEvent)MCServiceManager.getInstance().getMCService(enumService.EV_CLICK)).Add(1, "actEvent", 0, action);
+            var click = (SyleTec.MiveNor.MCEventService.MCGenerateEventService.MCBaseGeneralEvent)MCServiceManager.getInstance().getMCService(enumService.EV_CLICK);
+            click.Add(1, "actEvent", 0, action);
+            action.IEventActionId = 8;
+            action.StrActionName = "lower";
+            click.Add(1, "actEventOther", 0, action);
 
             MCGetEventActionService get = Service<MCGetEventActionService>(enumService.GET_EVENTACTION);
             get.execute(1, "actEvent", 0, "ClickEvent");
@@ -227,6 +263,11 @@ namespace MiveNor.Tests
             MCGetEventsAction2Service events = Service<MCGetEventsAction2Service>(enumService.GET_EVENTSACTION2);
             events.execute(1, "actEvent", 0);
             Assert.Equal(new[] { "ClickEvent" }, events.LsEvents.Keys);
+            click.Delete(1, "actEvent", 0, action);
+            get.execute(1, "actEvent", 0, "ClickEvent");
+            Assert.Empty(get.DoDescList);
+            events.execute(1, "actEvent", 0);
+            Assert.Empty(events.LsEvents);
 
             Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "actEvent", 0, "idle", "idle.png", 1, 0, 1, 1, 10);
             Assert.Equal(new[] { "idle" }, Service<MCGetAllActorAnimations>(enumService.GET_ALLACTORANIMATION).execute()["actEvent"]);

@@ -56,11 +56,14 @@ namespace MiveNor.Tests
         {
             MCMultigestureEvent multigesture = Service<MCMultigestureEvent>(enumService.EV_MULTIGESTURE);
             multigesture.Add(3, "GestureActor", 0, null, "GestureZoomIn");
+            multigesture.Add(4, "GestureOther", 0, null, "GestureZoomOut");
             multigesture.Get(3, "GestureActor", 0, null, "null");
             Assert.Equal("GestureZoomIn", multigesture.GestureType);
 
             MCGestureFlipingEvent fliping = Service<MCGestureFlipingEvent>(enumService.EV_FLIPINGEVENT);
             fliping.setParas(3, "GestureActor", 0, "GestureFlipLeft");
+            fliping.activatitionEvent();
+            fliping.setParas(4, "GestureOther", 0, "GestureFlipRight");
             fliping.activatitionEvent();
             fliping.Get(3, "GestureActor", 0, null);
             Assert.Equal("GestureFlipLeft", fliping.FlipType);
@@ -71,6 +74,7 @@ namespace MiveNor.Tests
         {
             MCActivationEvent activation = Service<MCActivationEvent>(enumService.EV_ACTIVATION_EVENT);
             activation.Add(5, "ActivatedActor", null, 0, "NotifierActor", 2);
+            activation.Add(6, "ActivatedOther", null, 0, "NotifierOther", 2);
             activation.Get(5, "ActivatedActor", null, "null", 2);
             Assert.Equal("NotifierActor", activation.StrNotifierActor);
 
@@ -87,15 +91,21 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void AnimationAndPathFinishEventsGetTheirNamesBack()
+        public void AnimationAndPathFinishEventsGetTheirOwnNamesNotTheActions()
         {
+            MCChangeAnimationAction animationAction = EventAction<MCChangeAnimationAction>(enumEventAction.CHANGE_ANIMATION);
+            animationAction.SetParas(2, "FinishChanged", 0, "ActionAnimation", "Loop");
             MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
             animationFinish.Add(8, "FinishActor", 0, null, "FinishAnimation");
+            animationFinish.Add(9, "FinishOther", 0, animationAction, "OtherAnimation");
             animationFinish.Get(8, "FinishActor", 0, null, "null");
             Assert.Equal("FinishAnimation", animationFinish.AnimationName);
 
+            MCChangePathAction pathAction = EventAction<MCChangePathAction>(enumEventAction.CHANGE_PATHACTION);
+            pathAction.SetParas(2, "FinishChanged", 0, "ActionPath", "X");
             MCPathFinishEvent pathFinish = Service<MCPathFinishEvent>(enumService.EV_PATH_FINISH);
             pathFinish.Add(8, "FinishActor", 0, null, 4, "FinishPath");
+            pathFinish.Add(9, "FinishOther", 0, pathAction, 5, "OtherPath");
             pathFinish.Get(8, "FinishActor", 0, null, 4, "null");
             Assert.Equal("FinishPath", pathFinish.PathName);
         }
@@ -107,6 +117,9 @@ namespace MiveNor.Tests
             collision.Add(9, "CollisionActor", 0, null, enumActorType.CANVAS_ACTOR, 10, "CollisionOther", 1, "CollisionHit", true);
             Assert.Equal(enumActorType.CANVAS_ACTOR, collision.EnumCollActorType);
             Assert.True(collision.Repeat);
+            collision.Add(11, "CollisionSecond", 0, null, enumActorType.VIEW_ACTOR, 12, "CollisionThird", 0, "CollisionMiss", false);
+            collision.Get(9, "CollisionActor", 0, null, enumActorType.NORMALEDIT_ACTOR, 0, "null", 0, "null", false);
+            Assert.Equal(new object[] { "CollisionOther", enumActorType.CANVAS_ACTOR, true }, new object[] { collision.CollActorName, collision.EnumCollActorType, collision.Repeat });
 
             MCCollisionFinishEvent collisionFinish = Service<MCCollisionFinishEvent>(enumService.EV_COLLISION_FINISH);
             collisionFinish.Add(9, "CollisionActor", 0, null, enumActorType.CANVAS_ACTOR, 10, "CollisionOther", 1);
@@ -118,6 +131,8 @@ namespace MiveNor.Tests
         {
             MCKeyDownEvent keyDown = Service<MCKeyDownEvent>(enumService.EV_KEY_DOWN);
             keyDown.Add(11, "KeyActor", 0, 0, "KeyDownSerial", enumKeyDownActionWhen.VK_KEYS_PRESSED_IN_ORDER, 1, null);
+            keyDown.Add(12, "KeyOther", 0, 1, "", enumKeyDownActionWhen.VK_KEYS_PRESSED_IN_ORDER, 1, null);
+            Assert.Equal("null", keyDown.KeyDownSerial);
             keyDown.Get(11, "KeyActor", 0, null);
             Assert.Equal("KeyDownSerial", keyDown.KeyDownSerial);
             Assert.Equal((int)enumKeyDownActionWhen.VK_KEYS_PRESSED_IN_ORDER, keyDown.ActionWhen);
@@ -133,6 +148,7 @@ namespace MiveNor.Tests
         {
             MCMouseDownEvent mouseDown = Service<MCMouseDownEvent>(enumService.EV_MOUSE_BUTTON_DOWN);
             mouseDown.Add(12, "MouseActor", 0, null, "MouseDownLeft", 1, 2);
+            mouseDown.Add(13, "MouseOther", 0, null, "MouseDownRight", 1, 2);
             mouseDown.Get(12, "MouseActor", 0, null, "null", 1, 2);
             Assert.Equal("MouseDownLeft", mouseDown.MouseDownType);
 
@@ -149,6 +165,7 @@ namespace MiveNor.Tests
             MCFollowMouseAction action = EventAction<MCFollowMouseAction>(enumEventAction.FOLLOW_MOUSE);
             action.SetParas(13, "TimerFollower", 0, "X");
             timer.Add(13, "TimerActor", 0, 14, "TimerName", action);
+            timer.Add(15, "TimerOther", 0, 16, "OtherTimer", action);
             timer.StrTimerName = "null";
             timer.Get(13, "TimerActor", 0, action);
             Assert.Equal("TimerName", timer.StrTimerName);

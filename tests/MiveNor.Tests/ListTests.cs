@@ -33,7 +33,8 @@ namespace MiveNor.Tests
         {
             int iFirst = CreateActor("L1Hero", 1, 2);
             int iSecond = CreateActor("L1Hero", 3, 4);
-            Service<MCUpdateActorPropsService>(enumService.UPDATE_ACTORPROPS).execute(2, "L1Kid", 0, "PARENT_NAME", "L1Hero", "PARENT_INDEX", iFirst);
+            int iKid = CreateActor("L1Kid", 5, 6);
+            Service<MCUpdateActorPropsService>(enumService.UPDATE_ACTORPROPS).execute(2, "L1Kid", iKid, "PARENT_NAME", "L1Hero", "PARENT_INDEX", iFirst);
             Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "L1Hero", iFirst, "L1Walk", "walk.png", 0, 0, 1, 1, 10);
 
             ActorName hero = Service<MCGetActorNameListService>(enumService.GET_ACTORNAMELIST).execute().Single(a => a.StrActorName == "L1Hero");
@@ -96,17 +97,26 @@ namespace MiveNor.Tests
             Assert.Contains("L3Page", Service<MCGetGlobalCodePageNameListService>(enumService.GET_GLOBALCODEPAGENAMELIST).execute());
         }
 
+        private static IEnumerable<string> ActivationLines()
+        {
+            return Service<MCGetActivationEventLinesService>(enumService.GET_ACTIVATIONEVENTLINES).execute().Select(line =>
+            {
+                int iX1 = 0, iY1 = 0, iX2 = 0, iY2 = 0;
+                line.Get(ref iX1, ref iY1, ref iX2, ref iY2);
+                return string.Join(",", iX1, iY1, iX2, iY2);
+            });
+        }
+
         [Fact]
-        public void ActivationEventLinesJoinTheLinkedActorsPositions()
+        public void ActivationEventLinesJoinTheLinkedActorsPositionsUntilTheLinkIsDeleted()
         {
             int iFrom = CreateActor("L3From", 5, 6);
             int iTo = CreateActor("L3To", 70, 80);
-            Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT).Add(1, "L3From", iFrom,
-                Service<MCActivationEvent>(enumService.EV_ACTIVATION_EVENT), 2, "L3To", iTo);
-
-            int iX1 = 0, iY1 = 0, iX2 = 0, iY2 = 0;
-            Service<MCGetActivationEventLinesService>(enumService.GET_ACTIVATIONEVENTLINES).execute().Last().Get(ref iX1, ref iY1, ref iX2, ref iY2);
-            Assert.Equal(new[] { 5, 6, 70, 80 }, new[] { iX1, iY1, iX2, iY2 });
+            MCNotifyActivatedEventTo notify = Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT);
+            notify.Add(1, "L3From", iFrom, Service<MCActivationEvent>(enumService.EV_ACTIVATION_EVENT), 2, "L3To", iTo);
+            Assert.Contains("5,6,70,80", ActivationLines());
+            notify.Delete(1, "L3From", iFrom, 2, "L3To", iTo, 0);
+            Assert.DoesNotContain("5,6,70,80", ActivationLines());
         }
 
         [Fact]
