@@ -3,8 +3,11 @@
 // the path of the project file it was asked to open, and combine game with the game file it was
 // asked to combine. Global script pages (by code page name), actor scripts (by action id), custom
 // variables (by name) and templates (by path) are items of the store (see Engine.cs): a get
-// answers from the item's own requests, and with RESULT 0 when it does not stand.
+// answers from the item's own requests, and with RESULT 0 when it does not stand. The checks
+// refuse (RESULT 0, INFO says why) what those items make wrong, and a script file that does not
+// exist.
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Xml;
 
@@ -25,6 +28,57 @@ namespace EngineStub
             m_dicHandlers.Add("GlobalScript", GlobalScript);
             m_dicHandlers.Add("CustomVarService", CustomVar);
             m_dicHandlers.Add("MCLoadTemplate", LoadTemplate);
+            m_dicHandlers.Add("CheckActorScript", CheckActorScript);
+            m_dicHandlers.Add("MCGlobalCheckService", GlobalCheck);
+        }
+
+        /// <summary>
+        /// The script file of each actor script that stands, by action id: the script editor
+        /// actions of the events that stand, and the files that ActorScriptMenu updates set.
+        /// </summary>
+        private Dictionary<string, string> ActorScripts()
+        {
+            Dictionary<string, string> dicScripts = new Dictionary<string, string>();
+            foreach (XmlDocument doc in m_dicItems.Values.Select(lsItem => lsItem.Last())
+                .Where(doc => Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_NAME") == "ScriptEditorAction"))
+            {
+                dicScripts[Text(doc, "SERVICE/SERVICE_EVENT/EVENT_PARAS/ACTION_ID")] = Text(doc, "SERVICE/SERVICE_EVENT/EVENT_ACTION//SCRIPTFILE_PATH");
+            }
+            foreach (XmlDocument doc in Latest("ActorScriptMenu"))
+            {
+                dicScripts[Text(doc, "//ACTORSCRIPTACTION_ID")] = Text(doc, "//SCRIPTFILE_PATH");
+            }
+            return dicScripts;
+        }
+
+        /// <summary>
+        /// Refuses a script file that does not exist or is empty.
+        /// </summary>
+        private string CheckActorScript(XmlDocument _doc)
+        {
+            string strPath = Text(_doc, "//SCRIPTFILE_PATH");
+            Echo(_doc);
+            if (!File.Exists(strPath) || File.ReadAllText(strPath).Trim() == "")
+            {
+                Refuse(_doc, "SERVICE/SERVICE_PARAS/", "script file " + strPath + " does not exist or is empty");
+            }
+            return _doc.OuterXml;
+        }
+
+        /// <summary>
+        /// Refuses when the script file of a global code page or of an actor script that stands
+        /// does not exist; INFO names it.
+        /// </summary>
+        private string GlobalCheck(XmlDocument _doc)
+        {
+            string strMissing = Latest("GlobalScript").Select(doc => Text(doc, "//SCRIPTFILE_PATH")).Concat(ActorScripts().Values)
+                .FirstOrDefault(strPath => !File.Exists(strPath));
+            Echo(_doc);
+            if (strMissing != null)
+            {
+                Refuse(_doc, "SERVICE/", strMissing);
+            }
+            return _doc.OuterXml;
         }
 
         /// <summary>
@@ -48,14 +102,31 @@ namespace EngineStub
             return File.Exists(strPath) ? File.ReadAllText(strPath) : "<RESPONSE><RESULT>0</RESULT></RESPONSE>";
         }
 
+        /// <summary>
+        /// A GET answers the page's file in PATH. CHECKSCRIPT_ADD refuses a page that stands,
+        /// CHECKSCRIPT_UPDATE and CHECKSCRIPT_DELETE one that does not, and CHECKSCRIPT_ADD and
+        /// CHECKSCRIPT_UPDATE a script file that does not exist: RESULT 0, and INFO says why.
+        /// </summary>
         private string GlobalScript(XmlDocument _doc)
         {
-            bool bStands = Stored("GlobalScript|" + Text(_doc, "SERVICE/SERVICE_PARAS/CODEPAGE_NAME")) != null;
+            string strState = Text(_doc, "SERVICE/SERVICE_STATE");
+            string strPage = Text(_doc, "SERVICE/SERVICE_PARAS/CODEPAGE_NAME");
+            string strFile = Text(_doc, "SERVICE/SERVICE_PARAS/SCRIPTFILE_PATH");
+            bool bStands = Stored("GlobalScript|" + strPage) != null;
             XmlElement response = AsResponse(_doc);
-            if (Text(_doc, "SERVICE/SERVICE_STATE") == "GET")
+            if (strState == "GET")
             {
                 response["RESULT"].InnerText = bStands ? "1" : "0";
                 response.AppendChild(_doc.CreateElement("PATH")).InnerText = bStands ? Text(_doc, "SERVICE/SERVICE_PARAS/SCRIPTFILE_PATH") : "";
+            }
+            string strWhy = strState == "CHECKSCRIPT_ADD" && bStands ? "code page " + strPage + " already stands"
+                : (strState == "CHECKSCRIPT_UPDATE" || strState == "CHECKSCRIPT_DELETE") && !bStands ? "code page " + strPage + " does not stand"
+                : (strState == "CHECKSCRIPT_ADD" || strState == "CHECKSCRIPT_UPDATE") && !File.Exists(strFile) ? "script file " + strFile + " does not exist"
+                : null;
+            if (strWhy != null)
+            {
+                response["RESULT"].InnerText = "0";
+                response.AppendChild(_doc.CreateElement("INFO")).InnerText = strWhy;
             }
             return response.OuterXml;
         }
@@ -83,7 +154,12 @@ namespace EngineStub
                 case "GET":
                     return Get(_doc, new string[0], lsVar);
             }
-            return Echo(_doc);
+            Echo(_doc);
+            if (strState.StartsWith("CHECK") && lsVar == null)
+            {
+                Refuse(_doc, "SERVICE/", "variable " + strName + " does not stand");
+            }
+            return _doc.OuterXml;
         }
 
         private string LoadTemplate(XmlDocument _doc)

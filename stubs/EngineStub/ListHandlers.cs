@@ -1,8 +1,10 @@
 // Stand-in for the engine's list services (src/MCListService/): each list is made from the items
 // that stand in the store (see Engine.cs): actor instances and their clone indexes, children from
-// the parents their property updates set, animations, paths and their nodes, timers, custom
-// variables and code pages; fonts and files from the values sent under those names; activation
-// lines from the NotifyActivatedEventTo links that stand, drawn between the actors' positions.
+// the parents their property updates set, region actors by the type they were created with,
+// animations, paths and their nodes, timers, custom variables, code pages and actor scripts;
+// fonts and files from the values sent under those names; activation lines from the
+// NotifyActivatedEventTo links that stand, drawn between the actors' positions, which the hit
+// line check also reads. The engine's own functions are a small table of this stand-in's own.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +52,33 @@ namespace EngineStub
             m_dicHandlers.Add("GetGlobalCodePageNameList", doc => Reply(doc, "GLOBALCODEPAGENAME_LIST",
                 string.Join(",", Keys("GlobalScript").Select(arrKey => arrKey[0]))));
             m_dicHandlers.Add("GetActivationEventLinesService", ActivationEventLines);
+            m_dicHandlers.Add("CheckHitLineService", HitLine);
+            // enumActorType 4 and 5: WIREREGION_ACTOR and FILLEDREGION_ACTOR.
+            m_dicHandlers.Add("GetRegionNameList", doc => Reply(doc, "REGION_NAMELIST", string.Join("|", Keys("CreateActor")
+                .Where(arrKey => new[] { "4", "5" }.Contains(Text(Actor(arrKey[0], arrKey[1]).First(), "//ACTOR_TYPE"))).Select(arrKey => arrKey[0]).Distinct())));
+            m_dicHandlers.Add("GetActorScriptActionDescList", doc => Reply(doc, "ACTORSCRIPTACTION_LIST",
+                string.Join("|", ActorScripts().Select(pair => pair.Key + ": " + pair.Value))));
+            m_dicHandlers.Add("GetSystemFuncListService", doc => Reply(doc, "SYSTEMFUNC_LIST", string.Join(",", s_dicSystemFuncs.Keys)));
+            m_dicHandlers.Add("GetFuncDesc", doc =>
+            {
+                string strDesc;
+                return Reply(doc, "FUNC_DESC", s_dicSystemFuncs.TryGetValue(Text(doc, "//FUNC_NAME"), out strDesc) ? strDesc : "");
+            });
+            // The custom functions are defined in the scripts, whose language the stand-in does not read.
+            m_dicHandlers.Add("GetCustomFuncListService", doc => Reply(doc, "CUSTOMFUNC_LIST", ""));
         }
+
+        /// <summary>
+        /// The engine's own functions, with a description each: data that only the engine has, of
+        /// which this stand-in holds a small table of its own.
+        /// </summary>
+        private static readonly Dictionary<string, string> s_dicSystemFuncs = new Dictionary<string, string>
+        {
+            { "abs", "abs(x): the absolute value of x" },
+            { "max", "max(a, b): the greater of a and b" },
+            { "min", "min(a, b): the lesser of a and b" },
+            { "random", "random(n): a whole number from 0 to n - 1, drawn at random" },
+        };
 
         /// <summary>
         /// Answers with Echo, then puts the text in place of the element's content.
@@ -138,27 +166,14 @@ namespace EngineStub
         }
 
         /// <summary>
-        /// One LINE per activation link that stands, from the event actor's position to the
-        /// receiving actor's, each an ITEM "x,y"; a link to an actor that does not stand draws no
-        /// line.
+        /// The activation lines: one per link that stands between two actor instances that stand,
+        /// from the event actor's position to the receiving actor's, each "x,y".
         /// </summary>
-        private string ActivationEventLines(XmlDocument _doc)
+        private List<string[]> Lines()
         {
-            Echo(_doc);
-            XmlNode nodeParas = _doc.SelectSingleNode("SERVICE/SERVICE_PARAS");
-            nodeParas.RemoveAll();
-            foreach (XmlDocument docLink in Links())
-            {
-                string strFrom = Position(Text(docLink, "//EVENTACTOR_NAME"), Text(docLink, "//EVENTACTOR_CLONEINDEX"));
-                string strTo = Position(Text(docLink, "//RECIVEEVENTACTOR_NAME"), Text(docLink, "//RECIVEEVENTACTOR_CLONEINDEX"));
-                if (strFrom != null && strTo != null)
-                {
-                    XmlNode nodeLine = nodeParas.AppendChild(_doc.CreateElement("LINE"));
-                    nodeLine.AppendChild(_doc.CreateElement("ITEM")).InnerText = strFrom;
-                    nodeLine.AppendChild(_doc.CreateElement("ITEM")).InnerText = strTo;
-                }
-            }
-            return _doc.OuterXml;
+            return Links().Select(doc => new[] { Position(Text(doc, "//EVENTACTOR_NAME"), Text(doc, "//EVENTACTOR_CLONEINDEX")),
+                Position(Text(doc, "//RECIVEEVENTACTOR_NAME"), Text(doc, "//RECIVEEVENTACTOR_CLONEINDEX")) })
+                .Where(arrLine => arrLine[0] != null && arrLine[1] != null).ToList();
         }
 
         /// <summary>
@@ -168,6 +183,43 @@ namespace EngineStub
         {
             List<XmlDocument> lsActor = Stored(ActorKey(_strActorName, _strCloneIndex));
             return lsActor == null ? null : (Recall(lsActor, "LOCAL_X") ?? "0") + "," + (Recall(lsActor, "LOCAL_Y") ?? "0");
+        }
+
+        /// <summary>
+        /// One LINE per activation line, each point an ITEM.
+        /// </summary>
+        private string ActivationEventLines(XmlDocument _doc)
+        {
+            Echo(_doc);
+            XmlNode nodeParas = _doc.SelectSingleNode("SERVICE/SERVICE_PARAS");
+            nodeParas.RemoveAll();
+            foreach (string[] arrLine in Lines())
+            {
+                XmlNode nodeLine = nodeParas.AppendChild(_doc.CreateElement("LINE"));
+                nodeLine.AppendChild(_doc.CreateElement("ITEM")).InnerText = arrLine[0];
+                nodeLine.AppendChild(_doc.CreateElement("ITEM")).InnerText = arrLine[1];
+            }
+            return _doc.OuterXml;
+        }
+
+        /// <summary>
+        /// RESULT 1 when the point lies within 3 pixels of an activation line, else 0.
+        /// </summary>
+        private string HitLine(XmlDocument _doc)
+        {
+            double dX = double.Parse(Text(_doc, "//HIT_X")), dY = double.Parse(Text(_doc, "//HIT_Y"));
+            bool bHit = Lines().Any(arrLine =>
+            {
+                double[] arrXY = arrLine.SelectMany(strPoint => strPoint.Split(',')).Select(double.Parse).ToArray();
+                double dDX = arrXY[2] - arrXY[0], dDY = arrXY[3] - arrXY[1];
+                double dLength = dDX * dDX + dDY * dDY;
+                // The nearest point of the segment, as a fraction of the way from its start.
+                double dT = dLength == 0 ? 0 : Math.Max(0, Math.Min(1, ((dX - arrXY[0]) * dDX + (dY - arrXY[1]) * dDY) / dLength));
+                return Math.Sqrt(Math.Pow(dX - arrXY[0] - dT * dDX, 2) + Math.Pow(dY - arrXY[1] - dT * dDY, 2)) <= 3;
+            });
+            Echo(_doc);
+            _doc.SelectSingleNode("SERVICE/RESULT").InnerText = bHit ? "1" : "0";
+            return _doc.OuterXml;
         }
     }
 }

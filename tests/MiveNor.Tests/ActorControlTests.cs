@@ -5,6 +5,7 @@ using MiveNor.MCActorControlService;
 using MiveNor.MCService;
 using SyleTec.MiveNor.MCActorControlService;
 using SyleTec.MiveNor.MCEventService;
+using SyleTec.MiveNor.MCEventService.MCAction;
 using SyleTec.MiveNor.MCListService;
 using SyleTec.MiveNor.MiveNorConfigService;
 using SyleTec.MiveNor.ServiceList;
@@ -200,7 +201,7 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void TemplateInfoConflictsAndHitLineAreChecked()
+        public void TemplateInfoAndConflictsAreChecked()
         {
             new MCGenerateTempService().execute(TEMPTYPE.WINDOW, "actTemp", "intro", "me", "2024", "crc", true, "url", "/t/actTemp.tpl");
             MCGetTempInfo info = Service<MCGetTempInfo>(enumService.GET_TEMPINFO);
@@ -211,7 +212,6 @@ namespace MiveNor.Tests
             CreatedCloneIndex("actTemp");
             Assert.Equal(new[] { "actTemp" }, Service<MCCheckTempConflict>(enumService.CHECK_TEMPCONFLICT).execute("/t/actTemp.tpl"));
             Assert.Equal(new[] { "actTemp" }, Service<MCCheckMCDConflictService>(enumService.CHECK_MCDCONFLICT).execute("/t/actTemp.tpl"));
-            Assert.Equal(1, Service<MCCheckHitLineService>(enumService.CHECK_HITLINE).execute(3, 4));
         }
 
         private static bool Tile(BaseRequest _request)
@@ -271,7 +271,12 @@ namespace MiveNor.Tests
 
             Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "actEvent", 0, "idle", "idle.png", 1, 0, 1, 1, 10);
             Assert.Equal(new[] { "idle" }, Service<MCGetAllActorAnimations>(enumService.GET_ALLACTORANIMATION).execute()["actEvent"]);
-            Assert.NotEmpty(Service<MCGetActorScriptActionDescListService>(enumService.GET_ACTORSCRIPTACTIONDESCLIST).execute());
+            MCScriptEditorAction script = (MCScriptEditorAction)MCEventActionManager.getInstance().getMCEventAction(enumEventAction.SCRIPT_EDITOR);
+            script.SetParas(31, "a31.lua");
+            Service<SyleTec.MiveNor.MCEventService.MCGenerateEventService.MCBaseGeneralEvent>(enumService.EV_LONG_PRESS).Add(1, "actEvent", 0, script);
+            new ActorScriptMenu().Update(32, "a32.lua");
+            List<string> lsScripts = Service<MCGetActorScriptActionDescListService>(enumService.GET_ACTORSCRIPTACTIONDESCLIST).execute();
+            Assert.True(lsScripts.Contains("31: a31.lua") && lsScripts.Contains("32: a32.lua"));
         }
     }
 }

@@ -133,12 +133,20 @@ namespace MiveNor.Tests
             string strPage = "issue6_page_" + Guid.NewGuid().ToString("N");
             string strFile = TempFile("int a;");
             Assert.Equal(1, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_ADD).IRet);
+            Assert.Equal(0, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
             menu.Add(strPage, strFile);
+            CheckScriptResponse refused = menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_ADD);
+            Assert.Equal(0, refused.IRet);
+            Assert.Contains(strPage, refused.StrRet);
+            Assert.Equal(0, menu.CheckScript(strPage, strFile + "_missing", enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
+            Assert.Equal(1, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
             Assert.Equal("int a;", menu.Get(strPage).globalscript);
             menu.Update(strPage, TempFile("int b;"));
             Assert.Equal("int b;", menu.Get(strPage).globalscript);
+            Assert.Equal(1, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
             menu.Delete(strPage);
             Assert.ThrowsAny<ArgumentException>(() => menu.Get(strPage));
+            Assert.Equal(0, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
         }
 
         [Fact]
@@ -170,9 +178,11 @@ namespace MiveNor.Tests
         {
             MCCustomVarService service = Menu<MCCustomVarService>(MENUS.CUSTOMVARSERVICE);
             string strName = "issue6_var_" + Guid.NewGuid().ToString("N");
+            Assert.Equal(0, service.CheckDeleteService(strName).IResult);
+            Assert.Equal(0, service.CheckUpdateService(strName, strName, "int", false, 1, "GLOBAL", "").IResult);
+            Assert.Equal(1, service.Add(strName, "int", false, 1, "GLOBAL", "").IResult);
             Assert.Equal(1, service.CheckDeleteService(strName).IResult);
             Assert.Equal(1, service.CheckUpdateService(strName, strName, "int", false, 1, "GLOBAL", "").IResult);
-            Assert.Equal(1, service.Add(strName, "int", false, 1, "GLOBAL", "").IResult);
             service.Update(strName, strName + "_b", "float", true, 4, "GLOBAL", "group");
             GetCustomVarResponse get = service.Get(strName + "_b");
             Assert.Equal(new object[] { "float", true, 4, "group" }, new object[] { get.StrCustomVarType, get.BIsArray, get.ISize, get.StrGroupName });
@@ -187,7 +197,20 @@ namespace MiveNor.Tests
             Assert.Equal(1, Menu<MCUndoService>(MENUS.MCUNDO).execute().IResult);
             Assert.Equal(1, Menu<MCRedoService>(MENUS.MCREDO).execute().IResult);
             Assert.Equal(1, Menu<MCGetMCDCRC>(MENUS.MCGETMCDCRC).execute().IResult);
-            Assert.Equal(1, Menu<MCGlobalCheckService>(MENUS.MCGLOBALCHECK).execute().IResult);
+        }
+
+        [Fact]
+        public void GlobalCheckRefusesAScriptFileThatDoesNotExist()
+        {
+            EngineFixture.WithOwnEngine(() =>
+            {
+                MCGlobalCheckService check = Menu<MCGlobalCheckService>(MENUS.MCGLOBALCHECK);
+                Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT).Add("issue11_page", TempFile("int a;"));
+                Assert.Equal(1, check.execute().IResult);
+                Menu<ActorScriptMenu>(MENUS.ACTORSCRIPT).Update(7, "/tmp/issue11_missing.script");
+                MCGlobalCheckResponse refused = check.execute();
+                Assert.Equal(new object[] { 0, "/tmp/issue11_missing.script" }, new object[] { refused.IResult, refused.StrResult });
+            });
         }
 
         [Fact]

@@ -45,6 +45,27 @@ namespace MiveNor.Tests
             return (T)(object)global::MiveNor.MCService.MCServiceManager.getInstance().getMCService(_enumService);
         }
 
+        /// <summary>
+        /// Runs the calls against an engine stand-in of their own, which no earlier request reached.
+        /// </summary>
+        public static void WithOwnEngine(Action _calls)
+        {
+            int iPort = FreeUdpPort();
+            Process processEngine = StartMono("EngineStub.exe", iPort.ToString());
+            processEngine.StandardOutput.ReadLine();
+            IPEndPoint ipShared = Common.Net.ServiceNetRequester.getInstance().M_ipEndPoint;
+            Common.Net.ServiceNetRequester.getInstance().M_ipEndPoint = new IPEndPoint(IPAddress.Loopback, iPort);
+            try
+            {
+                _calls();
+            }
+            finally
+            {
+                Common.Net.ServiceNetRequester.getInstance().M_ipEndPoint = ipShared;
+                processEngine.Kill();
+            }
+        }
+
         public static int FreeUdpPort()
         {
             using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))

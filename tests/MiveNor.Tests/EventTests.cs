@@ -223,9 +223,15 @@ namespace MiveNor.Tests
         [Fact]
         public void ActorScriptMenuChecksAScriptThroughTheScriptEditorAction()
         {
-            SyleTec.MiveNor.MiveNorConfigService.Response.CheckScriptResponse response =
-                new ActorScriptMenu().CheckScript("CheckedScript.lua", enumCheckScript.CHECKSCRIPT_ADD);
-            Assert.Equal(1, response.IRet);
+            string strFile = System.IO.Path.GetTempFileName();
+            ActorScriptMenu menu = new ActorScriptMenu();
+            Assert.Equal(0, menu.CheckScript(strFile, enumCheckScript.CHECKSCRIPT_ADD).IRet);
+            System.IO.File.WriteAllText(strFile, "x = 1");
+            Assert.Equal(1, menu.CheckScript(strFile, enumCheckScript.CHECKSCRIPT_ADD).IRet);
+            SyleTec.MiveNor.MiveNorConfigService.Response.CheckScriptResponse refused =
+                menu.CheckScript("/tmp/issue11_no_such_script.lua", enumCheckScript.CHECKSCRIPT_ADD);
+            Assert.Equal(0, refused.IRet);
+            Assert.Contains("/tmp/issue11_no_such_script.lua", refused.StrRet);
         }
     }
 }

@@ -62,12 +62,21 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void ListsNoRequestFeedsComeBackWithTheEngineDefault()
+        public void RegionListShowsTheRegionActorsAndFunctionListsTheEnginesFunctions()
         {
-            Assert.Equal(new[] { "0" }, Service<MCGetRegionNameList>(enumService.GET_REGIONNAMELIST).execute());
-            Assert.Equal(new[] { "0" }, Service<MCGetCustomFuncListService>(enumService.GET_CUSTOMFUNCLIST).execute());
-            Assert.Equal(new[] { "0" }, Service<MCGetSystemFuncListService>(enumService.GET_SYSTEMFUNCLIST).execute());
-            Assert.Equal("0", Service<MCGetFuncDesc>(enumService.GET_FUNCDESC).execute("L2Func"));
+            MCCreateActorService create = Service<MCCreateActorService>(enumService.CREATE_ACTOR);
+            create.execute((int)enumActorType.WIREREGION_ACTOR, 1, "L2Wire", 0, 0);
+            create.execute((int)enumActorType.FILLEDREGION_ACTOR, 2, "L2Filled", 0, 0);
+            create.execute((int)enumActorType.CANVAS_ACTOR, 3, "L2Canvas", 0, 0);
+            List<string> lsRegions = Service<MCGetRegionNameList>(enumService.GET_REGIONNAMELIST).execute();
+            Assert.True(lsRegions.Contains("L2Wire") && lsRegions.Contains("L2Filled") && !lsRegions.Contains("L2Canvas"));
+
+            List<string> lsFuncs = Service<MCGetSystemFuncListService>(enumService.GET_SYSTEMFUNCLIST).execute();
+            MCGetFuncDesc desc = Service<MCGetFuncDesc>(enumService.GET_FUNCDESC);
+            Assert.True(lsFuncs.Count >= 2);
+            Assert.All(lsFuncs, strFunc => Assert.StartsWith(strFunc + "(", desc.execute(strFunc)));
+            Assert.Equal("", desc.execute("L2NoSuchFunc"));
+            Assert.Equal(new[] { "" }, Service<MCGetCustomFuncListService>(enumService.GET_CUSTOMFUNCLIST).execute());
         }
 
         [Fact]
@@ -113,10 +122,13 @@ namespace MiveNor.Tests
             int iFrom = CreateActor("L3From", 5, 6);
             int iTo = CreateActor("L3To", 70, 80);
             MCNotifyActivatedEventTo notify = Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT);
+            MCCheckHitLineService hit = Service<MCCheckHitLineService>(enumService.CHECK_HITLINE);
             notify.Add(1, "L3From", iFrom, Service<MCActivationEvent>(enumService.EV_ACTIVATION_EVENT), 2, "L3To", iTo);
             Assert.Contains("5,6,70,80", ActivationLines());
+            Assert.Equal(new[] { 1, 0 }, new[] { hit.execute(31, 36), hit.execute(31, 46) });
             notify.Delete(1, "L3From", iFrom, 2, "L3To", iTo, 0);
             Assert.DoesNotContain("5,6,70,80", ActivationLines());
+            Assert.Equal(0, hit.execute(31, 36));
         }
 
         [Fact]
