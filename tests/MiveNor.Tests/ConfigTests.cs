@@ -210,5 +210,16 @@ namespace MiveNor.Tests
             Exception e = Assert.Throws<Exception>(() => MenuFactory.GetInstance().GetMenu((MENUS)(-1)));
             Assert.Equal("没有这个类型，客户端实例创建失败！", e.Message);
         }
+
+        [Fact]
+        public void GlobalScriptAddUpdateAndDeleteGetTheEnginesResult()
+        {
+            GlobalScriptMenu menu = Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT);
+            string strPage = "issue12_page_" + Guid.NewGuid().ToString("N");
+            Assert.True(menu.Add(strPage, TempFile("int c;")).result);
+            UpdateGSResponse update = menu.Update(strPage, TempFile("int d;"));
+            Assert.Equal(new object[] { true, "UpdateGSResponse" }, new object[] { update.result, update.service_name });
+            Assert.True(menu.Delete(strPage).result);
+        }
     }
 }

@@ -1,8 +1,5 @@
 namespace SyleTec.MiveNor.MiveNorConfigService.Response
 {
-	/// <summary>
-	/// The parser ignores the reply, so result always stays false.
-	/// </summary>
 	public class AddGSResponse:BaseResponse
 	{
 		private string _filepath;
@@ -15,6 +12,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
 		
 		public override void parseXml(string xmlString)
 		{
+			base.parseXml(xmlString);
 		}
 	}
 }

@@ -19,20 +19,16 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
         #region 构造函数
         public UpdateGSResponse()
         {
-            // The service name is set to "AddGSResponse", the same string used for the add
-            // response.
-            _service_name = "AddGSResponse";
+            _service_name = "UpdateGSResponse";
         }
         #endregion
 
         #region 解析XML
-        /// <summary>
-        /// parseXml only clears the fields; it does not read a result from the reply.
-        /// </summary>
         public override void parseXml(string xmlString)
         {
             _filepath = "";
             _globalscript = "";
+            base.parseXml(xmlString);
 
         }
         #endregion
