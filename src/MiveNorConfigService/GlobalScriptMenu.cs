@@ -85,13 +85,13 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         public void SetAttribute(string script_name)
         {
 
-            // Only three arguments are given while the format uses {0} to {4}, so string.Format
-            // throws FormatException here.
             request_string = string.Format(
                 requestFormat,
                 SERVICE_TYPE,
                 SERVICE_NAME,
-                script_name);
+                SERVICE_STATE,
+                script_name,
+                SERVICE_SCRIPTFILE_PATH);
         }
         #endregion
 

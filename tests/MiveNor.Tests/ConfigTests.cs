@@ -221,5 +221,16 @@ namespace MiveNor.Tests
             Assert.Equal(new object[] { true, "UpdateGSResponse" }, new object[] { update.result, update.service_name });
             Assert.True(menu.Delete(strPage).result);
         }
+
+        [Fact]
+        public void GlobalScriptSetAttributeBuildsTheRequestOfTheMenusState()
+        {
+            GlobalScriptMenu menu = Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT);
+            string strPage = "issue12_named_" + Guid.NewGuid().ToString("N");
+            menu.Add(strPage, TempFile("int e;"));
+            string strAdded = menu.ToString();
+            menu.SetAttribute(strPage);
+            Assert.Equal(strAdded, menu.ToString());
+        }
     }
 }
