@@ -232,5 +232,14 @@ namespace MiveNor.Tests
             menu.SetAttribute(strPage);
             Assert.Equal(strAdded, menu.ToString());
         }
+
+        [Fact]
+        public void OpenProjectReadsAnMCControlActor()
+        {
+            OpenProjectMenu open = Menu<OpenProjectMenu>(MENUS.OPENPROJECT);
+            open.SetAttribute(TempFile(File.ReadAllText(ProjectFile("issue12_control")).Replace("<ACTOR_TYPE>1<", "<ACTOR_TYPE>6<")));
+            open.execute();
+            Assert.Equal(enumActorType.MCCONTROL, open.response.actor_list.Single().actorType);
+        }
     }
 }

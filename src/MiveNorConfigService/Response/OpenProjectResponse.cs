@@ -752,8 +752,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
         }
 
         /// <summary>
-        /// Codes 0 to 5 and 7 to 9 map to named types; "6", an empty string and any unknown code
-        /// all fall through to TEXT.
+        /// Codes 0 to 9 map to named types; an empty string and any unknown code fall through to
+        /// TEXT.
         /// </summary>
         public enumActorType ConvertToActorType(string constr)
         {
@@ -780,6 +780,10 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
             else if (constr == "5")
             {
                 return enumActorType.FILLEDREGION_ACTOR;
+            }
+            else if (constr == "6")
+            {
+                return enumActorType.MCCONTROL;
             }
             else if (constr == "7")
             {
