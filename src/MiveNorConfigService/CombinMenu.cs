@@ -39,8 +39,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         /// </summary>
         public CombinMenu()
         {
-            // Setting the base response to OpenProjectResponse is what makes the cast in execute
-            // succeed.
+            // execute sets a new OpenProjectResponse before each request.
             base.response = new MiveNorConfigService.Response.OpenProjectResponse();
         }
 
@@ -67,9 +66,9 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         /// </summary>
         public override void execute()
         {
+            // A new response for each combine, so its lists hold only this game's entries.
+            base.response = new MiveNorConfigService.Response.OpenProjectResponse();
             base.execute();
-            // The cast only works because the constructor stored an OpenProjectResponse in
-            // base.response.
             response = (SyleTec.MiveNor.MiveNorConfigService.Response.OpenProjectResponse)base.response;
         }
      }

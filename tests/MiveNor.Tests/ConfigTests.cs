@@ -241,5 +241,17 @@ namespace MiveNor.Tests
             open.execute();
             Assert.Equal(enumActorType.MCCONTROL, open.response.actor_list.Single().actorType);
         }
+
+        [Fact]
+        public void SecondCombinGameListsOnlyItsOwnGame()
+        {
+            CombinMenu combin = Menu<CombinMenu>(MENUS.COMBINGAME);
+            combin.SetAttribute(ProjectFile("issue12_first"));
+            combin.execute();
+            combin.SetAttribute(ProjectFile("issue12_second"));
+            combin.execute();
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { combin.response.actor_list.Count, combin.response.path_list.Count,
+                combin.response.script_list.Count, combin.response.reginos_list.Count });
+        }
     }
 }
