@@ -210,5 +210,17 @@ namespace MiveNor.Tests
                 new ActorScriptMenu().CheckScript("CheckedScript.lua", enumCheckScript.CHECKSCRIPT_ADD);
             Assert.Equal(1, response.IRet);
         }
+
+        [Fact]
+        public void TimerEventNotifiedToAnActorIsActivated()
+        {
+            MCTimerProcEvent timer = Service<MCTimerProcEvent>(enumService.EV_TIMER);
+            timer.setParas(15, "TimerNotifySender", 0, 16, "TimerNotified");
+            MCNotifyActivatedEventTo notify = Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT);
+            notify.Add(15, "TimerNotifySender", 0, Service<MCBaseGeneralEvent>(enumService.EV_CLICK), 17, "TimerNotifyReceiver", 0);
+            notify.Add(15, "TimerNotifySender", 0, timer, 17, "TimerNotifyReceiver", 0);
+            notify.Get(15, "TimerNotifySender", 0, 17, "TimerNotifyReceiver", 0);
+            Assert.Equal(new[] { "ClickEvent", "TimerProcEvent" }, notify.LsNotifyEventNames);
+        }
     }
 }

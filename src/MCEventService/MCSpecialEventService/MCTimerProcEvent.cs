@@ -85,15 +85,15 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
         #region 构造服务
         /// <summary>
-        /// EventAction must be set before this runs, since it is dereferenced for its package, name
-        /// and id.
+        /// Without an action, ACTION_ID is 0, and ACTION_NAME and EVENT_ACTION hold the word
+        /// "null".
         /// </summary>
         protected override string generateServicePackage()
         {
             // The action is serialized first so its action name can be copied into this event
             // before formatting.
-            string strActionService = EventAction.generateServicePackage();
-            m_strActionName = EventAction.StrActionName;
+            string strActionService = EventAction == null ? "null" : EventAction.generateServicePackage();
+            m_strActionName = EventAction == null ? "null" : EventAction.StrActionName;
             // Values are inserted without XML escaping, so a name containing markup characters
             // changes the document's structure.
             m_strService = string.Format(this.m_strServiceFormat,
@@ -106,7 +106,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                                 IEventActorCloneIndex,
                                 m_iTimerId,
                                 m_strTimerName,
-                                EventAction.IEventActionId,
+                                EventAction == null ? 0 : EventAction.IEventActionId,
                                 m_strActionName,
                                 strActionService);
             return m_strService;
@@ -136,13 +136,16 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             m_strTimerName = xmlDoc.GetElementsByTagName("TIMER_NAME").Item(0).InnerText;
             // Parsed values are written into the shared EventAction object passed by the caller,
             // not into a copy.
-            EventAction.IEventActionId = int.Parse(xmlDoc.GetElementsByTagName("ACTION_ID").Item(0).InnerText);
-            EventAction.StrActionName = xmlDoc.GetElementsByTagName("ACTION_NAME").Item(0).InnerText;
+            if (EventAction != null)
+            {
+                EventAction.IEventActionId = int.Parse(xmlDoc.GetElementsByTagName("ACTION_ID").Item(0).InnerText);
+                EventAction.StrActionName = xmlDoc.GetElementsByTagName("ACTION_NAME").Item(0).InnerText;
 
-            // StrActionParasPath comes from the base class; the action parses its own part of the
-            // reply.
-            XmlNode actionNode = xmlDoc.SelectSingleNode(StrActionParasPath);
-            this.EventAction.spliteServicePackage(actionNode);
+                // StrActionParasPath comes from the base class; the action parses its own part
+                // of the reply.
+                XmlNode actionNode = xmlDoc.SelectSingleNode(StrActionParasPath);
+                this.EventAction.spliteServicePackage(actionNode);
+            }
 
             // Always returns 0, so callers cannot tell success from a server-side failure by this
             // value.
@@ -227,6 +230,15 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             m_iEventActorCloneIndex = _iCloneIndex;
             this.m_iTimerId = _iTimerId;
             this.m_strTimerName = _strTimerName;
+        }
+
+        /// <summary>
+        /// Sends an ADD with the values stored by setParas and no action attached.
+        /// </summary>
+        public override int activatitionEvent()
+        {
+            Add(IEventActorId, StrEventActorName, IEventActorCloneIndex, m_iTimerId, m_strTimerName, null);
+            return 1;
         }
 
         /// <summary>
