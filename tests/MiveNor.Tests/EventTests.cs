@@ -222,5 +222,15 @@ namespace MiveNor.Tests
             notify.Get(15, "TimerNotifySender", 0, 17, "TimerNotifyReceiver", 0);
             Assert.Equal(new[] { "ClickEvent", "TimerProcEvent" }, notify.LsNotifyEventNames);
         }
+
+        [Fact(Skip = "needs the per-item stand-in")]
+        public void AnimationFinishEventGetsTheCloneItIsGiven()
+        {
+            MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
+            animationFinish.Add(18, "CloneFinishActor", 0, null, "CloneZeroAnimation");
+            animationFinish.Add(18, "CloneFinishActor", 1, null, "CloneOneAnimation");
+            animationFinish.Get(18, "CloneFinishActor", 0, null, "null");
+            Assert.Equal("CloneZeroAnimation", animationFinish.AnimationName);
+        }
     }
 }

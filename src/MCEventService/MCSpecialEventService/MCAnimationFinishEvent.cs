@@ -169,8 +169,6 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
-            // Add and Override set the clone index. Delete, Update and Get reuse whatever index
-            // the previous call left.
             this.IEventActorCloneIndex = _iActorCloneIndex;
             this.EventAction = _eventAction;
             this.m_strAnimationName = _animationName;
@@ -198,6 +196,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
+            this.IEventActorCloneIndex = _iActorCloneIndex;
             this.EventAction = _eventAction;
             this.m_strAnimationName = _animationName;
 
@@ -221,6 +220,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
+            this.IEventActorCloneIndex = _iActorCloneIndex;
             this.EventAction = _eventAction;
             this.m_strAnimationName = _animationName;
 
@@ -244,6 +244,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
+            this.IEventActorCloneIndex = _iActorCloneIndex;
             this.EventAction = _eventAction;
             this.m_strAnimationName = _animationName;
 
