@@ -233,5 +233,48 @@ namespace MiveNor.Tests
             Exception e = Assert.Throws<Exception>(() => MenuFactory.GetInstance().GetMenu((MENUS)(-1)));
             Assert.Equal("没有这个类型，客户端实例创建失败！", e.Message);
         }
+
+        [Fact]
+        public void GlobalScriptAddUpdateAndDeleteGetTheEnginesResult()
+        {
+            GlobalScriptMenu menu = Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT);
+            string strPage = "issue12_page_" + Guid.NewGuid().ToString("N");
+            Assert.True(menu.Add(strPage, TempFile("int c;")).result);
+            UpdateGSResponse update = menu.Update(strPage, TempFile("int d;"));
+            Assert.Equal(new object[] { true, "UpdateGSResponse" }, new object[] { update.result, update.service_name });
+            Assert.True(menu.Delete(strPage).result);
+        }
+
+        [Fact]
+        public void GlobalScriptSetAttributeBuildsTheRequestOfTheMenusState()
+        {
+            GlobalScriptMenu menu = Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT);
+            string strPage = "issue12_named_" + Guid.NewGuid().ToString("N");
+            menu.Add(strPage, TempFile("int e;"));
+            string strAdded = menu.ToString();
+            menu.SetAttribute(strPage);
+            Assert.Equal(strAdded, menu.ToString());
+        }
+
+        [Fact]
+        public void OpenProjectReadsAnMCControlActor()
+        {
+            OpenProjectMenu open = Menu<OpenProjectMenu>(MENUS.OPENPROJECT);
+            open.SetAttribute(TempFile(File.ReadAllText(ProjectFile("issue12_control")).Replace("<ACTOR_TYPE>1<", "<ACTOR_TYPE>6<")));
+            open.execute();
+            Assert.Equal(enumActorType.MCCONTROL, open.response.actor_list.Single().actorType);
+        }
+
+        [Fact]
+        public void SecondCombinGameListsOnlyItsOwnGame()
+        {
+            CombinMenu combin = Menu<CombinMenu>(MENUS.COMBINGAME);
+            combin.SetAttribute(ProjectFile("issue12_first"));
+            combin.execute();
+            combin.SetAttribute(ProjectFile("issue12_second"));
+            combin.execute();
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { combin.response.actor_list.Count, combin.response.path_list.Count,
+                combin.response.script_list.Count, combin.response.reginos_list.Count });
+        }
     }
 }

@@ -233,5 +233,27 @@ namespace MiveNor.Tests
             Assert.Equal(0, refused.IRet);
             Assert.Contains("/tmp/issue11_no_such_script.lua", refused.StrRet);
         }
+
+        [Fact]
+        public void TimerEventNotifiedToAnActorIsActivated()
+        {
+            MCTimerProcEvent timer = Service<MCTimerProcEvent>(enumService.EV_TIMER);
+            timer.setParas(15, "TimerNotifySender", 0, 16, "TimerNotified");
+            MCNotifyActivatedEventTo notify = Service<MCNotifyActivatedEventTo>(enumService.SET_ACTIVATION_EVENT);
+            notify.Add(15, "TimerNotifySender", 0, Service<MCBaseGeneralEvent>(enumService.EV_CLICK), 17, "TimerNotifyReceiver", 0);
+            notify.Add(15, "TimerNotifySender", 0, timer, 17, "TimerNotifyReceiver", 0);
+            notify.Get(15, "TimerNotifySender", 0, 17, "TimerNotifyReceiver", 0);
+            Assert.Equal(new[] { "ClickEvent", "TimerProcEvent" }, notify.LsNotifyEventNames);
+        }
+
+        [Fact(Skip = "needs the per-item stand-in")]
+        public void AnimationFinishEventGetsTheCloneItIsGiven()
+        {
+            MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
+            animationFinish.Add(18, "CloneFinishActor", 0, null, "CloneZeroAnimation");
+            animationFinish.Add(18, "CloneFinishActor", 1, null, "CloneOneAnimation");
+            animationFinish.Get(18, "CloneFinishActor", 0, null, "null");
+            Assert.Equal("CloneZeroAnimation", animationFinish.AnimationName);
+        }
     }
 }
