@@ -246,7 +246,7 @@ namespace MiveNor.Tests
             Assert.Equal(new[] { "ClickEvent", "TimerProcEvent" }, notify.LsNotifyEventNames);
         }
 
-        [Fact(Skip = "needs the per-item stand-in")]
+        [Fact]
         public void AnimationFinishEventGetsTheCloneItIsGiven()
         {
             MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
