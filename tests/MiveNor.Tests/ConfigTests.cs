@@ -134,17 +134,18 @@ namespace MiveNor.Tests
             string strFile = TempFile("int a;");
             Assert.Equal(1, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_ADD).IRet);
             Assert.Equal(0, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
-            menu.Add(strPage, strFile);
+            Assert.True(menu.Add(strPage, strFile).result);
             CheckScriptResponse refused = menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_ADD);
             Assert.Equal(0, refused.IRet);
             Assert.Contains(strPage, refused.StrRet);
             Assert.Equal(0, menu.CheckScript(strPage, strFile + "_missing", enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
             Assert.Equal(1, menu.CheckScript(strPage, strFile, enumCheckScript.CHECKSCRIPT_UPDATE).IRet);
             Assert.Equal("int a;", menu.Get(strPage).globalscript);
-            menu.Update(strPage, TempFile("int b;"));
+            UpdateGSResponse update = menu.Update(strPage, TempFile("int b;"));
+            Assert.Equal(new object[] { true, "UpdateGSResponse" }, new object[] { update.result, update.service_name });
             Assert.Equal("int b;", menu.Get(strPage).globalscript);
             Assert.Equal(1, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
-            menu.Delete(strPage);
+            Assert.True(menu.Delete(strPage).result);
             Assert.ThrowsAny<ArgumentException>(() => menu.Get(strPage));
             Assert.Equal(0, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
         }
@@ -232,17 +233,6 @@ namespace MiveNor.Tests
         {
             Exception e = Assert.Throws<Exception>(() => MenuFactory.GetInstance().GetMenu((MENUS)(-1)));
             Assert.Equal("没有这个类型，客户端实例创建失败！", e.Message);
-        }
-
-        [Fact]
-        public void GlobalScriptAddUpdateAndDeleteGetTheEnginesResult()
-        {
-            GlobalScriptMenu menu = Menu<GlobalScriptMenu>(MENUS.GLOBALSCRIPT);
-            string strPage = "issue12_page_" + Guid.NewGuid().ToString("N");
-            Assert.True(menu.Add(strPage, TempFile("int c;")).result);
-            UpdateGSResponse update = menu.Update(strPage, TempFile("int d;"));
-            Assert.Equal(new object[] { true, "UpdateGSResponse" }, new object[] { update.result, update.service_name });
-            Assert.True(menu.Delete(strPage).result);
         }
 
         [Fact]
