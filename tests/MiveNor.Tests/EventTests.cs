@@ -91,13 +91,13 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void AnimationAndPathFinishEventsGetTheirOwnNamesNotTheActions()
+        public void AnimationAndPathFinishEventsGetTheNamesOfTheirOwnCloneNotOfAnAction()
         {
             MCChangeAnimationAction animationAction = EventAction<MCChangeAnimationAction>(enumEventAction.CHANGE_ANIMATION);
             animationAction.SetParas(2, "FinishChanged", 0, "ActionAnimation", "Loop");
             MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
             animationFinish.Add(8, "FinishActor", 0, null, "FinishAnimation");
-            animationFinish.Add(9, "FinishOther", 0, animationAction, "OtherAnimation");
+            animationFinish.Add(8, "FinishActor", 1, animationAction, "CloneOneAnimation");
             animationFinish.Get(8, "FinishActor", 0, null, "null");
             Assert.Equal("FinishAnimation", animationFinish.AnimationName);
 
@@ -244,16 +244,6 @@ namespace MiveNor.Tests
             notify.Add(15, "TimerNotifySender", 0, timer, 17, "TimerNotifyReceiver", 0);
             notify.Get(15, "TimerNotifySender", 0, 17, "TimerNotifyReceiver", 0);
             Assert.Equal(new[] { "ClickEvent", "TimerProcEvent" }, notify.LsNotifyEventNames);
-        }
-
-        [Fact]
-        public void AnimationFinishEventGetsTheCloneItIsGiven()
-        {
-            MCAnimationFinishEvent animationFinish = Service<MCAnimationFinishEvent>(enumService.EV_ANIMATION_FINISH);
-            animationFinish.Add(18, "CloneFinishActor", 0, null, "CloneZeroAnimation");
-            animationFinish.Add(18, "CloneFinishActor", 1, null, "CloneOneAnimation");
-            animationFinish.Get(18, "CloneFinishActor", 0, null, "null");
-            Assert.Equal("CloneZeroAnimation", animationFinish.AnimationName);
         }
     }
 }
