@@ -27,13 +27,6 @@ namespace MiveNor.Tests
             return Service<MCCreateActorService>(enumService.CREATE_ACTOR).ICloneIndex;
         }
 
-        private static int CreatedAt(string _strActorName, int _iX, int _iY)
-        {
-            MCCreateActorService create = Service<MCCreateActorService>(enumService.CREATE_ACTOR);
-            create.execute(0, 1, _strActorName, _iX, _iY);
-            return create.ICloneIndex;
-        }
-
         private static int CheckName(string _strName)
         {
             return Service<MCCheckName>(enumService.CHECK_NAME).CheckActorName(_strName);
@@ -63,8 +56,8 @@ namespace MiveNor.Tests
         [Fact]
         public void ActorPropsComeFromThatActorsOwnCreateAndUpdates()
         {
-            int iIndex = CreatedAt("actProps", 11, 12);
-            int iOther = CreatedAt("actPropsOther", 21, 22);
+            int iIndex = CreateActor("actProps", 11, 12);
+            int iOther = CreateActor("actPropsOther", 21, 22);
             MCActorControl.GetInstance().updateActorProps(1, "actProps", iIndex, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
             MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", iOther, "LOCAL_Y", 32, "DEPTH", 5, "LOCAL_WIDTH", 50);
             Service<MCUpdateActorSizeService>(enumService.UPDATE_ACTORSIZE).execute(1, 1, "actProps", iIndex, 1, 2, 30, 40);
@@ -120,7 +113,7 @@ namespace MiveNor.Tests
         [Fact]
         public void PositionScaleRotationAndTransparencyAreGot()
         {
-            int iIndex = CreatedAt("actPos", 70, 71);
+            int iIndex = CreateActor("actPos", 70, 71);
             MCGetActorPosService position = Service<MCGetActorPosService>(enumService.GET_ACTORPOSITION);
             POSITION pos = position.execute("actPos", iIndex);
             Assert.Equal(new[] { 70, 71 }, new[] { pos.ILocalX, pos.ILocalY });

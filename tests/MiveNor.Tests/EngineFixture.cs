@@ -66,6 +66,16 @@ namespace MiveNor.Tests
             }
         }
 
+        /// <summary>
+        /// Creates an actor at this position and returns the clone index the engine gave it.
+        /// </summary>
+        public static int CreateActor(string _strName, int _iX, int _iY)
+        {
+            var create = Service<global::MiveNor.MCActorControlService.MCCreateActorService>(global::SyleTec.MiveNor.ServiceList.enumService.CREATE_ACTOR);
+            create.execute(0, 1, _strName, _iX, _iY);
+            return create.ICloneIndex;
+        }
+
         public static int FreeUdpPort()
         {
             using (UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))

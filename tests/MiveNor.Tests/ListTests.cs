@@ -21,13 +21,6 @@ namespace MiveNor.Tests
         {
         }
 
-        private static int CreateActor(string _strName, int _iX, int _iY)
-        {
-            MCCreateActorService create = Service<MCCreateActorService>(enumService.CREATE_ACTOR);
-            create.execute(0, 1, _strName, _iX, _iY);
-            return create.ICloneIndex;
-        }
-
         [Fact]
         public void ActorListsShowCreatedActorsTheirClonesChildrenAndAnimations()
         {
