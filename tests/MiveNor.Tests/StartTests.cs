@@ -22,6 +22,15 @@ namespace MiveNor.Tests
         }
 
         [Fact]
+        public void RegistrySetToItsOwnTableKeepsItsServices()
+        {
+            var manager = global::MiveNor.MCService.MCServiceManager.getInstance();
+            int iCount = manager.getMCService().Count;
+            manager.setMCService(manager.getMCService());
+            Assert.Equal(iCount, manager.getMCService().Count);
+        }
+
+        [Fact]
         public void MainPrintsFalseWhenTheEngineAnswersResultZero()
         {
             using (UdpClient udpEngine = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))

@@ -54,11 +54,12 @@ namespace MiveNor.MCService
         }
 
         /// <summary>
-        /// Clears first, so if the new table holds the same objects they are all added back;
-        /// duplicate keys keep the last one enumerated.
+        /// Copies the new table, then clears, so the registry's own table from getMCService() keeps
+        /// its services; duplicate keys keep the last one enumerated.
         /// </summary>
         public void setMCService(Hashtable _newMCService)
         {
+            _newMCService = new Hashtable(_newMCService);
             this.removeAllMCService();
             IEnumerator ie = _newMCService.Values.GetEnumerator();
             while (ie.MoveNext())

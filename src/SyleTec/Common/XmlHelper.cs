@@ -33,9 +33,9 @@ namespace SyleTec.Common
         /// <summary>
         /// An empty element sets the attribute on the node itself, and does nothing if the
         /// attribute is empty too. Otherwise a new child holds the value as text or as an
-        /// attribute. Errors are swallowed.
+        /// attribute. Returns the changed XML; on an error, the XML as given.
         /// </summary>
-        public static void Insert(string xmlString, string node, string element, string attribute, string value)
+        public static string Insert(string xmlString, string node, string element, string attribute, string value)
         {
             try
             {
@@ -58,17 +58,18 @@ namespace SyleTec.Common
                     else xe.SetAttribute(attribute, value);
                     xn.AppendChild(xe);
                 }
-                return;
+                return xmlDoc.OuterXml;
             }
             catch { }
+            return xmlString;
         }
 
 
         /// <summary>
-        /// An empty attribute replaces inner text. A missing or non-element node is swallowed as an
-        /// error.
+        /// An empty attribute replaces inner text. Returns the changed XML; a missing or non-element
+        /// node is swallowed as an error and the XML comes back as given.
         /// </summary>
-        public static void Update(string xmlString, string node, string attribute, string value)
+        public static string Update(string xmlString, string node, string attribute, string value)
         {
             try
             {
@@ -80,18 +81,19 @@ namespace SyleTec.Common
                 if (attribute.Equals("")) xe.InnerText = value;
                 else xe.SetAttribute(attribute, value);
 
-                return;
+                return xmlDoc.OuterXml;
 
             }
             catch { }
+            return xmlString;
         }
 
 
         /// <summary>
         /// An empty attribute removes the whole node from its parent; otherwise only that attribute
-        /// is removed.
+        /// is removed. Returns the changed XML; on an error, the XML as given.
         /// </summary>
-        public static void Delete(string xmlString, string node, string attribute)
+        public static string Delete(string xmlString, string node, string attribute)
         {
             try
             {
@@ -103,10 +105,11 @@ namespace SyleTec.Common
                 if (attribute.Equals("")) xn.ParentNode.RemoveChild(xn);
                 else xe.RemoveAttribute(attribute);
 
-                return;
+                return xmlDoc.OuterXml;
 
             }
             catch { }
+            return xmlString;
         }
     }
 }//namespace SyleTec.Common
