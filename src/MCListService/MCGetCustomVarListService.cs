@@ -69,9 +69,9 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
 
-            // Clearing matters only for any other enum value: then the previous list instance is
-            // kept but emptied, and no branch replaces it.
-            this.m_lsCustomVar.Clear();
+            // Each call starts a new list, so a list returned earlier is left as it was; for any
+            // other enum value no branch fills it and it stays empty.
+            this.m_lsCustomVar = new List<string>();
             if (this.m_enumCustomVarDescType == enumCustomVarDescType.DESC_ONLYNAME)
             {
                 String strLsCustomVar = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMVAR_NAME").InnerText;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Xml;
 using System.Drawing;
+using System.Security;
 
 using Common.Net;
 using MiveNor;
@@ -73,8 +74,8 @@ namespace SyleTec.MiveNor.MCListService
         #region 构造服务
         protected override string generateServicePackage()
         {
-            // The path name is inserted without escaping into the XML.
-            m_strService = string.Format(this.m_strServiceFormat, m_strServiceType, m_strServiceName,m_strPathName);
+            // The path name is inserted escaped into the XML.
+            m_strService = string.Format(this.m_strServiceFormat, m_strServiceType, m_strServiceName,SecurityElement.Escape(m_strPathName));
             return m_strService;
 
         }
@@ -94,9 +95,10 @@ namespace SyleTec.MiveNor.MCListService
             //解析
             m_lsSubPoint.Clear();
 
-            // Expected format is "x,y|x,y", e.g. "10,20|30,40" gives (10,20) and (30,40). Empty or
-            // "null" text, a trailing "|" or a pair without a comma throws during parsing.
-            List<string>list1 = strListXML.Split('|').ToList<string>();
+            // Expected format is "x,y|x,y", e.g. "10,20|30,40" gives (10,20) and (30,40); empty text
+            // (a path with no sub points) gives none. "null" text or a pair without a comma throws
+            // during parsing.
+            List<string>list1 = strListXML.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
 
             for (int i = 0; i < list1.Count; i++)
             {

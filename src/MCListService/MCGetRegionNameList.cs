@@ -87,9 +87,9 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
 
-            string strRegionName = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/REGION_NAMELIST").InnerText;
+            string strRegionName = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/REGION_NAMELIST").InnerText.Trim();
             this.m_lsRegionName.Clear();
-            this.m_lsRegionName = strRegionName.Split('|').ToList<string>();
+            this.m_lsRegionName.AddRange(strRegionName.Split('|'));
             return 1;
         }
     }
