@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -57,7 +58,7 @@ namespace SyleTec.MiveNor.MCListService
         {
 
             //生成服务体报文
-            m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_strActorName);
+            m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, SecurityElement.Escape(m_strActorName));
 
             //返回
             return m_strService;

@@ -65,9 +65,8 @@ namespace SyleTec.MiveNor.MCListService
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(strXmlStream);
 
-            // InnerText keeps the surrounding whitespace and newlines of the element, and no
-            // trimming is done.
-            string strResult = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/MEMVAR_LIST").InnerText;
+            // The element's surrounding whitespace and newlines are trimmed off.
+            string strResult = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/MEMVAR_LIST").InnerText.Trim();
 
             //获取记忆变量列表
             m_lsMemVar = strResult.Split(',').ToList();

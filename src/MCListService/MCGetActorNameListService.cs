@@ -124,7 +124,7 @@ namespace SyleTec.MiveNor.MCListService
             LsActorName.Clear();
             //获取演员名称列表
 
-            string strActorList = nodeActorList.InnerText;
+            string strActorList = nodeActorList.InnerText.Trim();
 
             // Format is actors separated by '|', each as "name,index,index"; e.g. "A,0,1|B" gives
             // A with clones 0 and 1, and B with none.

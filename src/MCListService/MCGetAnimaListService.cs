@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using System.Collections.Generic;
 using SyleTec.MiveNor.ServiceList;
 using MiveNor.MCService;
@@ -76,10 +77,10 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override String generateServicePackage()
         {
-            // Values are inserted into the XML text without escaping, so a name containing "<" or
-            // "&" makes the request malformed.
+            // The actor name is escaped into the XML text, so a name containing "<" or "&" is sent
+            // as text.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex);
             return m_strService;
         }
 

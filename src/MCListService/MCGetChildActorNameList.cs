@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -57,9 +58,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override String generateServicePackage()
         {
-            // The actor name is placed into the XML unescaped.
+            // The actor name is placed into the XML escaped.
             this.m_strService = string.Format(this.m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_strActorName, this.m_iCloneIndex);
+                SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex);
             return this.m_strService;
         }
 

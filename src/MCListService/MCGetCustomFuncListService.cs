@@ -61,9 +61,9 @@ namespace SyleTec.MiveNor.MCListService
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
-            // A missing CUSTOMFUNC_LIST element throws a NullReferenceException. The text is not
-            // trimmed, so indentation stays on the outer entries.
-            String strLsCustomFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMFUNC_LIST").InnerText;
+            // A missing CUSTOMFUNC_LIST element throws a NullReferenceException. The text is
+            // trimmed, so no indentation stays on the outer entries.
+            String strLsCustomFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMFUNC_LIST").InnerText.Trim();
 
             // Split keeps empty pieces, so "a,,b" gives three entries, and "" gives [""].
             m_lsCustomFuncList = strLsCustomFunc.Split(',').ToList();

@@ -61,9 +61,9 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
             // A missing CUSTOMVARGROUPNAME_LIST element throws a NullReferenceException. The
-            // InnerText is not trimmed before splitting.
+            // InnerText is trimmed before splitting.
             String strLsCustomVarGroupName =
-                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMVARGROUPNAME_LIST").InnerText;
+                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMVARGROUPNAME_LIST").InnerText.Trim();
 
             // Empty pieces are kept, so an empty reply gives one "" entry and never an empty list.
             m_lsGroupName = strLsCustomVarGroupName.Split(',').ToList();

@@ -3,6 +3,7 @@ using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
 using System.Xml;
+using System.Security;
 
 namespace SyleTec.MiveNor.MCListService
 {
@@ -41,8 +42,8 @@ namespace SyleTec.MiveNor.MCListService
         }
 
         /// <summary>
-        /// Returns the raw InnerText, which keeps any surrounding whitespace or newlines from the
-        /// reply. An unanswered template would give "null" padded with whitespace.
+        /// Returns the InnerText trimmed of any surrounding whitespace or newlines from the reply.
+        /// An unanswered template would give "null".
         /// </summary>
         public String execute(String _strFuncName)
         {
@@ -55,9 +56,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override string generateServicePackage()
         {
-            // The function name is inserted unescaped into FUNC_NAME.
+            // The function name is inserted escaped into FUNC_NAME.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_strFuncName);
+                SecurityElement.Escape(m_strFuncName));
             return m_strService;
         }
 
@@ -72,7 +73,7 @@ namespace SyleTec.MiveNor.MCListService
             // A missing FUNC_DESC element throws a NullReferenceException. An empty element gives
             // "", not null.
             String _Result =
-                  xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FUNC_DESC").InnerText;
+                  xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FUNC_DESC").InnerText.Trim();
             this.m_strFuncDesc = _Result;
             return 1;
         }

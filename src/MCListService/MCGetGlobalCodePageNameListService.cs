@@ -71,10 +71,10 @@ namespace SyleTec.MiveNor.MCListService
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
-            // InnerText is not trimmed, so surrounding whitespace stays on the first and last
-            // names. For example, "\n a,b \n" gives "\n a" and "b \n".
+            // InnerText is trimmed, so no surrounding whitespace stays on the first and last
+            // names. For example, "\n a,b \n" gives "a" and "b".
             String strLsCustomVarGroupName =
-                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALCODEPAGENAME_LIST").InnerText;
+                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALCODEPAGENAME_LIST").InnerText.Trim();
 
             // An empty text still yields one "" entry, never an empty list.
             m_lsGlobalCodePage = strLsCustomVarGroupName.Split(',').ToList();

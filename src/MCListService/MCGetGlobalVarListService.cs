@@ -62,9 +62,9 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
             // A missing GLOBALVAR_LIST element throws a NullReferenceException. The InnerText is
-            // not trimmed before splitting.
+            // trimmed before splitting.
             String strLsCustomVarGroupName =
-                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALVAR_LIST").InnerText;
+                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALVAR_LIST").InnerText.Trim();
 
             // Empty pieces are kept, so an empty reply gives [""].
             m_lsGlobalVar = strLsCustomVarGroupName.Split(',').ToList();

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using System.Linq;
 using System.Collections.Generic;
@@ -40,8 +41,8 @@ namespace SyleTec.MiveNor.MCListService
 		}
 
 		/// <summary>
-		/// The expression is inserted unescaped into the XML, so characters such as '&amp;' or
-		/// '&lt;' make the request malformed.
+		/// The expression is escaped into the XML, so characters such as '&amp;' or '&lt;' are sent
+		/// as text.
 		/// </summary>
 		public List<string> execute(string _strFilePathExpress)
 		{
@@ -55,7 +56,7 @@ namespace SyleTec.MiveNor.MCListService
 		protected override String generateServicePackage()
 		{
 			m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-				m_strFilePathExpress);
+				SecurityElement.Escape(m_strFilePathExpress));
 			return m_strService;
 		}
 
@@ -67,10 +68,9 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
             String strLsCustomVarGroupName =
-                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FILEPATH_LIST").InnerText;
+                xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FILEPATH_LIST").InnerText.Trim();
 
-            // Paths containing commas get split apart, and whitespace around the list is kept on
-            // the outer entries.
+            // Paths containing commas get split apart; whitespace around the list is trimmed off.
             m_lsMulFile = strLsCustomVarGroupName.Split(',').ToList();
 
 			return 1;

@@ -77,7 +77,7 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
 
-            string strSystemFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/SYSTEMFUNC_LIST").InnerText;
+            string strSystemFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/SYSTEMFUNC_LIST").InnerText.Trim();
             this.m_lsSystemFuncList = strSystemFunc.Split(',').ToList();
 
             return 1;

@@ -5,6 +5,8 @@
 // fonts and files from the values sent under those names; activation lines from the
 // NotifyActivatedEventTo links that stand, drawn between the actors' positions, which the hit
 // line check also reads. The engine's own functions are a small table of this stand-in's own.
+// The actor name, actor variable and variable group lists come laid out as their templates lay
+// out the element's text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +19,7 @@ namespace EngineStub
     {
         partial void RegisterListHandlers()
         {
-            m_dicHandlers.Add("GetActorNameList", doc => Reply(doc, "ACTOR_LIST", string.Join("|",
+            m_dicHandlers.Add("GetActorNameList", doc => LaidOut(doc, "ACTOR_LIST", string.Join("|",
                 Keys("CreateActor").Select(arrKey => arrKey[0]).Distinct().Select(strName => string.Join(",", new[] { strName }.Concat(CloneIndexes(strName)))))));
             // An actor with no clones is answered "null", which the service reads as an empty list.
             m_dicHandlers.Add("GetActorCloneList", doc =>
@@ -31,7 +33,7 @@ namespace EngineStub
             m_dicHandlers.Add("GetAnimationNameList", doc => Reply(doc, "ANIMATION_LIST", "ANIMATION_NAME",
                 Keys("AddActorAnimation").Where(arrKey => arrKey[0] == Text(doc, "//ACTOR_NAME")).Select(arrKey => arrKey[1])));
 
-            m_dicHandlers.Add("GetActorMemVarListService", doc => Reply(doc, "MEMVAR_LIST",
+            m_dicHandlers.Add("GetActorMemVarListService", doc => LaidOut(doc, "MEMVAR_LIST",
                 string.Join(",", CustomVars("Actor variable").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
             m_dicHandlers.Add("GetGlobalVarListService", doc => Reply(doc, "GLOBALVAR_LIST",
                 string.Join(",", CustomVars("Global").Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))));
@@ -40,7 +42,7 @@ namespace EngineStub
             m_dicHandlers.Add("GetCustomVarListService", doc => Reply(doc, "CUSTOMVAR_NAME", Text(doc, "//CUSTOMVAR_DESCTYPE") == "1"
                 ? string.Join(",", CustomVars(null).Select(docVar => Text(docVar, "//CUSTOMVAR_NAME")))
                 : string.Join("|", CustomVars(null).Select(CustomVarDetail))));
-            m_dicHandlers.Add("GetCustomVarGroupNameListService", doc => Reply(doc, "CUSTOMVARGROUPNAME_LIST", string.Join(",",
+            m_dicHandlers.Add("GetCustomVarGroupNameListService", doc => LaidOut(doc, "CUSTOMVARGROUPNAME_LIST", string.Join(",",
                 CustomVars(null).Select(docVar => Text(docVar, "//CUSTOMVAR_SAVETOGROUP")).Where(strGroup => strGroup != "null").Distinct())));
 
             m_dicHandlers.Add("GetPathNameList", doc => Reply(doc, "PATH_LIST", "PATH_NAME", Keys("PathActorService").Select(arrKey => arrKey[0])));
@@ -88,6 +90,15 @@ namespace EngineStub
             Echo(_doc);
             _doc.SelectSingleNode("//" + _strElement).InnerText = _strText;
             return _doc.OuterXml;
+        }
+
+        /// <summary>
+        /// Answers like Reply, with the text laid out in the whitespace that the request's
+        /// template puts around the element's "null".
+        /// </summary>
+        private string LaidOut(XmlDocument _doc, string _strElement, string _strText)
+        {
+            return Reply(_doc, _strElement, _doc.SelectSingleNode("//" + _strElement).InnerText.Replace("null", _strText));
         }
 
         /// <summary>
