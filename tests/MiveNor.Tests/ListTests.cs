@@ -30,7 +30,9 @@ namespace MiveNor.Tests
             Service<MCUpdateActorPropsService>(enumService.UPDATE_ACTORPROPS).execute(2, "L1Kid", iKid, "PARENT_NAME", "L1Hero", "PARENT_INDEX", iFirst);
             Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "L1Hero", iFirst, "L1Walk", "walk.png", 0, 0, 1, 1, 10);
 
-            ActorName hero = Service<MCGetActorNameListService>(enumService.GET_ACTORNAMELIST).execute().Single(a => a.StrActorName == "L1Hero");
+            List<ActorName> lsActorName = Service<MCGetActorNameListService>(enumService.GET_ACTORNAMELIST).execute();
+            Assert.DoesNotContain(lsActorName, a => a.StrActorName != a.StrActorName.Trim());
+            ActorName hero = lsActorName.Single(a => a.StrActorName == "L1Hero");
             Assert.Equal(new[] { iFirst, iSecond }, hero.LsCloneIndex);
             Assert.Equal(new[] { iFirst, iSecond }, Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("L1Hero"));
             Assert.Equal(new[] { "L1Kid" }, Service<MCGetChildActorNameList>(enumService.GET_CHILDACTORNAMELIST).execute("L1Hero", iFirst));
@@ -47,11 +49,17 @@ namespace MiveNor.Tests
 
             Assert.Contains("L2Score", customVarList.execute(enumCustomVarDescType.DESC_ONLYNAME));
             Assert.Contains("L2Score,Real,1,4,Global,L2Other", customVarList.execute(enumCustomVarDescType.DESN_DETAIL));
+            List<string> lsName = customVarList.execute(enumCustomVarDescType.DESC_ONLYNAME);
+            customVarList.execute(enumCustomVarDescType.DESN_DETAIL);
+            Assert.Contains("L2Score", lsName);
             List<string> lsMemVar = Service<MCGetActorMemVarListService>(enumService.GET_ACTORMEMVARLIST).execute();
             Assert.True(lsMemVar.Contains("L2Speed") && !lsMemVar.Contains("L2Score"));
+            Assert.DoesNotContain(lsMemVar, strVar => strVar != strVar.Trim());
             List<string> lsGlobalVar = Service<MCGetGlobalVarListService>(enumService.GET_GLOBALVARLIST).execute();
             Assert.True(lsGlobalVar.Contains("L2Score") && !lsGlobalVar.Contains("L2Speed"));
-            Assert.Contains("L2Group", Service<MCGetCustomVarGroupNameListService>(enumService.GET_CUSTOMVARGROUPNAMELIST).execute());
+            List<string> lsGroup = Service<MCGetCustomVarGroupNameListService>(enumService.GET_CUSTOMVARGROUPNAMELIST).execute();
+            Assert.Contains("L2Group", lsGroup);
+            Assert.DoesNotContain(lsGroup, strGroup => strGroup != strGroup.Trim());
         }
 
         [Fact]
@@ -69,6 +77,7 @@ namespace MiveNor.Tests
             Assert.True(lsFuncs.Count >= 2);
             Assert.All(lsFuncs, strFunc => Assert.StartsWith(strFunc + "(", desc.execute(strFunc)));
             Assert.Equal("", desc.execute("L2NoSuchFunc"));
+            Assert.Equal("", desc.execute("max & min"));
             Assert.Equal(new[] { "" }, Service<MCGetCustomFuncListService>(enumService.GET_CUSTOMFUNCLIST).execute());
         }
 
@@ -92,7 +101,9 @@ namespace MiveNor.Tests
             Service<MCTimerActorService>(enumService.TIME_ACTOR).Add(1, "L3Timer", "L3Type", 100, "L3RunType", 10, -1);
             new GlobalScriptMenu().Add("L3Page", "l3.script");
 
-            Assert.Equal(new[] { @"res\L3\run_1.png" }, Service<MCGetMulFileList>(enumService.GET_MULFILELIST).execute(@"res\L3\run_*.png"));
+            MCGetMulFileList mulFile = Service<MCGetMulFileList>(enumService.GET_MULFILELIST);
+            Assert.Equal(new[] { @"res\L3\run_1.png" }, mulFile.execute(@"res\L3\run_*.png"));
+            Assert.Equal(new[] { "" }, mulFile.execute(@"res\L3\Tom & Jerry_*.png"));
             Assert.Contains("L3Font", Service<MCGetFontNameListService>(enumService.GET_FONTNAMELIST).execute());
             Assert.Contains("L3Font", Service<MCGetSystemFontNameListService>(enumService.GET_SYSTEMFONTLIST).execute());
             Assert.Contains("L3Timer", Service<MCGetTimerListService>(enumService.GET_TIMERNAMELIST).execute());
@@ -140,11 +151,13 @@ namespace MiveNor.Tests
         }
 
         [Fact]
-        public void ListsWithNothingToShowAreEmptyOrFailAsTheirParseSays()
+        public void ListsWithNothingToShowAreEmpty()
         {
             Assert.Empty(Service<MCGetActorCloneList>(enumService.GET_ACTORCLONELIST).execute("L6Nobody"));
             Assert.Empty(Service<MCGetCustomVarListService>(enumService.GET_CUSTOMVARLIST).execute(enumCustomVarDescType.DESC_FULL));
-            Assert.Throws<FormatException>(() => Service<MCGetPathSubPointList>(enumService.GET_PATHSUBPOINTLIST).execute("L6NoPath"));
+            MCGetPathSubPointList subPoint = Service<MCGetPathSubPointList>(enumService.GET_PATHSUBPOINTLIST);
+            Assert.Empty(subPoint.execute("L6NoPath"));
+            Assert.Empty(subPoint.execute("L6 Tom & Jerry"));
         }
 
         [Fact]
