@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common.Net;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
@@ -102,10 +103,9 @@ namespace SyleTec.MiveNor.MCEventService
 
         protected override String generateServicePackage()
         {
-            // The event name and actor name are inserted unescaped, so markup characters break the
-            // request.
+            // The event name and actor name are escaped, so markup characters in them stay text.
             this.m_strService = string.Format(this.m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_iActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex, this.m_strEventName);
+                this.m_iActorType, this.m_iActorId, SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex, SecurityElement.Escape(this.m_strEventName));
             return this.m_strService;
         }
 

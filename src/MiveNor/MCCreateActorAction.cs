@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using SyleTec.MiveNor.ServiceList;
+using System.Security;
 using System.Xml;
 
 namespace MiveNor
@@ -248,17 +249,17 @@ namespace MiveNor
                     m_strActionFormat,
                     (int)m_enumActorType,
                     m_iActorId,
-                    m_strActorName,
+                    SecurityElement.Escape(m_strActorName),
                     m_iCloneIndex,
 
-                    m_strAnimaName,
+                    SecurityElement.Escape(m_strAnimaName),
 
                     (int)m_enumParentActorType,
                     m_iParentActorId,
-                    m_strParentActorName,
+                    SecurityElement.Escape(m_strParentActorName),
                     m_iParentCloneIndex,
 
-                    m_strPathName,
+                    SecurityElement.Escape(m_strPathName),
                     m_iLocalX,
                     m_iLocalY,
                     m_iCreatedRelative

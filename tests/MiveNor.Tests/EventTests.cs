@@ -49,6 +49,13 @@ namespace MiveNor.Tests
                 generalEvent.setParas(1, "GeneralActor", 0);
                 generalEvent.activatitionEvent();
             }
+
+            MCBaseGeneralEvent click = Service<MCBaseGeneralEvent>(enumService.EV_CLICK);
+            action.SetParas(1, "Tom & Jerry", 2, "GeneralPath", "X");
+            click.Add(1, "Tom & <Jerry>", 0, action);
+            action.ActorName = "null";
+            click.Get(1, "Tom & <Jerry>", 0, action);
+            Assert.Equal("Tom & Jerry", action.ActorName);
         }
 
         [Fact]
@@ -67,6 +74,10 @@ namespace MiveNor.Tests
             fliping.activatitionEvent();
             fliping.Get(3, "GestureActor", 0, null);
             Assert.Equal("GestureFlipLeft", fliping.FlipType);
+            fliping.setParas(3, "Tom & Jerry", 0, "<Left & Up>");
+            fliping.activatitionEvent();
+            fliping.Get(3, "Tom & Jerry", 0, null);
+            Assert.Equal("<Left & Up>", fliping.FlipType);
         }
 
         [Fact]
@@ -136,11 +147,17 @@ namespace MiveNor.Tests
             keyDown.Get(11, "KeyActor", 0, null);
             Assert.Equal("KeyDownSerial", keyDown.KeyDownSerial);
             Assert.Equal((int)enumKeyDownActionWhen.VK_KEYS_PRESSED_IN_ORDER, keyDown.ActionWhen);
+            keyDown.Add(11, "Tom & Jerry", 0, 0, "<Ctrl> & A", enumKeyDownActionWhen.VK_KEYS_PRESSED_IN_ORDER, 1, null);
+            keyDown.Get(11, "Tom & Jerry", 0, null);
+            Assert.Equal("<Ctrl> & A", keyDown.KeyDownSerial);
 
             MCKeyUpEvent keyUp = Service<MCKeyUpEvent>(enumService.EV_KEY_UP);
             keyUp.Add(11, "KeyActor", 0, 1, "KeyUpKey", null);
             keyUp.Get(11, "KeyActor", 0, null);
             Assert.Equal("KeyUpKey", keyUp.KeyUp);
+            keyUp.Add(11, "Tom & Jerry", 0, 1, "<Shift> & B", null);
+            keyUp.Get(11, "Tom & Jerry", 0, null);
+            Assert.Equal("<Shift> & B", keyUp.KeyUp);
         }
 
         [Fact]
@@ -207,11 +224,12 @@ namespace MiveNor.Tests
                 { enumEventAction.CONDITIONAL_ACTION, (a, s) => { ((MCConditionalAction)a).SetParas(4, 2, s + "RtLeft", "hp", "GT", 3, "RtRight", "mp"); ((MCConditionalAction)a).SetAction(innerAction); } },
             };
             MCBaseGeneralEvent click = Service<MCBaseGeneralEvent>(enumService.EV_CLICK);
+            foreach (string strAdded in new[] { "Added", "Tom & <Jerry>" })
             foreach (KeyValuePair<enumEventAction, Action<MCEventServiceAction, string>> kind in dicSetParas)
             {
                 MCEventServiceAction action = MCEventActionManager.getInstance().getMCEventAction(kind.Key);
                 Assert.Equal(kind.Key, action.EnumActionType);
-                kind.Value(action, "Added");
+                kind.Value(action, strAdded);
                 string strSent = action.generateServicePackage();
                 click.Add(14, "RoundTripActor", 0, action);
                 kind.Value(action, "Other");

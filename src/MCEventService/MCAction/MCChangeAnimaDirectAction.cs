@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using SyleTec.MiveNor.ServiceList;
@@ -100,9 +101,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
-                                                m_strChangedActorName,
+                                                SecurityElement.Escape(m_strChangedActorName),
                                                 m_iChangedCloneIndex,
-                                                m_strPlayMode);
+                                                SecurityElement.Escape(m_strPlayMode));
             return m_strActionService;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using SyleTec.MiveNor.ServiceList;
@@ -79,9 +80,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
-                                                m_strChangedActorName,
+                                                SecurityElement.Escape(m_strChangedActorName),
                                                 m_iChangedCloneIndex,
-                                                m_strFilePath,
+                                                SecurityElement.Escape(m_strFilePath),
                                                 m_iHFrame,
                                                 m_iVFrame,
                                                 m_iXSpot,

@@ -1,4 +1,5 @@
 using MiveNor.MCEventService;
+using System.Security;
 using System.Xml;
 using System;
 using SyleTec.MiveNor.ServiceList;
@@ -110,7 +111,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
                 m_strActionFormat
                 , (int)m_enumChangedActorType
                 , m_iChangedActorId
-                , m_strChangedActorName
+                , SecurityElement.Escape(m_strChangedActorName)
                 , m_iChangedCloneIndex
                 , hsv_h
                 , hsv_s

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using SyleTec.MiveNor.ServiceList;
@@ -110,11 +111,11 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
-                                                m_strChangedActorName,
+                                                SecurityElement.Escape(m_strChangedActorName),
                                                 m_iChangedCloneIndex,
                                                 (int)m_enumParentActorType,
                                                 m_iParentActorId,
-                                                m_strParentActorName,
+                                                SecurityElement.Escape(m_strParentActorName),
                                                 m_iParentCloneIndex);
 
             return m_strActionService;

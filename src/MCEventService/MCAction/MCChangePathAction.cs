@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using SyleTec.MiveNor.ServiceList;
@@ -111,10 +112,10 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
-                                                m_strChangedActorName,
+                                                SecurityElement.Escape(m_strChangedActorName),
                                                 m_iChangedCloneIndex,
-                                                m_strPathName,
-                                                m_strEffectAxis);
+                                                SecurityElement.Escape(m_strPathName),
+                                                SecurityElement.Escape(m_strEffectAxis));
             return m_strActionService;
         }
 

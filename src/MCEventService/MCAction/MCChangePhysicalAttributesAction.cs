@@ -1,4 +1,5 @@
 using MiveNor.MCEventService;
+using System.Security;
 using System.Xml;
 using SyleTec.MiveNor.ServiceList;
 namespace SyleTec.MiveNor.MCEventService.MCAction
@@ -203,7 +204,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
                 m_strActionFormat
                 , (int)m_enumChangedActorType
                 , m_iChangedActorId
-                , m_strChangedActorName
+                , SecurityElement.Escape(m_strChangedActorName)
                 , m_iChangedCloneIndex
                 , (enableBox2dBody ? 1 : 0)
                 , (isstaticBody ? 1 : 0)

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using SyleTec.MiveNor.ServiceList;
 using MiveNor;
@@ -106,8 +107,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         /// <summary>
         /// Fills the format with the current fields and keeps the result in m_strActionService. The
-        /// name is inserted without escaping, so a name containing '&lt;' or '&amp;' yields
-        /// malformed XML.
+        /// name is escaped, so a name containing '&lt;' or '&amp;' stays text.
         /// </summary>
         public override string generateServicePackage()
         {
@@ -116,7 +116,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                 ((int)m_enumChangedActorType),
                 m_iChangedActorId,
-                m_strChangedActorName,
+                SecurityElement.Escape(m_strChangedActorName),
                 m_iChangedCloneIndex,
                 scalex,
                 scaley,

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using SyleTec.MiveNor.ServiceList;
@@ -65,7 +66,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strActionService = string.Format(m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
-                                                m_strChangedActorName,
+                                                SecurityElement.Escape(m_strChangedActorName),
                                                 m_iChangedCloneIndex,
                                                 m_fTrans);
             return m_strActionService;

@@ -68,10 +68,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         public override string generateServicePackage()
         {
-            // The values go into the XML text exactly as they are, with no escaping. A name that
-            // contains markup characters such as '<' or '&' would give a message that
-            // spliteServicePackage cannot read.
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iChangedActorId, this.m_strChangedActorName, this.m_iChangedCloneIndex, this.m_iEnableCollisionState);
+            // The name is escaped, so markup characters such as '<' or '&' in it come back from
+            // spliteServicePackage as they were.
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iChangedActorId, System.Security.SecurityElement.Escape(this.m_strChangedActorName), this.m_iChangedCloneIndex, this.m_iEnableCollisionState);
 
             return m_strActionService;
         }

@@ -222,11 +222,11 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             // "Hero.hp".
             m_strExpression1 = m_strActorName1 + "." + m_strVariableName1;
             m_strExpression2 = m_strActorName2 + "." + m_strVariableName2;
-            // The element text is not escaped. The nested action's XML is inserted as child
+            // The element text is escaped. The nested action's XML is inserted as child
             // markup, which is what lets spliteServicePackage read it back as a node.
             m_strActionService = string.Format(this.m_strActionFormat,
-                m_strExpression1, (int)m_enumActorType1, m_iActorId1, m_strActorName1, m_iCloneIndex1, m_strVariableName1,
-                m_strCondition, m_strExpression2, (int)m_enumActorType2, m_iActorId2, m_strActorName2, m_iCloneIndex2, m_strVariableName2,
+                System.Security.SecurityElement.Escape(m_strExpression1), (int)m_enumActorType1, m_iActorId1, System.Security.SecurityElement.Escape(m_strActorName1), m_iCloneIndex1, System.Security.SecurityElement.Escape(m_strVariableName1),
+                System.Security.SecurityElement.Escape(m_strCondition), System.Security.SecurityElement.Escape(m_strExpression2), (int)m_enumActorType2, m_iActorId2, System.Security.SecurityElement.Escape(m_strActorName2), m_iCloneIndex2, System.Security.SecurityElement.Escape(m_strVariableName2),
                 m_action.IEventActionId, m_action.StrActionName, strContent);
 
             return m_strActionService;

@@ -58,9 +58,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         public override string generateServicePackage()
         {
-            // The values are inserted unescaped. Markup characters in the actor name would break
-            // the parse on the way back.
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, m_iActorId, m_strActorName, m_iCloneIndex);
+            // The actor name is escaped, so markup characters in it survive the parse on the way
+            // back.
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, m_iActorId, System.Security.SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             return m_strActionService;
         }

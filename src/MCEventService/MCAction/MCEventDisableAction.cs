@@ -73,9 +73,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         public override string generateServicePackage()
         {
-            // The event name is written unescaped. It must not contain markup characters if it is
-            // to be parsed back.
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex, this.m_strEventDisableName);
+            // The names are escaped, so markup characters in them are parsed back as text.
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iActorId, System.Security.SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex, System.Security.SecurityElement.Escape(this.m_strEventDisableName));
 
             return m_strActionService;
         }

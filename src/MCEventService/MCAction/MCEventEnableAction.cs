@@ -64,8 +64,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         public override string generateServicePackage()
         {
-            // String values are placed into the XML verbatim.
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex, this.m_strEventEnableName);
+            // String values are placed into the XML escaped.
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, this.m_iActorId, System.Security.SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex, System.Security.SecurityElement.Escape(this.m_strEventEnableName));
 
             return m_strActionService;
         }

@@ -66,8 +66,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             // The axis string is written exactly as given, and its default is the literal "null".
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iChangedActorId, this.m_strChangedActorName,
-                this.m_iChangedCloneIndex, this.m_strEffectAxis);
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumChangedActorType, this.m_iChangedActorId, System.Security.SecurityElement.Escape(this.m_strChangedActorName),
+                this.m_iChangedCloneIndex, System.Security.SecurityElement.Escape(this.m_strEffectAxis));
 
             return m_strActionService;
         }

@@ -99,8 +99,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         {
             // The positional order here must match the placeholders {0} to {8}, and also the
             // element names read back in spliteServicePackage.
-            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex,
-                this.m_strRelativeTo, this.m_strIgnorCollision, this.m_iDestX, this.m_iDestY, this.m_iVelocity);
+            m_strActionService = string.Format(this.m_strActionFormat, (int)this.m_enumActorType, this.m_iActorId, System.Security.SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex,
+                System.Security.SecurityElement.Escape(this.m_strRelativeTo), System.Security.SecurityElement.Escape(this.m_strIgnorCollision), this.m_iDestX, this.m_iDestY, this.m_iVelocity);
 
             return m_strActionService;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -111,7 +112,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             // Floats are formatted with the current culture, so a locale using a comma decimal
             // separator writes values such as "1,5" that float.Parse must read back under the same
             // culture.
-            m_strActionService = string.Format(m_strActionFormat, m_strMovedActor, m_strMassCalcType,
+            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strMovedActor), SecurityElement.Escape(m_strMassCalcType),
                 m_fEventActorMass, m_fCollisionActorMass, m_fEventActorVelocity, m_fCollisionActorVelocity);
             return m_strActionService;
         }

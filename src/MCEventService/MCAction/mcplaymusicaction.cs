@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -83,9 +84,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
          */
         public override string generateServicePackage()
         {
-            // String fields holding characters such as '<' or '&' are inserted unescaped and would
-            // produce invalid XML.
-            m_strActionService = string.Format(m_strActionFormat, m_strFilePath, m_fMusicVolume, m_iPlayCount, m_strPlayPriority);
+            // String fields are escaped, so characters such as '<' or '&' stay text.
+            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fMusicVolume, m_iPlayCount, SecurityElement.Escape(m_strPlayPriority));
             return m_strActionService;
         }
 

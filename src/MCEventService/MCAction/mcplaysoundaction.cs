@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -74,7 +75,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             // Placeholder order: {0} path, {1} volume, {2} span, {3} play count.
-            m_strActionService = string.Format(m_strActionFormat, m_strFilePath, m_fSoundVolume, m_fSoundSpan, m_iPlayCount);
+            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fSoundVolume, m_fSoundSpan, m_iPlayCount);
             return m_strActionService;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -78,10 +79,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             	
             </SERVICE>
             ";
-            // The path is inserted without escaping, so paths containing '&' or '<' produce a
-            // malformed request.
+            // The path is escaped, so paths containing '&' or '<' stay text.
             string strServicePackage = string.Format(strServicePackageFormat, strServiceType,
-                strServiceName, _strScriptFilePath);
+                strServiceName, SecurityElement.Escape(_strScriptFilePath));
 
             string strRecvMessage = ServiceNetRequester.getInstance().sendRequest(strServicePackage);
             Trace.WriteLine(strRecvMessage);
@@ -113,7 +113,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             // m_overrideActorName comes from the base class and fills OVERRIDE_ACTORNAME.
-            m_strActionService = string.Format(m_strActionFormat, m_strFilePath, m_overrideActorName);
+            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strFilePath), SecurityElement.Escape(m_overrideActorName));
             return m_strActionService;
         }
 

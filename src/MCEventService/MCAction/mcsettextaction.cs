@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -148,23 +149,23 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
                 // The null arguments render as empty elements, so the TrueType size, color, style
                 // and smooth fields are blank for image fonts.
                 m_strActionService = string.Format(m_strActionFormat,
-                (int)m_enumChangedActorType, m_iChangedActorId, m_strChangedActorName,
+                (int)m_enumChangedActorType, m_iChangedActorId, SecurityElement.Escape(m_strChangedActorName),
                     m_iChangedCloneIndex,
-                    m_strTextFilePath,
-                    (int)m_enumCreatedFontType, m_strFilePath,
+                    SecurityElement.Escape(m_strTextFilePath),
+                    (int)m_enumCreatedFontType, SecurityElement.Escape(m_strFilePath),
                     null, null, null, null,
                     null, null,
-                    m_strStartChar, m_iCharNum);
+                    SecurityElement.Escape(m_strStartChar), m_iCharNum);
             }
             else if (m_enumCreatedFontType == enumFontType.TRUETYPE_FONT)
             {
                 // Here START_CHAR and CHAR_NUMBER render empty; enum values are written as their
                 // integer codes.
                 m_strActionService = string.Format(m_strActionFormat,
-                (int)m_enumChangedActorType, m_iChangedActorId, m_strChangedActorName,
+                (int)m_enumChangedActorType, m_iChangedActorId, SecurityElement.Escape(m_strChangedActorName),
                     m_iChangedCloneIndex,
-                    m_strTextFilePath,
-                   (int)m_enumCreatedFontType, m_strFilePath,
+                    SecurityElement.Escape(m_strTextFilePath),
+                   (int)m_enumCreatedFontType, SecurityElement.Escape(m_strFilePath),
                     m_iFontSize, m_iRed, m_iGreen, m_iBlue,
                     (int)m_enumFontStyle, m_iFontSmooth,
                     null, null);

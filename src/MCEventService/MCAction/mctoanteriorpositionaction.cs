@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -71,7 +72,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
          */
         public override string generateServicePackage()
         {
-            m_strActionService = string.Format(m_strActionFormat, (int)m_enumActorType, m_iActorId, m_strActorName,m_iCloneIndex);
+            m_strActionService = string.Format(m_strActionFormat, (int)m_enumActorType, m_iActorId, SecurityElement.Escape(m_strActorName),m_iCloneIndex);
             return m_strActionService;
         }
 

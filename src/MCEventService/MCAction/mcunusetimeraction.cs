@@ -1,3 +1,4 @@
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -62,7 +63,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             m_strActionService = string.Format(m_strActionFormat,
-                m_iTimerId, m_strTimerName);
+                m_iTimerId, SecurityElement.Escape(m_strTimerName));
             return m_strActionService;
         }
 

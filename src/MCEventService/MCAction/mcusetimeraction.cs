@@ -1,3 +1,4 @@
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -99,8 +100,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             m_strActionService = string.Format(m_strActionFormat,
-                (int)m_enumActorType, m_iActorId, m_strActorName, m_iCloneIndex,
-                m_iTimerId, m_strTimerName);
+                (int)m_enumActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex,
+                m_iTimerId, SecurityElement.Escape(m_strTimerName));
             return m_strActionService;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -86,7 +87,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             // Placeholder order: {0} type code, {1} id, {2} name, {3} clone index, {4} visibility
             // state.
             m_strActionService = string.Format(m_strActionFormat, (int)m_enumActorType,
-                m_iActorId,m_strActorName,m_iCloneIndex, m_strActorVisiState);
+                m_iActorId,SecurityElement.Escape(m_strActorName),m_iCloneIndex, SecurityElement.Escape(m_strActorVisiState));
             return m_strActionService;
         }
 

@@ -2,6 +2,7 @@ using Common.Net;
 using MiveNor;
 using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using SyleTec.MiveNor.MCEventService.GenerateEventService;
@@ -81,9 +82,9 @@ namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
                 strActionName = EventAction.StrActionName;  
             }
 
-            // The actor name is also inserted raw, so markup characters in it break the request.
+            // The actor name is escaped, so markup characters in it stay text.
             m_strService = string.Format(m_strServiceFormat,m_strServiceType,m_strServiceName,StrServiceState,
-                EnumEventActorType,IEventActorId,StrEventActorName, IEventActorCloneIndex,iEventActionId,strActionName,strAction);
+                EnumEventActorType,IEventActorId,SecurityElement.Escape(StrEventActorName), IEventActorCloneIndex,iEventActionId,strActionName,strAction);
 
             return m_strService;
         }

@@ -1,3 +1,4 @@
+using System.Security;
 using System.Xml;
 
 using MiveNor;
@@ -94,7 +95,7 @@ namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
             // The gesture type goes in at {7}. Keep this argument order in step with the template
             // indexes.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                StrServiceState,EnumEventActorType, IEventActorId, StrEventActorName, IEventActorCloneIndex, m_gestureType,
+                StrServiceState,EnumEventActorType, IEventActorId, SecurityElement.Escape(StrEventActorName), IEventActorCloneIndex, SecurityElement.Escape(m_gestureType),
                 iEventActionId, strActionName, strAction);
 
             return m_strService;

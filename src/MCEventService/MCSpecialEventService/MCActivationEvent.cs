@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security;
 using System.Xml;
 
 namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
@@ -101,9 +102,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.StrServiceState,        // 2
                 this.EnumEventActorType,     // 3
                 this.IEventActorId,          // 4
-                this.StrEventActorName,      // 5
+                SecurityElement.Escape(this.StrEventActorName),      // 5
                 this.IEventActorCloneIndex,  // 6
-                this.m_strNotifierActor,     // 7
+                SecurityElement.Escape(this.m_strNotifierActor),     // 7
                 this.m_iNotifierActorIndex,  // 8
                 iAction_id,                  // 9
                 strAction_name,              // 10

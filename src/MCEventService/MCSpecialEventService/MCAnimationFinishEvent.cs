@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security;
 using System.Xml;
 
 namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
@@ -108,9 +109,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.StrServiceState,        //2
                 this.EnumEventActorType,     //3
                 this.IEventActorId,          //4
-                this.StrEventActorName,      //5
+                SecurityElement.Escape(this.StrEventActorName),      //5
                 this.IEventActorCloneIndex,  //6
-                this.m_strAnimationName,     //7
+                SecurityElement.Escape(this.m_strAnimationName),     //7
                 iAction_id,                  //8
                 strAction_name,              //9
                 strAction_package            //10

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using MiveNor.MCService;
@@ -141,7 +142,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 tmp_strActionName = this.EventAction.StrActionName;
             }
 
-            // Nothing is escaped and a null name prints as an empty element.
+            // The names are escaped and a null name prints as an empty element.
             this.m_strService = string.Format(
                 this.m_strServiceFormat, 
                 this.m_strServiceType,
@@ -149,11 +150,11 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.StrServiceState,
                 this.EnumEventActorType,
                 this.IEventActorId,
-                this.StrEventActorName,
+                SecurityElement.Escape(this.StrEventActorName),
                 this.IEventActorCloneIndex,
                 (int)this.m_enumCollActorType,
                 this.m_iCollActorId,
-                this.m_strCollActorName,
+                SecurityElement.Escape(this.m_strCollActorName),
                 this.m_iCollCloneIndex,
                 tmp_iActionId,
                 tmp_strActionName,

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 
 using Common.Net;
@@ -95,7 +96,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             // Indexes move by one against the general template: {7} is the flip type, so the
             // action ID, name and XML take {8} to {10}.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                StrServiceState,EnumEventActorType, IEventActorId, StrEventActorName, IEventActorCloneIndex, m_flipType,
+                StrServiceState,EnumEventActorType, IEventActorId, SecurityElement.Escape(StrEventActorName), IEventActorCloneIndex, SecurityElement.Escape(m_flipType),
                 iEventActionId, strActionName, strAction);
 
             return m_strService;

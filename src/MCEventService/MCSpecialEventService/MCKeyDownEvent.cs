@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using MiveNor.MCService;
@@ -190,8 +191,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.m_strKeyDownSerial = "null";
             }
             
-            // Values go in unescaped; a name or serial holding "<" or "&" makes the package
-            // invalid XML.
+            // The name and serial are escaped, so "<" or "&" in them stays text.
             this.m_strService = string.Format(
                 this.m_strServiceFormat,
                 this.m_strServiceType,
@@ -199,10 +199,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                 this.StrServiceState,
                 this.EnumEventActorType,
                 this.IEventActorId,
-                this.StrEventActorName,
+                SecurityElement.Escape(this.StrEventActorName),
                 this.IEventActorCloneIndex,
                 this.m_iAnyKey,
-                this.m_strKeyDownSerial,
+                SecurityElement.Escape(this.m_strKeyDownSerial),
                 (int)this.m_enumActionWhen,
                 this.m_iRepeatEvent,
                 tmp_iActionId,

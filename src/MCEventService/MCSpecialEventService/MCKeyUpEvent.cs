@@ -1,6 +1,7 @@
 using System;
 using MiveNor;
 using Common.Net;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using MiveNor.MCEventService.MCSpecialEventService;
@@ -83,7 +84,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         }
         /// <summary>
         /// Builds the request text. Without an action, ACTION_ID is 0, and ACTION_NAME and
-        /// EVENT_ACTION hold the word "null". Values are inserted without XML escaping.
+        /// EVENT_ACTION hold the word "null". Names and the key are XML-escaped.
         /// </summary>
         protected override String generateServicePackage()
         {
@@ -102,10 +103,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                             , StrServiceState
                             , EnumEventActorType
                             , IEventActorId
-                            , StrEventActorName
+                            , SecurityElement.Escape(StrEventActorName)
                             , IEventActorCloneIndex
                             , m_iAnyKey
-                            , m_strKeyUp
+                            , SecurityElement.Escape(m_strKeyUp)
                             , iActionId
                             , strActionName
                             , actionString

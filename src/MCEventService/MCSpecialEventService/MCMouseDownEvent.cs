@@ -1,6 +1,7 @@
 using System;
 using MiveNor;
 using Common.Net;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using MiveNor.MCEventService.MCSpecialEventService;
@@ -104,9 +105,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                             , StrServiceState
                             , EnumEventActorType
                             , IEventActorId
-                            , StrEventActorName
+                            , SecurityElement.Escape(StrEventActorName)
                             , IEventActorCloneIndex
-                            , m_strMouseDownType
+                            , SecurityElement.Escape(m_strMouseDownType)
                             , m_iDragActor
                             , m_iFollowMouseAxis
                             , iActionId

@@ -1,6 +1,7 @@
 using System;
 using MiveNor;
 using Common.Net;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using MiveNor.MCEventService.MCSpecialEventService;
@@ -73,9 +74,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                             , StrServiceState
                             , EnumEventActorType
                             , IEventActorId
-                            , StrEventActorName
+                            , SecurityElement.Escape(StrEventActorName)
                             , IEventActorCloneIndex
-                            , m_strMouseUpType
+                            , SecurityElement.Escape(m_strMouseUpType)
                             , iActionId
                             , strActionName
                             , actionString

@@ -4,6 +4,7 @@ using SyleTec.MiveNor;
 using MiveNor;
 using MiveNor.MCService;
 using Common.Net;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.MCListService;
@@ -197,25 +198,25 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             if (StrServiceState == "ADD")
             {
                 //生成定义期服务报文
-                m_strService = string.Format(m_strAddServiceFormat , m_strServiceType , m_strServiceName , StrServiceState , m_enumEventActorType , m_iEventActorId , m_strEventActorName,m_iEventActorCloneIndex,
-                    m_enumActivatedEventActorType , m_iActivatedEventActorId , m_strActivatedEventActorName , m_iActivatedEventActorCloneIndex,
-                    m_enumReciveActorType , m_iReciveActorId,m_strReciveActorName,m_iReciveActorCloneIndex);
+                m_strService = string.Format(m_strAddServiceFormat , m_strServiceType , m_strServiceName , StrServiceState , m_enumEventActorType , m_iEventActorId , SecurityElement.Escape(m_strEventActorName),m_iEventActorCloneIndex,
+                    m_enumActivatedEventActorType , m_iActivatedEventActorId , SecurityElement.Escape(m_strActivatedEventActorName) , m_iActivatedEventActorCloneIndex,
+                    m_enumReciveActorType , m_iReciveActorId,SecurityElement.Escape(m_strReciveActorName),m_iReciveActorCloneIndex);
             }
             else if (StrServiceState == "DELETE")
             {
                 //生成删除期服务报文
-                m_strService = string.Format(m_strDeleteServiceFormat, m_strServiceType, m_strServiceName, StrServiceState, m_enumEventActorType, m_iEventActorId, m_strEventActorName, m_iEventActorCloneIndex,
-                    m_enumActivatedEventActorType, m_iActivatedEventActorId, m_strActivatedEventActorName, m_iActivatedEventActorCloneIndex,
-                    m_enumReciveActorType, m_iReciveActorId, m_strReciveActorName, m_iReciveActorCloneIndex,
+                m_strService = string.Format(m_strDeleteServiceFormat, m_strServiceType, m_strServiceName, StrServiceState, m_enumEventActorType, m_iEventActorId, SecurityElement.Escape(m_strEventActorName), m_iEventActorCloneIndex,
+                    m_enumActivatedEventActorType, m_iActivatedEventActorId, SecurityElement.Escape(m_strActivatedEventActorName), m_iActivatedEventActorCloneIndex,
+                    m_enumReciveActorType, m_iReciveActorId, SecurityElement.Escape(m_strReciveActorName), m_iReciveActorCloneIndex,
                     m_activateIndex);
             }
             else if (StrServiceState == "GET")
             {
                 
                 //生成获取服务报文
-                m_strService = string.Format(m_getServiceFormat, m_strServiceType, m_strServiceName, StrServiceState, m_enumEventActorType, m_iEventActorId, m_strEventActorName, m_iEventActorCloneIndex,
-                    m_enumActivatedEventActorType, m_iActivatedEventActorId, m_strActivatedEventActorName, m_iActivatedEventActorCloneIndex,
-                    m_enumReciveActorType, m_iReciveActorId, m_strReciveActorName, m_iReciveActorCloneIndex);
+                m_strService = string.Format(m_getServiceFormat, m_strServiceType, m_strServiceName, StrServiceState, m_enumEventActorType, m_iEventActorId, SecurityElement.Escape(m_strEventActorName), m_iEventActorCloneIndex,
+                    m_enumActivatedEventActorType, m_iActivatedEventActorId, SecurityElement.Escape(m_strActivatedEventActorName), m_iActivatedEventActorCloneIndex,
+                    m_enumReciveActorType, m_iReciveActorId, SecurityElement.Escape(m_strReciveActorName), m_iReciveActorCloneIndex);
                 
             }
 

@@ -1,6 +1,7 @@
 using System;
 using MiveNor;
 using Common.Net;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using MiveNor.MCEventService.MCSpecialEventService;
@@ -75,10 +76,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
                             , StrServiceState
                             , EnumEventActorType
                             , IEventActorId
-                            , StrEventActorName
+                            , SecurityElement.Escape(StrEventActorName)
                             , IEventActorCloneIndex
                             , m_iPathId
-                            , m_strPathName
+                            , SecurityElement.Escape(m_strPathName)
                             , iActionId
                             , strActionName
                             , actionString

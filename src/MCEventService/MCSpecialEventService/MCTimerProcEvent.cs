@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor;
 using Common.Net;
@@ -94,18 +95,17 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             // before formatting.
             string strActionService = EventAction == null ? "null" : EventAction.generateServicePackage();
             m_strActionName = EventAction == null ? "null" : EventAction.StrActionName;
-            // Values are inserted without XML escaping, so a name containing markup characters
-            // changes the document's structure.
+            // The names are XML-escaped, so markup characters in them stay text.
             m_strService = string.Format(this.m_strServiceFormat,
                                 m_strServiceType,
                                 m_strServiceName,
                                 StrServiceState,
                                 (int)EnumEventActorType,
                                 IEventActorId,
-                                StrEventActorName,
+                                SecurityElement.Escape(StrEventActorName),
                                 IEventActorCloneIndex,
                                 m_iTimerId,
-                                m_strTimerName,
+                                SecurityElement.Escape(m_strTimerName),
                                 EventAction == null ? 0 : EventAction.IEventActionId,
                                 m_strActionName,
                                 strActionService);

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.Xml;
 using MiveNor.MCService;
 using Common.Net;
@@ -162,7 +163,7 @@ namespace MiveNor.MCEventService.MCSpecialEventService
                 tmp_strActionName = this.EventAction.StrActionName;
             }
 
-            // Values are not escaped; "<" or "&" in a name or condition breaks the XML.
+            // Names and the condition are escaped, so "<" or "&" in them stays text.
             this.m_strService = string.Format(
                 this.m_strServiceFormat, 
                 this.m_strServiceType,
@@ -170,13 +171,13 @@ namespace MiveNor.MCEventService.MCSpecialEventService
                 this.StrServiceState,
                 this.EnumEventActorType,
                 this.IEventActorId,
-                this.StrEventActorName,
+                SecurityElement.Escape(this.StrEventActorName),
                 this.IEventActorCloneIndex,
                 (int)this.m_enumCollActorType,
                 this.m_iCollActorId,
-                this.m_strCollActorName,
+                SecurityElement.Escape(this.m_strCollActorName),
                 this.m_iCollCloneIndex,
-                this.m_strCollCondition,
+                SecurityElement.Escape(this.m_strCollCondition),
                 this.m_bRepeat?1:0,                
                 tmp_iActionId,
                 tmp_strActionName,
