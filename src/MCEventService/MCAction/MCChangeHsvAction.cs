@@ -1,4 +1,5 @@
 using MiveNor.MCEventService;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using System;
@@ -104,10 +105,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         }
         public override string generateServicePackage()
         {
-            // Floats are formatted with the current culture, so on a system that uses a comma as
-            // the decimal separator 0.5 is written as "0,5"; spliteServicePackage reads it back
-            // with the same culture.
-            m_strActionService = string.Format(
+            // Floats are formatted with the invariant culture, so 0.5 is written as "0.5" on every
+            // system; spliteServicePackage reads it back with the same culture.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture,
                 m_strActionFormat
                 , (int)m_enumChangedActorType
                 , m_iChangedActorId
@@ -130,9 +130,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             // Only trailing whitespace is trimmed from the name; leading whitespace is kept.
             this.m_strChangedActorName = _actionParasNode.SelectSingleNode(strPackageBase + "CHANGEACTOR_NAME").InnerText.TrimEnd();
             this.m_iChangedCloneIndex = int.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "CHANGEACTOR_CLONEINDEX").InnerText);
-            this.hsv_h = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_H").InnerText);
-            this.hsv_s = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_S").InnerText);
-            this.hsv_v = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_V").InnerText);
+            this.hsv_h = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_H").InnerText, CultureInfo.InvariantCulture);
+            this.hsv_s = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_S").InnerText, CultureInfo.InvariantCulture);
+            this.hsv_v = Convert.ToSingle(_actionParasNode.SelectSingleNode(strPackageBase + "HSV_V").InnerText, CultureInfo.InvariantCulture);
             return 0;
         }
     }

@@ -1,4 +1,5 @@
 using MiveNor.MCEventService;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using SyleTec.MiveNor.ServiceList;
@@ -200,7 +201,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         }
         public override string generateServicePackage()
         {
-            m_strActionService = string.Format(
+            m_strActionService = string.Format(CultureInfo.InvariantCulture,
                 m_strActionFormat
                 , (int)m_enumChangedActorType
                 , m_iChangedActorId
@@ -234,15 +235,15 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             this.enableBox2dBody =(System.Convert.ToInt32( _actionParasNode.SelectSingleNode(strPackageBase + "ENABLEBOX2DBODY").InnerText)==0?false:true);
             this.isstaticBody = (System.Convert.ToInt32(_actionParasNode.SelectSingleNode(strPackageBase + "ISSTATICBODY").InnerText) == 0 ? false : true);
             this.iscircleBody = (System.Convert.ToInt32(_actionParasNode.SelectSingleNode(strPackageBase + "ISCIRCLEBODY").InnerText) == 0 ? false : true);
-            // float.Parse uses the current culture, which matches how string.Format wrote the
-            // value as long as both happen on the same machine settings.
-            this.density = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "DENSITY").InnerText);
-            this.friction = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "FRICTION").InnerText);
-            this.restitution = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "RESTITUTION").InnerText);
-            this.linearDamping = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "LINEARDAMPING").InnerText);
-            this.angularDamping = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "ANGULARDAMPING").InnerText);
-            this.xvelocity = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "XVELOCITY").InnerText);
-            this.yvelocity = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "YVELOCITY").InnerText);
+            // float.Parse uses the invariant culture, which matches how string.Format wrote the
+            // value whatever the machine settings.
+            this.density = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "DENSITY").InnerText, CultureInfo.InvariantCulture);
+            this.friction = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "FRICTION").InnerText, CultureInfo.InvariantCulture);
+            this.restitution = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "RESTITUTION").InnerText, CultureInfo.InvariantCulture);
+            this.linearDamping = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "LINEARDAMPING").InnerText, CultureInfo.InvariantCulture);
+            this.angularDamping = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "ANGULARDAMPING").InnerText, CultureInfo.InvariantCulture);
+            this.xvelocity = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "XVELOCITY").InnerText, CultureInfo.InvariantCulture);
+            this.yvelocity = float.Parse(_actionParasNode.SelectSingleNode(strPackageBase + "YVELOCITY").InnerText, CultureInfo.InvariantCulture);
             return 0;
         }
     }

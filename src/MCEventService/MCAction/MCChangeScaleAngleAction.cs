@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using SyleTec.MiveNor.ServiceList;
@@ -111,9 +112,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         /// </summary>
         public override string generateServicePackage()
         {
-            // The floats are formatted with the current culture, so a comma-decimal locale writes
-            // 1,5 and not 1.5.
-            m_strActionService = string.Format(m_strActionFormat,
+            // The floats are formatted with the invariant culture, so a comma-decimal locale also
+            // writes 1.5.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat,
                 ((int)m_enumChangedActorType),
                 m_iChangedActorId,
                 SecurityElement.Escape(m_strChangedActorName),
@@ -140,10 +141,10 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             // treated as a different name.
             m_strChangedActorName = _actionParasNode.SelectSingleNode(prefix + "CHANGEACTOR_NAME").InnerText.TrimEnd();
             m_iChangedCloneIndex = int.Parse(_actionParasNode.SelectSingleNode(prefix + "CHANGEACTOR_CLONEINDEX").InnerText);
-            // Parsed with the current culture, the same way the values are written. Both ends must
-            // share one locale or the scale values will be read wrongly.
-            scalex = Convert.ToSingle(_actionParasNode.SelectSingleNode(prefix + "SCALEX").InnerText);
-            scaley = Convert.ToSingle(_actionParasNode.SelectSingleNode(prefix + "SCALEY").InnerText);
+            // Parsed with the invariant culture, the same way the values are written, whatever the
+            // locale of either end.
+            scalex = Convert.ToSingle(_actionParasNode.SelectSingleNode(prefix + "SCALEX").InnerText, CultureInfo.InvariantCulture);
+            scaley = Convert.ToSingle(_actionParasNode.SelectSingleNode(prefix + "SCALEY").InnerText, CultureInfo.InvariantCulture);
             angle = Convert.ToInt32(_actionParasNode.SelectSingleNode(prefix + "ANGLE").InnerText);
 
             // Always returns 0, because a failure is thrown as an exception and not returned as a

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using MiveNor;
@@ -61,9 +62,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
                 m_strChangedActorName = "null";
             }
 
-            // The float is formatted with the current culture, and float.Parse when reading uses
-            // it too; both sides need the same decimal separator.
-            m_strActionService = string.Format(m_strActionFormat,
+            // The float is formatted with the invariant culture, and float.Parse when reading uses
+            // it too, so the decimal separator is always a point.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
                                                 SecurityElement.Escape(m_strChangedActorName),
@@ -81,7 +82,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strChangedActorName = _actionParasNode.SelectSingleNode(strXPathPrefix + "CHANGEACTOR_NAME").InnerText.TrimEnd();
             m_iChangedCloneIndex = int.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "CHANGEACTOR_CLONEINDEX").InnerText);
             // No range check is applied to the parsed rate.
-            m_fTrans = float.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "TRANS_RATE").InnerText);
+            m_fTrans = float.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "TRANS_RATE").InnerText, CultureInfo.InvariantCulture);
 
             return 0;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 using MiveNor;
@@ -87,8 +88,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 
         public override string generateServicePackage()
         {
-            // The depth fills {4} using current-culture number formatting.
-            m_strActionService = string.Format(m_strActionFormat,
+            // The depth fills {4} using invariant-culture number formatting.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat,
                                                 (int)m_enumChangedActorType,
                                                 m_iChangedActorId,
                                                 SecurityElement.Escape(m_strChangedActorName),
@@ -105,9 +106,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_iChangedActorId = int.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "CHANGEACTOR_ID").InnerText);
             m_strChangedActorName = _actionParasNode.SelectSingleNode(strXPathPrefix + "CHANGEACTOR_NAME").InnerText.TrimEnd();
             m_iChangedCloneIndex = int.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "CHANGEACTOR_CLONEINDEX").InnerText);
-            // float.Parse uses the current culture, so text saved under another decimal separator
-            // can fail or read wrongly.
-            m_fZDepth = float.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "ZDEPTH").InnerText);
+            // float.Parse uses the invariant culture, as the depth was written.
+            m_fZDepth = float.Parse(_actionParasNode.SelectSingleNode(strXPathPrefix + "ZDEPTH").InnerText, CultureInfo.InvariantCulture);
 
             return 0;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 
@@ -109,10 +110,9 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
          */
         public override string generateServicePackage()
         {
-            // Floats are formatted with the current culture, so a locale using a comma decimal
-            // separator writes values such as "1,5" that float.Parse must read back under the same
-            // culture.
-            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strMovedActor), SecurityElement.Escape(m_strMassCalcType),
+            // Floats are formatted with the invariant culture, so every locale writes "1.5" and
+            // float.Parse reads it back the same way.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat, SecurityElement.Escape(m_strMovedActor), SecurityElement.Escape(m_strMassCalcType),
                 m_fEventActorMass, m_fCollisionActorMass, m_fEventActorVelocity, m_fCollisionActorVelocity);
             return m_strActionService;
         }
@@ -131,10 +131,10 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
 			m_strMassCalcType = _actionParasNode.SelectSingleNode(strServicePrefix + "MASS_CALCTYPE").InnerText.TrimEnd();
 			// Numeric fields are parsed without trimming; float.Parse accepts surrounding
 			// whitespace under default number styles but throws on empty text.
-			m_fEventActorMass = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "EVENTACTOR_MASS").InnerText);
-			m_fCollisionActorMass = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "COLLISIONACTOR_MASS").InnerText);
-			m_fEventActorVelocity = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "EVENTACTOR_FINALVELOCITY").InnerText);
-			m_fCollisionActorVelocity = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "COLLISIONACTOR_FINALVELOCITY").InnerText);
+			m_fEventActorMass = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "EVENTACTOR_MASS").InnerText, CultureInfo.InvariantCulture);
+			m_fCollisionActorMass = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "COLLISIONACTOR_MASS").InnerText, CultureInfo.InvariantCulture);
+			m_fEventActorVelocity = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "EVENTACTOR_FINALVELOCITY").InnerText, CultureInfo.InvariantCulture);
+			m_fCollisionActorVelocity = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "COLLISIONACTOR_FINALVELOCITY").InnerText, CultureInfo.InvariantCulture);
             // Always returns 0; failures surface as exceptions rather than a nonzero code.
             return 0;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 
@@ -85,7 +86,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             // String fields are escaped, so characters such as '<' or '&' stay text.
-            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fMusicVolume, m_iPlayCount, SecurityElement.Escape(m_strPlayPriority));
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fMusicVolume, m_iPlayCount, SecurityElement.Escape(m_strPlayPriority));
             return m_strActionService;
         }
 
@@ -98,7 +99,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strFilePath = _actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_FILEPATH").InnerText.TrimEnd();
             // Volume and play count must be numeric text; "null" or empty text makes Parse throw
             // and leaves earlier fields already overwritten.
-            m_fMusicVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_VOLUME").InnerText);
+            m_fMusicVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_VOLUME").InnerText, CultureInfo.InvariantCulture);
             m_iPlayCount = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "RECYCLE_PLAYCOUNT").InnerText);
             m_strPlayPriority = _actionParasNode.SelectSingleNode(strServicePrefix + "PLAY_PRIORITY").InnerText.TrimEnd();
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Security;
 using System.Xml;
 
@@ -75,7 +76,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override string generateServicePackage()
         {
             // Placeholder order: {0} path, {1} volume, {2} span, {3} play count.
-            m_strActionService = string.Format(m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fSoundVolume, m_fSoundSpan, m_iPlayCount);
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fSoundVolume, m_fSoundSpan, m_iPlayCount);
             return m_strActionService;
         }
 
@@ -88,8 +89,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strFilePath = _actionParasNode.SelectSingleNode(strServicePrefix + "SOUND_FILEPATH").InnerText.TrimEnd();
             // Parsing stops at the first bad value, so fields read before it keep their new values
             // and later ones keep their old ones.
-            m_fSoundVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "SOUND_VOLUME").InnerText);
-            m_fSoundSpan = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "SOUND_SPAN").InnerText);
+            m_fSoundVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "SOUND_VOLUME").InnerText, CultureInfo.InvariantCulture);
+            m_fSoundSpan = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "SOUND_SPAN").InnerText, CultureInfo.InvariantCulture);
             m_iPlayCount = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "RECYCLE_PLAYCOUNT").InnerText);
 
             return 0;
