@@ -216,7 +216,7 @@ namespace MiveNor.Tests
                 { enumEventAction.PLAY_MUSIC, (a, s) => ((MCPlayMusicAction)a).SetParas(s + "RtMusic.ogg", 0.5f, 3, "RtHigh") },
                 { enumEventAction.PLAY_SOUND, (a, s) => ((MCPlaySoundAction)a).SetParas(s + "RtSound.wav", 0.5f, 1.5f, 2) },
                 { enumEventAction.SCRIPT_EDITOR, (a, s) => ((MCScriptEditorAction)a).SetParas(3, s + "RtScript.lua") },
-                { enumEventAction.SET_TEXT, (a, s) => ((MCSetTextAction)a).SetTTFProps(2, s + "RtActor", 1, "RtText.txt", "RtFont.ttf", 12, 255, 0, 0, enumFontStyle.TTF_STYLE_NORMAL, 1) },
+                { enumEventAction.SET_TEXT, (a, s) => ((MCSetTextAction)a).SetTTFProps(2, s + "RtActor", 1, "RtText.txt", s + "RtFont.ttf", 12, 255, 0, 0, enumFontStyle.TTF_STYLE_NORMAL, 1) },
                 { enumEventAction.TO_ANTERIOR_POSITION, (a, s) => ((MCToAnteriorPositionAction)a).SetParas(2, s + "RtActor", 1) },
                 { enumEventAction.USE_TIMER, (a, s) => ((MCUseTimerAction)a).SetParas(2, s + "RtActor", 1, 3, "RtTimer") },
                 { enumEventAction.UNUSE_TIMER, (a, s) => ((MCUnuseTimerAction)a).SetParas(3, s + "RtTimer") },

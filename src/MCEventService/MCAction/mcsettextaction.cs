@@ -180,14 +180,30 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         public override int spliteServicePackage(XmlNode _actionParasNode)
         {
             string strServicePrefix = "ACTION_PARAS/";
-            // Only actor and text file fields are read back; font settings under FONT are not
-            // restored, so a parsed action keeps its prior font state.
+            // The actor, text file and FONT fields are read back; the font fields read are those
+            // its font type writes.
             m_enumChangedActorType = (enumActorType)int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "ACTOR_TYPE").InnerText);
             m_iChangedActorId = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "ACTOR_ID").InnerText);
             // Names here are not trimmed, unlike the visibility and front-position actions.
             m_strChangedActorName = _actionParasNode.SelectSingleNode(strServicePrefix + "ACTOR_NAME").InnerText;
             m_iChangedCloneIndex = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "ACTOR_CLONEINDEX").InnerText);
             m_strTextFilePath = _actionParasNode.SelectSingleNode(strServicePrefix + "ACTORTEXT_FILEPATH").InnerText;
+            m_enumCreatedFontType = (enumFontType)int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/CREATEDFONT_TYPE").InnerText);
+            m_strFilePath = _actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONTFILE_PATH").InnerText;
+            if (m_enumCreatedFontType == enumFontType.IMAGE_FONT)
+            {
+                m_strStartChar = _actionParasNode.SelectSingleNode(strServicePrefix + "FONT/START_CHAR").InnerText;
+                m_iCharNum = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/CHAR_NUMBER").InnerText);
+            }
+            else if (m_enumCreatedFontType == enumFontType.TRUETYPE_FONT)
+            {
+                m_iFontSize = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_SIZE").InnerText);
+                m_iRed = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_COLOR/RED").InnerText);
+                m_iGreen = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_COLOR/GREEN").InnerText);
+                m_iBlue = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_COLOR/BLUE").InnerText);
+                m_enumFontStyle = (enumFontStyle)int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_STYLE").InnerText);
+                m_iFontSmooth = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "FONT/FONT_SMOOTH").InnerText);
+            }
 
             return 0;
         }
