@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Security;
 using System.Xml;
 
 using SyleTec.MiveNor.ServiceList;
@@ -83,9 +85,8 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
          */
         public override string generateServicePackage()
         {
-            // String fields holding characters such as '<' or '&' are inserted unescaped and would
-            // produce invalid XML.
-            m_strActionService = string.Format(m_strActionFormat, m_strFilePath, m_fMusicVolume, m_iPlayCount, m_strPlayPriority);
+            // String fields are escaped, so characters such as '<' or '&' stay text.
+            m_strActionService = string.Format(CultureInfo.InvariantCulture, m_strActionFormat, SecurityElement.Escape(m_strFilePath), m_fMusicVolume, m_iPlayCount, SecurityElement.Escape(m_strPlayPriority));
             return m_strActionService;
         }
 
@@ -98,7 +99,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             m_strFilePath = _actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_FILEPATH").InnerText.TrimEnd();
             // Volume and play count must be numeric text; "null" or empty text makes Parse throw
             // and leaves earlier fields already overwritten.
-            m_fMusicVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_VOLUME").InnerText);
+            m_fMusicVolume = float.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "MUSIC_VOLUME").InnerText, CultureInfo.InvariantCulture);
             m_iPlayCount = int.Parse(_actionParasNode.SelectSingleNode(strServicePrefix + "RECYCLE_PLAYCOUNT").InnerText);
             m_strPlayPriority = _actionParasNode.SelectSingleNode(strServicePrefix + "PLAY_PRIORITY").InnerText.TrimEnd();
 
