@@ -29,13 +29,13 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         /// </summary>
         public virtual void execute()
         {
-            // The request text comes from the subclass's ToString, and an empty string sends
-            // nothing. Any exception, including a null request or a missing response object, is
-            // swallowed.
+            // The request text comes from the subclass's ToString, and a null or empty string
+            // sends nothing. Any other exception, such as a reply that cannot be read or a missing
+            // response object, reaches the caller.
             try
             {
                 _request_string = this.ToString();
-                if (_request_string.Length > 0)
+                if (!string.IsNullOrEmpty(_request_string))
                 {
                     string responseXml = global::Common.Net.ServiceNetRequester.getInstance().sendRequest(_request_string);
                     response.parseXml(this.getResponseXml(responseXml));
@@ -43,6 +43,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
             }
             catch (Exception)
             {
+                throw;
             }
 
         }
