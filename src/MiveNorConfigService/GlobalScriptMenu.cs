@@ -1,3 +1,4 @@
+using System.Security;
 using System.Text;
 using SyleTec.Common;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
@@ -90,8 +91,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                script_name,
-                SERVICE_SCRIPTFILE_PATH);
+                SecurityElement.Escape(script_name),
+                SecurityElement.Escape(SERVICE_SCRIPTFILE_PATH));
         }
         #endregion
 
@@ -111,8 +112,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                SERVICE_CODEPAGE_NAME,
-                SERVICE_SCRIPTFILE_PATH);
+                SecurityElement.Escape(SERVICE_CODEPAGE_NAME),
+                SecurityElement.Escape(SERVICE_SCRIPTFILE_PATH));
 
             // 执行多态
             this.execute();
@@ -138,8 +139,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                SERVICE_CODEPAGE_NAME,
-                SERVICE_SCRIPTFILE_PATH);
+                SecurityElement.Escape(SERVICE_CODEPAGE_NAME),
+                SecurityElement.Escape(SERVICE_SCRIPTFILE_PATH));
 
             // 执行多态
             this.execute();
@@ -164,7 +165,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                SERVICE_CODEPAGE_NAME,
+                SecurityElement.Escape(SERVICE_CODEPAGE_NAME),
                 "");
 
             // 执行多态
@@ -191,8 +192,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                SERVICE_CODEPAGE_NAME,
-                SERVICE_SCRIPTFILE_PATH);
+                SecurityElement.Escape(SERVICE_CODEPAGE_NAME),
+                SecurityElement.Escape(SERVICE_SCRIPTFILE_PATH));
 
             // 执行多态
             this.execute();
@@ -217,17 +218,18 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SERVICE_TYPE,
                 SERVICE_NAME,
                 SERVICE_STATE,
-                SERVICE_CODEPAGE_NAME,
+                SecurityElement.Escape(SERVICE_CODEPAGE_NAME),
                 "");
 
             // 执行
             this.execute();
             response = (GlobalScriptResponse)base.response;
-            // A file is opened at the path returned in the reply; an empty path makes StreamReader
-            // throw, and a missing file throws FileNotFoundException.
+            // A file is opened at the path returned in the reply, only when the reply succeeded
+            // with a path; a missing file throws FileNotFoundException.
             GlobalScriptResponse gsr = base.response.ToGlobalScriptResponse();
 
             //向response对象中追加脚本文件内容
+            if (gsr.result && gsr.filepath != "")
             using (StreamReader sr = new StreamReader(gsr.filepath, Encoding.UTF8))
             {
                 // The script text is stored into the same response object that is returned below,
