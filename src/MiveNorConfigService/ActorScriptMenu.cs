@@ -1,3 +1,4 @@
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using MiveNor;
@@ -70,7 +71,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
           SERVICE_STATE = "UPDATE";
             request_string = string.Format(requestFormat,
             SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE,
-            m_iActorScriptActionId, SERVICE_SCRIPTFILE_PATH, "null", 0);
+            m_iActorScriptActionId, SecurityElement.Escape(SERVICE_SCRIPTFILE_PATH), "null", 0);
             base.execute();
             response = (Response.UpdateASResponse)base.response;
             return response.ToUpdateASResponse();
@@ -118,10 +119,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
       public Response.GenerateProjectXmlResponse execute(string _xmlFilePath)
       {
         base.response = new Response.GenerateProjectXmlResponse();
-        // The path is inserted unescaped, so characters such as '&' or '<' in it make the request
-        // invalid XML.
         request_string = string.Format(requestFormat,
-        SERVICE_TYPE, SERVICE_NAME, _xmlFilePath);
+        SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(_xmlFilePath));
         base.execute();
         // Casts back to the type stored before execute; this holds only while base.execute keeps
         // that same response object type.

@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 using Common.Net;
 
@@ -49,7 +50,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         /// <param name="project_path">项目位置</param>
         public void SetAttribute(string project_path)
         {
-            request_string = string.Format(requestFormat, const_service_type, const_service_name, project_path);
+            request_string = string.Format(requestFormat, const_service_type, const_service_name, SecurityElement.Escape(project_path));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Security;
 namespace SyleTec.MiveNor.MiveNorConfigService
 {
     /// <summary>
@@ -32,10 +33,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 
         public void SetAttribute(string project_path, string project_type)
         {
-            // The path and type are inserted without XML escaping, so characters such as & or <
-            // produce an invalid request.
             request_string = string.Format(requestFormat, const_service_type, 
-                const_service_name, project_path, project_type);
+                const_service_name, SecurityElement.Escape(project_path), SecurityElement.Escape(project_type));
         }
 
         public override string ToString()

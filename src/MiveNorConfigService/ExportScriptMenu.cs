@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 namespace SyleTec.MiveNor.MiveNorConfigService
@@ -60,7 +61,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 requestFormat,
                 SERVICE_TYPE,
                 SERVICE_NAME,
-                script_path);
+                SecurityElement.Escape(script_path));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Security;
 using System.Text;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 using System.IO;
@@ -55,7 +56,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
             request_string = string.Format(requestFormat,
                                 const_service_type,
                                 const_service_name,
-                                project_path);
+                                SecurityElement.Escape(project_path));
 
         }
         #endregion

@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 namespace SyleTec.MiveNor.MiveNorConfigService
@@ -30,11 +31,11 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 
         public void SetAttribute(string project_path)
         {
-            // The path is placed into the XML as given, so it is not escaped here.
+            // The path is escaped as XML text.
             request_string = string.Format(requestFormat,
                                         const_service_type,
                                         const_service_name,
-                                        project_path);
+                                        SecurityElement.Escape(project_path));
         }
 
         public override string ToString()
