@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 namespace SyleTec.MiveNor.MiveNorConfigService
@@ -152,15 +153,14 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         /// <returns>Xml格式的字符串</returns>
         public override string ToString()
         {
-            // Values are inserted as raw text with no XML escaping, so a game name or path
-            // containing '<' or '&' yields malformed XML.
+            // The caller-given texts are escaped as XML text.
             string request_string = string.Format(
                 requestFormat, 
                 SERVICE_TYPE, 
                 SERVICE_NAME, 
-                _game_name, 
-                _game_icon_fullpath, 
-                _loadimg_path, 
+                SecurityElement.Escape(_game_name), 
+                SecurityElement.Escape(_game_icon_fullpath), 
+                SecurityElement.Escape(_loadimg_path), 
                 _r.ToString(),
                 _g.ToString(),
                 _b.ToString(),
@@ -179,7 +179,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 _maxplay_num.ToString(),
                 _auto_connect.ToString(),
                 _net_protocol.ToString(),
-                _server_address.ToString(),
+                SecurityElement.Escape(_server_address.ToString()),
                 _server_port.ToString(), 
                 _enable_box2d == true ? "1" : "0",
                 _gravity_x.ToString(),

@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 namespace SyleTec.MiveNor.MiveNorConfigService
@@ -73,7 +74,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			SERVICE_STATE = "CHECKDELETE";
 			m_strCustomVarDesc = _strCustomVarDesc;
 			
-			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, m_strCustomVarDesc,
+			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, SecurityElement.Escape(m_strCustomVarDesc),
 			                               "null", "null", "null", "null", "null", "null");
 			this.execute();
 			
@@ -100,9 +101,9 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			m_strCustomVarScope = _strCustomVarScope;
 			m_strGroupName = _strGroupName;
 			
-			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, m_strCustomVarDesc,
-			                               m_strCustomVarName, m_strCustomVarType, (m_bIsArray?1:0), m_iSize,
-			                               m_strCustomVarScope, m_strGroupName);
+			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, SecurityElement.Escape(m_strCustomVarDesc),
+			                               SecurityElement.Escape(m_strCustomVarName), SecurityElement.Escape(m_strCustomVarType), (m_bIsArray?1:0), m_iSize,
+			                               SecurityElement.Escape(m_strCustomVarScope), SecurityElement.Escape(m_strGroupName));
 			this.execute();
 			
 			response = (CheckCustomVarUpdateResponse)base.response;
@@ -138,8 +139,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			}
 			
 			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, "null",
-			                               m_strCustomVarName, m_strCustomVarType, (m_bIsArray?1:0), m_iSize,
-			                               m_strCustomVarScope, m_strGroupName);
+			                               SecurityElement.Escape(m_strCustomVarName), SecurityElement.Escape(m_strCustomVarType), (m_bIsArray?1:0), m_iSize,
+			                               SecurityElement.Escape(m_strCustomVarScope), SecurityElement.Escape(m_strGroupName));
 			this.execute();
 			
 			response = (AddCustomVarResponse)base.response;
@@ -157,7 +158,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			SERVICE_STATE = "DELETE";
 			m_strCustomVarDesc = _strCustomVarDesc;
 			
-			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, m_strCustomVarDesc,
+			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, SecurityElement.Escape(m_strCustomVarDesc),
 			                               "null", "null", 0, 0, "null", "null");
 			this.execute();
 			
@@ -192,7 +193,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			SERVICE_STATE = "GET";
 			m_strCustomVarDesc = _strCustomVarDesc;
 			
-			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, m_strCustomVarDesc,
+			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SERVICE_STATE, SecurityElement.Escape(m_strCustomVarDesc),
 			                               "null", "null", 0, 0, "null", "null");
 			this.execute();
 			

@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 using SyleTec.MiveNor.ServiceList;
@@ -104,8 +105,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			
 			
 			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, TEMPCODE, TEMPTYPE_NAME,
-			                               TEMP_NAME, TEMP_INTRODUCE, TEMP_AUTHOR, TEMP_PRODUCTIONDATE, TEMP_CRC, 
-			                               TEMPSHARE, TEMP_URL, TEMP_LOCAL_PATH);
+			                               SecurityElement.Escape(TEMP_NAME), SecurityElement.Escape(TEMP_INTRODUCE), SecurityElement.Escape(TEMP_AUTHOR), SecurityElement.Escape(TEMP_PRODUCTIONDATE), SecurityElement.Escape(TEMP_CRC), 
+			                               TEMPSHARE, SecurityElement.Escape(TEMP_URL), SecurityElement.Escape(TEMP_LOCAL_PATH));
 			this.execute();
 			
 			response = base.response;

@@ -1,3 +1,4 @@
+using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
 using SyleTec.MiveNor.ServiceList;
@@ -76,7 +77,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			
 			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, TEMP_CODE, TEMPTYPE_NAME,
 			                               TEMP_NAME, TEMP_INTRODUCE, TEMP_AUTHOR, TEMP_PRODUCTIONDATE, TEMP_CRC, 
-			                               TEMP_SHARE, TEMP_URL, TEMP_LOCAL_PATH);
+			                               TEMP_SHARE, TEMP_URL, SecurityElement.Escape(TEMP_LOCAL_PATH));
 			this.execute();
 			
 			// The parsed result is only kept in the public response field, because this method
