@@ -19,11 +19,11 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
 		public override void parseXml(string xmlString)
 		{
 			_filepath = "";
+			_funname = "";
 			// RESULT is read from inside SERVICE_PARAS, unlike the other replies; a missing node
 			// makes int.Parse throw.
 			_iResult = int.Parse(XmlHelper.Read(xmlString, "SERVICE/SERVICE_PARAS/RESULT", ""));
-			// When RESULT is not 1, the path stays empty and funname keeps whatever value it had
-			// before.
+			// When RESULT is not 1, the path and funname stay empty.
 			if(_iResult == 1)
 			{
 				_filepath = XmlHelper.Read(xmlString, "SERVICE/SERVICE_PARAS/SCRIPTFILE_PATH", "");

@@ -116,7 +116,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
             // sa_mc holds the parent actor most recently added, so clones that follow it can be
             // attached to it.
             SimpleActor sa_mc = null;
-            string lastActorName = "";
+            string lastActorName = null;
             foreach (XmlNode node in actorInstList)
             {
                 CloneActor cloneActor_node;
@@ -257,8 +257,6 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 }
                 else
                 {
-                    // A first node whose name equals the initial "" would get here while sa_mc is
-                    // still null and would throw.
                     if(sa_mc.cloneList == null)
                         sa_mc.cloneList = new List<CloneActor>();
                     sa_mc.cloneList.Add(cloneActor_node);

@@ -504,7 +504,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 //--------------------actor list
                 XmlNodeList actorNodeList = xmlDoc.SelectSingleNode("RESPONSE/ACTOR_LIST").ChildNodes;
                 SimpleActor actor = null;
-                string preActorName = "";
+                string preActorName = null;
                 // Actor nodes are grouped by name in document order: a node whose ACTOR_NAME
                 // differs from the previous node's starts a new SimpleActor in actor_list, and
                 // each following node with the same name is added to that actor's cloneList.
