@@ -69,6 +69,9 @@ namespace MiveNor.Tests
             SaveProjectMenu save = Menu<SaveProjectMenu>(MENUS.SAVEPROJECT);
             save.SetAttribute("/tmp/issue6_saved.mcp");
             save.execute();
+            Assert.True(save.response.result);
+            save.SetAttribute("/tmp/issue21_Tom & Jerry.mcp");
+            save.execute();
             ExportGameMenu export = Menu<ExportGameMenu>(MENUS.EXPORTGAME);
             export.SetAttribute("/tmp/issue6_saved.mcp", ExportGameMenu.EXPORTTYPE.ANDROID.ToString());
             export.execute();
@@ -91,6 +94,11 @@ namespace MiveNor.Tests
             GameConfigMenu config = Menu<GameConfigMenu>(MENUS.GAMECONFIG);
             Assert.Equal("issue6_opened", config.game_name);
             Assert.Equal(640, config.width);
+            string strMarked = Path.Combine(Path.GetTempPath(), "issue21_Tom & Jerry_" + Guid.NewGuid().ToString("N"));
+            File.Move(ProjectFile("issue21_marked"), strMarked);
+            open.SetAttribute(strMarked);
+            open.execute();
+            Assert.Equal("issue21_marked", config.game_name);
         }
 
         [Fact]
@@ -100,8 +108,7 @@ namespace MiveNor.Tests
             config.game_name = "issue6_kept";
             OpenProjectMenu open = Menu<OpenProjectMenu>(MENUS.OPENPROJECT);
             open.SetAttribute("/tmp/issue6_no_such_project.mcp");
-            open.execute();
-            Assert.False(open.response.result);
+            Assert.Throws<FileNotFoundException>(() => open.execute());
             Assert.Equal("issue6_kept", config.game_name);
         }
 
@@ -146,7 +153,7 @@ namespace MiveNor.Tests
             Assert.Equal("int b;", menu.Get(strPage).globalscript);
             Assert.Equal(1, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
             Assert.True(menu.Delete(strPage).result);
-            Assert.ThrowsAny<ArgumentException>(() => menu.Get(strPage));
+            Assert.False(menu.Get(strPage).result);
             Assert.Equal(0, menu.CheckScript(strPage, "", enumCheckScript.CHECKSCRIPT_DELETE).IRet);
         }
 
