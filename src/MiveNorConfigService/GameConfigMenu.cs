@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Security;
 using SyleTec.MiveNor.MiveNorConfigService.Response;
 
@@ -182,8 +183,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 SecurityElement.Escape(_server_address.ToString()),
                 _server_port.ToString(), 
                 _enable_box2d == true ? "1" : "0",
-                _gravity_x.ToString(),
-                _gravity_y.ToString(),
+                _gravity_x.ToString(CultureInfo.InvariantCulture),
+                _gravity_y.ToString(CultureInfo.InvariantCulture),
                 _floor_y.ToString());
             return request_string;
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using SyleTec.Common;
 using System.Xml;
@@ -142,8 +143,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 cloneActor_node.originalHotSpotY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTY").InnerText);
                 cloneActor_node.deltaHotToOriginX = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINX").InnerText);
                 cloneActor_node.deltaHotToOriginY = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINY").InnerText);
-                cloneActor_node.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText);
-                cloneActor_node.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText);
+                cloneActor_node.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText, CultureInfo.InvariantCulture);
+                cloneActor_node.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText, CultureInfo.InvariantCulture);
                 // Scale and angle are read as whole numbers, so a decimal such as "1.5" in the
                 // reply throws rather than being rounded.
                 cloneActor_node.scaleX = Convert.ToInt32(node.SelectSingleNode("SCALE_X").InnerText);

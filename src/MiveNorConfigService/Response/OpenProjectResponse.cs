@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using System.IO;
 using System.Xml;
@@ -431,8 +432,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 // false. Text such as "true" throws and stops the parse.
                 this._enablebox2d = (Convert.ToInt32(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/ENABLEBOX2D")) == 0) ? false : true;
                 this._floory = Convert.ToInt32(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/FLOORY"));
-                this._gravityx = Convert.ToSingle(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/GRAVITYX"));
-                this._gravityy = Convert.ToSingle(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/GRAVITYY"));
+                this._gravityx = Convert.ToSingle(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/GRAVITYX"), CultureInfo.InvariantCulture);
+                this._gravityy = Convert.ToSingle(getNodeValue(xmlDoc, @"RESPONSE/GAME_SET/GRAVITYY"), CultureInfo.InvariantCulture);
 
                 #region load menus gameconfig
 
@@ -543,8 +544,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                     _actor.originalHotSpotY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTY").InnerText);
                     _actor.deltaHotToOriginX = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINX").InnerText);
                     _actor.deltaHotToOriginY = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINY").InnerText);
-                    _actor.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText);
-                    _actor.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText);
+                    _actor.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText, CultureInfo.InvariantCulture);
+                    _actor.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText, CultureInfo.InvariantCulture);
                     // Scale and angle are read as integers, so a fractional value such as "1.5"
                     // throws instead of rounding.
                     _actor.scaleX = Convert.ToInt32(node.SelectSingleNode("SCALE_X").InnerText);
