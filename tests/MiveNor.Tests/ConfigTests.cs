@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using MiveNor.MCEventService;
@@ -99,6 +100,18 @@ namespace MiveNor.Tests
             open.SetAttribute(strMarked);
             open.execute();
             Assert.Equal("issue21_marked", config.game_name);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                open.SetAttribute(TempFile(File.ReadAllText(ProjectFile("issue21_gravity")).Replace("<GRAVITYX>0<", "<GRAVITYX>9.5<")));
+                open.execute();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(9.5f, config.Gravity_x);
         }
 
         [Fact]
