@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using SyleTec.Common;
 using System.Xml;
@@ -116,7 +117,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
             // sa_mc holds the parent actor most recently added, so clones that follow it can be
             // attached to it.
             SimpleActor sa_mc = null;
-            string lastActorName = "";
+            string lastActorName = null;
             foreach (XmlNode node in actorInstList)
             {
                 CloneActor cloneActor_node;
@@ -142,8 +143,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 cloneActor_node.originalHotSpotY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTY").InnerText);
                 cloneActor_node.deltaHotToOriginX = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINX").InnerText);
                 cloneActor_node.deltaHotToOriginY = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINY").InnerText);
-                cloneActor_node.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText);
-                cloneActor_node.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText);
+                cloneActor_node.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText, CultureInfo.InvariantCulture);
+                cloneActor_node.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText, CultureInfo.InvariantCulture);
                 // Scale and angle are read as whole numbers, so a decimal such as "1.5" in the
                 // reply throws rather than being rounded.
                 cloneActor_node.scaleX = Convert.ToInt32(node.SelectSingleNode("SCALE_X").InnerText);
@@ -257,8 +258,6 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 }
                 else
                 {
-                    // A first node whose name equals the initial "" would get here while sa_mc is
-                    // still null and would throw.
                     if(sa_mc.cloneList == null)
                         sa_mc.cloneList = new List<CloneActor>();
                     sa_mc.cloneList.Add(cloneActor_node);
