@@ -209,8 +209,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             // Matches the 8192-byte chunks sent by SendServiceData.
             m_socketServer.SendBufferSize = 8192;
-            RequestService();
-            return 1;
+            int iResult = RequestService();
+            return iResult;
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         /// <summary>
         /// Waits after the upload for exactly the 14 bytes of "PACKAGE_FINISH"; the socket closes
-        /// only when they match.
+        /// only when they match. Returns 1 then, and 0 when the server closes before the marker.
         /// </summary>
         private int RequestService()
         {
@@ -392,9 +392,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 byteArray.Initialize();
 
-                // Asks only for the bytes still missing; a zero return from a closed connection
-                // keeps the loop spinning forever.
+                // Asks only for the bytes still missing; a zero return means the server closed the
+                // connection, so the rest of the marker never comes.
                 iNum = m_socketServer.Receive(byteArray, iDataLeft, SocketFlags.None);
+                if (iNum == 0)
+                {
+                    break;
+                }
                 iDataLeft = iDataLeft - iNum;
 
                 // Pieces are joined because a receive may return only part of the marker.
@@ -404,9 +408,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             if (strReturn == "PACKAGE_FINISH")
             {
                 m_socketServer.Close();
+                return 1;
             }
 
-            return 1;
+            return 0;
         }
 
         /// <summary>

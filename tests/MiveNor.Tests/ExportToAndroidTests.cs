@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using SyleTec.MiveNor.MCActorControlService;
 using Xunit;
 
@@ -26,6 +29,19 @@ namespace MiveNor.Tests
                 Assert.Equal("ExportToAndroid Export7Game 20000", process.StandardOutput.ReadLine());
                 Assert.Equal(arrbyFile, File.ReadAllBytes(strReceived));
                 Assert.Equal(1f, export.Percent);
+
+                // A server that closes the connection before PACKAGE_FINISH ends the upload as failed.
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                var exportClosed = new MCExportToAndroid("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                using (Socket socketServer = listener.AcceptSocket())
+                {
+                    socketServer.Shutdown(SocketShutdown.Send);
+                    Task<int> upload = Task.Run(() => exportClosed.execute(new AndroidExportInfo { APP_NAME = "Export8Game" }, strSent, "a@example.com"));
+                    Assert.True(upload.Wait(10000));
+                    Assert.Equal(0, upload.Result);
+                }
+                listener.Stop();
             }
             finally
             {
