@@ -442,11 +442,16 @@ namespace SyleTec.MiveNor.MCActorControlService
             // m_strExportName is never assigned in this class, so the file path is "./" plus an
             // empty name.
             FileStream fs = new FileStream("./" + m_strExportName, FileMode.Create);
-            // Writes exactly the announced number of bytes; a connection that closes early keeps
-            // this loop spinning, because Receive returns 0.
+            // Writes exactly the announced number of bytes; a connection that closes early makes
+            // Receive return 0, and the result 0.
             while (iLength > 0)
             {
                 int iNumber = m_socketClient.Receive(buffer);
+                if (iNumber == 0)
+                {
+                    fs.Close();
+                    return 0;
+                }
                 iLength = iLength - iNumber;
                 fs.Write(buffer, 0, iNumber);
             }
