@@ -138,23 +138,21 @@ namespace SyleTec.MiveNor.MCActorControlService
             return m_strService;
         }
         /// <summary>
-        /// Each numeric field goes through int.Parse, so any element the server leaves as "null" or
-        /// empty throws FormatException and stops the parse at that field.
+        /// Each numeric field goes through int.TryParse, so an element the server leaves as "null"
+        /// or empty (an unknown animation) reads as 0 and RESULT is still read.
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
             string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.LoadXml(_result);
-            // Fields are assigned in document order; if a later parse throws, the earlier
-            // properties already hold values from this reply while the rest keep values from the
-            // previous call.
+            // Fields are assigned in document order, every one from this reply.
             StrAnimationFilePath = _xmlDoc.GetElementsByTagName("ANIMATION_FILEPATH").Item(0).InnerText;
-            ISingleFileType=int.Parse(_xmlDoc.GetElementsByTagName("SINGLE_FILETYPE").Item(0).InnerText);
-            IAutoTrans=int.Parse(_xmlDoc.GetElementsByTagName("AUTO_TRANS").Item(0).InnerText);
-            IHFrame=int.Parse(_xmlDoc.GetElementsByTagName("HFRAME").Item(0).InnerText);
-            IVFrame=int.Parse(_xmlDoc.GetElementsByTagName("VFRAME").Item(0).InnerText);
-            IFrameRate = int.Parse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText);
+            int.TryParse(_xmlDoc.GetElementsByTagName("SINGLE_FILETYPE").Item(0).InnerText, out m_iSingleFileType);
+            int.TryParse(_xmlDoc.GetElementsByTagName("AUTO_TRANS").Item(0).InnerText, out m_iAutoTrans);
+            int.TryParse(_xmlDoc.GetElementsByTagName("HFRAME").Item(0).InnerText, out m_iHFrame);
+            int.TryParse(_xmlDoc.GetElementsByTagName("VFRAME").Item(0).InnerText, out m_iVFrame);
+            int.TryParse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText, out m_iFrameRate);
             // Trimmed because the result text may carry surrounding whitespace from the reply.
             StrResult= _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;

@@ -99,11 +99,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.LoadXml(_result);
             StrFrameSeq= _xmlDoc.GetElementsByTagName("FRAME_SEQUENCE").Item(0).InnerText;
-            // int.Parse throws if the server leaves FRAME_RATE as the template's "null" text, so a
-            // failed lookup can raise before RESULT is read.
-            IFrameRate = int.Parse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText);
-            // RESULT is read after the frame fields, so a parse failure above leaves m_strResult
-            // holding its previous value.
+            // A FRAME_RATE the server leaves as the template's "null" text (a failed lookup) reads
+            // as 0, and RESULT is still read.
+            int.TryParse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText, out m_iFrameRate);
+            // RESULT is read after the frame fields.
             m_strResult = _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;
             return 1;
