@@ -179,7 +179,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             this.IPathFrameCount = Int32.Parse(xmlDoc.SelectSingleNode(strPath + "PATHFRAME_COUNT").InnerText);
             XmlNodeList nl = xmlDoc.SelectSingleNode(strPath + "PATHNODE_LIST").ChildNodes;//"PATHNODE_LIST"中获取所有的NODE
-            this.LsPathNode.Clear();
+            this.LsPathNode = new List<MCPathNode>();
             for (int i = 0; i < nl.Count; i++)
             { //解析List数组，“LinearNode” 参考自MCGetSystemFontNameListService.cs：  
 
