@@ -618,6 +618,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/ANIMATION_PROPS/ANIMATIONNAME_LIST");
             XmlNodeList nodeList = null;
+            m_lsAnimName = new List<string>();
             if (tmpNode != null)
             {
                 nodeList = tmpNode.ChildNodes;
@@ -628,9 +629,9 @@ namespace SyleTec.MiveNor.MCActorControlService
                 for (int i=0; i<nodeList.Count;i++)
                 {
                     string animName = nodeList[i].InnerText;
-                    // Names are appended to the list already held, and nothing here clears it, so
-                    // executing the same instance twice duplicates every name. The same holds for
-                    // the parent, path, inherit-from and event-action lists below.
+                    // Names go to a new list for each reply, so a second execute does not repeat
+                    // them. The same holds for the parent, path, inherit-from and event-action
+                    // lists below.
                     m_lsAnimName.Add(animName);
                 }                    
             }
@@ -788,6 +789,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/PARENTNAME_LIST");
             XmlNodeList parentNodeList = null;
+            m_lsParentName = new List<string>();
             if (tmpNode != null)
             {
                 parentNodeList = tmpNode.ChildNodes;
@@ -818,6 +820,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             //position props - paths
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/PATHNAME_LIST");
             XmlNodeList pathNodeList = null;
+            m_lsPathName = new List<string>();
             if (tmpNode != null)
             {
                 pathNodeList = tmpNode.ChildNodes;
@@ -849,6 +852,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/EVENTINHERITFROM_LIST");
             XmlNodeList ineritNodeList = null;
+            m_lsIneritName = new List<string>();
             if (tmpNode != null)
             {
                 ineritNodeList = tmpNode.ChildNodes;
@@ -871,6 +875,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/EVENTACTION_LIST");
             XmlNodeList actionNodeList = null;
+            m_lsEventAction = new List<string>();
             if (tmpNode != null)
             {
                 actionNodeList = tmpNode.ChildNodes;

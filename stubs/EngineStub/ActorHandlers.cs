@@ -37,6 +37,7 @@ namespace EngineStub
             m_dicHandlers.Add("UpdateEditActorName", Rename);
             m_dicHandlers.Add("DeleteActorAnimation", DeleteActorAnimation);
             m_dicHandlers.Add("GetAnimaNameByActorList", GetAllActorAnimations);
+            m_dicHandlers.Add("GetActorProps", ActorProps);
             m_dicHandlers.Add("CheckName", CheckName);
             m_dicHandlers.Add("MCCheckTempConflict", Conflict);
             m_dicHandlers.Add("CheckMCDConflict", Conflict);
@@ -203,6 +204,22 @@ namespace EngineStub
                 nodeParas.AppendChild(element);
             }
             return Echo(_doc);
+        }
+
+        /// <summary>
+        /// GetActorProps answers as a get of its actor instance, with the actor's animations in
+        /// ANIMATIONNAME_LIST.
+        /// </summary>
+        private string ActorProps(XmlDocument _doc)
+        {
+            string strActor = Text(_doc, "//ACTOR_NAME");
+            Echo(_doc);
+            XmlNode nodeList = _doc.SelectSingleNode("//ANIMATIONNAME_LIST");
+            foreach (string[] arrKey in Keys("AddActorAnimation").Where(arrKey => arrKey[0] == strActor))
+            {
+                nodeList.AppendChild(_doc.CreateElement("NAME")).InnerText = arrKey[1];
+            }
+            return _doc.OuterXml;
         }
 
         /// <summary>

@@ -61,9 +61,12 @@ namespace MiveNor.Tests
             MCActorControl.GetInstance().updateActorProps(1, "actProps", iIndex, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
             MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", iOther, "LOCAL_Y", 32, "DEPTH", 5, "LOCAL_WIDTH", 50);
             Service<MCUpdateActorSizeService>(enumService.UPDATE_ACTORSIZE).execute(1, 1, "actProps", iIndex, 1, 2, 30, 40);
+            Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "actProps", iIndex, "walk", "walk.png", 1, 0, 2, 1, 10);
             MCGetActorPropsService props = MCActorControl.GetInstance().getActorProps(1, "actProps", iIndex);
             Assert.Equal(new object[] { 31, 12, 0f, "actParent", 30, 40 },
                 new object[] { props.ILocalX, props.ILocalY, props.FDepth, props.StrParentName, props.ILocalWidth, props.ILocalHeight });
+            props.execute(1, "actProps", iIndex);
+            Assert.Equal(new[] { "walk" }, props.LsAnimName);
         }
 
         [Fact]
@@ -159,6 +162,8 @@ namespace MiveNor.Tests
             path.Get(1, "pathA");
             Assert.Empty(path.LsPathNode);
             Assert.Equal(0, path.IPathFrameCount);
+            path.Add(3, "pathC", 2, null);
+            Assert.Empty(path.LsPathNode);
         }
 
         [Fact]
