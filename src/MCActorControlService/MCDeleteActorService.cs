@@ -46,8 +46,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             String _strPack = generateServicePackage();
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
             spliteServicePackage(_strRecv);
-            // m_strResult is never assigned from the reply, so this compares the field's earlier
-            // value, not the server's answer.
+            // m_strResult holds the server's answer, read from the reply.
             if (m_strResult != "1")
                 Console.Write(m_strResult);
             // Always returns 1; the parsed reply is only kept in m_xmlDoc.
@@ -69,8 +68,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.LoadXml(_result);
-            // The reply is loaded only so malformed XML throws and the document is kept; no field
-            // is read from it.
+            // Only RESULT is read from the reply; the document is kept.
+            m_strResult = _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;
             return 1;
         }

@@ -73,8 +73,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             string sP = generateServicePackage();
             string strReceive = ServiceNetRequester.getInstance().sendRequest(sP);
             spliteServicePackage(strReceive);
-            // m_strResult is never assigned from the reply, so it stays null and this branch
-            // always runs.
+            // m_strResult holds the server's answer, read from the reply.
             if (m_strResult != "1")
             {
                 Console.Write(m_strResult);
@@ -114,6 +113,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             string strTransRate = pDom.GetElementsByTagName("TRANS_RATE").Item(0).InnerText;
             // The reply overwrites FTranRate, so the value sent is lost after execute.
             m_fTranRate = float.Parse(strTransRate);
+            m_strResult = pDom.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
 
 
             m_xmlDoc = pDom;
