@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using MiveNor.MCService;
 using Common.Net;
@@ -688,13 +689,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/TRANS_RATE");
             if (tmpNode !=null && tmpNode.InnerText != "")
             {
-                m_fTransRate = float.Parse(tmpNode.InnerText);
+                m_fTransRate = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/DEPTH");
             if (tmpNode !=null && tmpNode.InnerText != "")
             {
-                m_fDepth = float.Parse(tmpNode.InnerText);
+                m_fDepth = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
 
 
@@ -702,9 +703,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ENABLEBOX2D");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                // Convert.ToInt32 and Convert.ToSingle use the current culture, as do int.Parse
-                // and float.Parse above; a server sending "1.5" to a client whose culture uses a
-                // comma as decimal separator fails to parse.
+                // Convert.ToSingle and float.Parse above use the invariant culture, so a server
+                // sending "1.5" reads the same whatever the client's culture.
                 enableBox2D = Convert.ToInt32(tmpNode.InnerText);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/STATICBODY");
@@ -720,47 +720,47 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/DENSITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                density = Convert.ToSingle(tmpNode.InnerText);
+                density = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/FRICTION");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                friction = Convert.ToSingle(tmpNode.InnerText);
+                friction = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/RESTITUTION");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                restitution = Convert.ToSingle(tmpNode.InnerText);
+                restitution = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/LINEARDAMPING");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                lineardamping = Convert.ToSingle(tmpNode.InnerText);
+                lineardamping = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ANGULARDAMPING");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                angulardamping = Convert.ToSingle(tmpNode.InnerText);
+                angulardamping = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/XVELOCITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                xvelocity = Convert.ToSingle(tmpNode.InnerText);
+                xvelocity = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/YVELOCITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                yvelocity = Convert.ToSingle(tmpNode.InnerText);
+                yvelocity = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/SCALEX");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                scalex = Convert.ToSingle(tmpNode.InnerText);
+                scalex = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/SCALEY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                scaley = Convert.ToSingle(tmpNode.InnerText);
+                scaley = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ANGLE");
             if (tmpNode != null && tmpNode.InnerText != "")
@@ -770,17 +770,17 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_H");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_h = Convert.ToSingle(tmpNode.InnerText);
+                m_h = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_S");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_s = Convert.ToSingle(tmpNode.InnerText);
+                m_s = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_V");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_v = Convert.ToSingle(tmpNode.InnerText);
+                m_v = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             
 

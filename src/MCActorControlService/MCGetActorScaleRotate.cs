@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 using Common.Net;
@@ -126,15 +127,14 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             //获得アクタ幅パラメータ
             string strScaleWidth = pDom.GetElementsByTagName("SCALE_WIDTH").Item(0).InnerText;
-            // float.Parse uses the current culture, so a reply like "1.5" can fail or misread
-            // under a culture whose decimal separator is a comma.
-            m_fScaleWidth = float.Parse(strScaleWidth);
+            // The engine writes dotted decimals, so they are parsed with the invariant culture.
+            m_fScaleWidth = float.Parse(strScaleWidth, CultureInfo.InvariantCulture);
             //获得アクタ縦パラメータ
             string strScaleHeight = pDom.GetElementsByTagName("SCALE_HEIGHT").Item(0).InnerText;
-            m_fScaleHeight = float.Parse(strScaleHeight);
+            m_fScaleHeight = float.Parse(strScaleHeight, CultureInfo.InvariantCulture);
             //获得アクタ回転パラメータ
             string strRotate = pDom.GetElementsByTagName("ROTATE").Item(0).InnerText;
-            m_fRotate = float.Parse(strRotate);
+            m_fRotate = float.Parse(strRotate, CultureInfo.InvariantCulture);
 
             // The parsed reply is kept so later code can read other fields from it.
             m_xmlDoc = pDom;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using Common.Net;
@@ -93,10 +94,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 iLookLike = 0;
             }
-            // FTranRate set by the caller is sent as is; formatting follows the current culture,
-            // as does parsing on the way back.
+            // FTranRate set by the caller is sent as is; it is formatted, and parsed on the way
+            // back, with the invariant culture.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, iLookLike, m_fTranRate);
+                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, iLookLike, m_fTranRate.ToString(CultureInfo.InvariantCulture));
 
             return m_strService;
         }
@@ -112,7 +113,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strTransRate = pDom.GetElementsByTagName("TRANS_RATE").Item(0).InnerText;
             // The reply overwrites FTranRate, so the value sent is lost after execute.
-            m_fTranRate = float.Parse(strTransRate);
+            m_fTranRate = float.Parse(strTransRate, CultureInfo.InvariantCulture);
             m_strResult = pDom.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
 
 

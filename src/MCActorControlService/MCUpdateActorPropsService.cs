@@ -2,6 +2,7 @@ using MiveNor.MCService;
 using SyleTec.MiveNor.ServiceList;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using Common.Net;
@@ -226,12 +227,12 @@ namespace SyleTec.MiveNor.MCActorControlService
                    m_strService = String.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex);
 
             doc.LoadXml(m_strService);
-            // Values are written with ToString(), so a Single prints in the current culture's
-            // format, for example 0.5 becomes "0,5" under some locales.
+            // Values are written with the invariant culture, so a Single 0.5 is sent as "0.5"
+            // under every locale.
             for (int i = 0; i < m_paramList.Length; i = i + 2)
 			{
 				String node = m_paramList[i].ToString();
-				String node_value = m_paramList[i + 1].ToString();
+				String node_value = Convert.ToString(m_paramList[i + 1], CultureInfo.InvariantCulture);
 				// Tag names must match elements in the template exactly; an unknown name makes the
 				// indexer return null and throws.
 				doc.GetElementsByTagName(node)[0].InnerText = node_value;

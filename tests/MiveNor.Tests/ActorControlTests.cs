@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using MiveNor.MCActorControlService;
 using MiveNor.MCService;
 using SyleTec.MiveNor.MCActorControlService;
@@ -131,6 +133,18 @@ namespace MiveNor.Tests
             MCGetActorScaleRotate scale = Service<MCGetActorScaleRotate>(enumService.GET_ACTORSCALEROTATE);
             Assert.Equal(1, scale.execute(1, "actPos", iIndex));
             Assert.Equal(new[] { 1.5f, 2f, 90f }, new[] { scale.FScaleWidth, scale.FScaleHeight, scale.FRotate });
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                scale.execute(1, "actPos", iIndex);
+                trans.execute(1, "actPos", iIndex, false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { 1.5f, 2f, 90f, 0.25f }, new[] { scale.FScaleWidth, scale.FScaleHeight, scale.FRotate, trans.FTranRate });
         }
 
         [Fact]
