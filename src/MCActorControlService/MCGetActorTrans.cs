@@ -33,6 +33,15 @@ namespace SyleTec.MiveNor.MCActorControlService
             set { m_fTranRate = value; }
         }
 
+        /// <summary>
+        /// Sent as ACTOR_TYPE; 0 unless a caller sets it before execute.
+        /// </summary>
+        public int IActorType
+        {
+            get { return m_iActorType; }
+            set { m_iActorType = value; }
+        }
+
         public MCGetActorTrans()
         {
 
