@@ -551,10 +551,11 @@ namespace SyleTec.MiveNor.MCActorControlService
             // for the round trip.
             string strXmlRespond = ServiceNetRequester.getInstance().sendRequest(strXmlPackage);
 
-            spliteServicePackage(strXmlRespond);
+            int iResult = spliteServicePackage(strXmlRespond);
 
-            // Always returns 1; failures surface only as exceptions from the request or the parse.
-            return 1;
+            // Returns 0 when the server reports a failure; other failures surface as exceptions
+            // from the request or the parse.
+            return iResult;
 
         }
 
@@ -582,10 +583,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
 
-            // The RESULT text is read into a local and never compared or stored, so a failure
-            // reported by the server does not stop the parse below. A missing RESULT element makes
-            // Item(0) return null and throws.
+            // A failure reported by the server stops the parse here, and 0 is returned. A missing
+            // RESULT element makes Item(0) return null and throws.
             string result = xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText;
+            if (result.Trim() != "1")
+            {
+                return 0;
+            }
 
             //解析返回包的数据部分
             m_iActorId = int.Parse(xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/BASE_PROPS/ACTOR_ID").InnerText);
