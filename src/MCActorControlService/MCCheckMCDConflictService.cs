@@ -80,9 +80,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strConflict = xmlDoc.GetElementsByTagName("CONFLICTACTOR_NAME").Item(0).InnerText;
 
-            // Clear empties the previous list in place, which also empties any reference a caller
-            // kept, before a new list replaces it.
-            m_lsConflictName.Clear();
+            // A new list replaces the previous one, so a list a caller kept stays as it was.
+            m_lsConflictName = new List<string>();
 
             // Names are separated by '|', for example "a|b" gives ["a","b"]; empty segments are
             // kept.

@@ -74,9 +74,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strConflict = xmlDoc.GetElementsByTagName("CONFLICTACTOR_NAME").Item(0).InnerText;
 
-            // Clear empties the old list, including any reference a caller kept, before the split
-            // result replaces it.
-            m_lsConflictName.Clear();
+            // A new list replaces the old one, so a list a caller kept stays as it was.
+            m_lsConflictName = new List<string>();
 
             // '|' separates names; an empty reply still yields one empty entry, so the list is
             // never empty.

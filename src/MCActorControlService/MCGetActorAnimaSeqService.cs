@@ -17,6 +17,13 @@ namespace SyleTec.MiveNor.MCActorControlService
         private string m_strActorName;
         private int m_iCloneIndex;
         private string m_strResult;
+        /// <summary>
+        /// The reply's RESULT; "1" when the frame fields come from a successful lookup.
+        /// </summary>
+        public string StrResult
+        {
+          get { return m_strResult; }
+        }
         private string m_strAnimaSeqName;
 
         public string StrFrameSeq
@@ -76,8 +83,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             String _strPack = generateServicePackage();
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
             spliteServicePackage(_strRecv);
-            // A RESULT other than "1" (after trimming) is only written to the console; StrFrameSeq
-            // and IFrameRate are still updated from that same reply.
+            // A RESULT other than "1" (after trimming) is written to the console and kept in
+            // StrResult; StrFrameSeq and IFrameRate are still updated from that same reply.
             if (m_strResult != "1")
                 System.Console.Write(m_strResult);
             return this;
