@@ -5,6 +5,7 @@ using System.Linq;
 using MiveNor.MCService;
 using Common.Net;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using SyleTec.MiveNor;
@@ -565,9 +566,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             // Only the type, id, name and clone index reach the request; the "null" placeholders
             // in the template go out as literal text for the server to fill in. The name is
-            // inserted without escaping, so a name containing '<' or '&' produces malformed XML.
+            // escaped, so a name containing '<' or '&' still gives well-formed XML.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, 
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -102,17 +103,17 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override string generateServicePackage()
         {
-            // Values are inserted unescaped, so a name or path containing "<" or "&" produces XML
-            // the server cannot parse.
+            // Names and the path are escaped, so one containing "<" or "&" still gives XML the
+            // server can parse.
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
                 m_iActorType,
                 m_iActorId,
-                m_strActorName,
+                SecurityElement.Escape(m_strActorName),
                 m_iCloneIndex,
-                m_strAnimationName,
-                m_strAnimationFilePath,
+                SecurityElement.Escape(m_strAnimationName),
+                SecurityElement.Escape(m_strAnimationFilePath),
                 m_iSingleFileType,
                 m_iAutoTrans,
                 m_iHFrame,

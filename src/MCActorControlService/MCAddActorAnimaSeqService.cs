@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 
@@ -130,19 +131,19 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override String generateServicePackage()
         {
-            // Values are inserted without XML escaping, so names and the frame sequence must not
-            // contain markup characters.
+            // Names and the frame sequence are inserted with XML escaping, so they may contain
+            // markup characters.
             m_strService = String.Format(m_strServiceFormat,
                         m_strServiceType,                       //ServiceType
                         m_strServiceName,                       //ServiceName
                         m_iActorType,                           //ActorType
                         m_iActorId,                             //ActorId
-                        m_strActorName,                         //ActorName
+                        SecurityElement.Escape(m_strActorName),                         //ActorName
                         m_iCloneIndex,                          //ActorIndex
-                        m_strAnimaName,                         //动画帧Name
-                        m_strAnimaSeqName,                      //动画帧序列Name
+                        SecurityElement.Escape(m_strAnimaName),                         //动画帧Name
+                        SecurityElement.Escape(m_strAnimaSeqName),                      //动画帧序列Name
                         IFrameRate,                             //设置动画帧播放速度
-                        StrFrameSeq                             //动画帧序列
+                        SecurityElement.Escape(StrFrameSeq)                             //动画帧序列
                         );
             return m_strService;
         }

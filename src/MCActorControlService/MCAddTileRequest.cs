@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using MiveNor.MCService;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -33,7 +34,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         /// <summary>
         /// Call this before execute, because until then ToString returns null and nothing is sent.
-        /// Values go in unescaped, so actor_name must not contain XML markup characters.
+        /// actor_name is escaped, so it may contain XML markup characters.
         /// </summary>
         public void SetAttribute(String actor_name, int _iCloneIndex, int mousex, int mousey, int aniidx)
         {
@@ -43,7 +44,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             string _strMouseY = mousey.ToString();
             string _strAnimIdx = aniidx.ToString();
             request_string = string.Format(
-                requestFormat, SERVICE_TYPE, SERVICE_NAME, _strActorName, _iCloneIdx, _strMouseX, _strMouseY, _strAnimIdx);
+                requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(_strActorName), _iCloneIdx, _strMouseX, _strMouseY, _strAnimIdx);
         }
 
         public override string ToString()

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using MiveNor.MCService;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -33,7 +34,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         
         /// <summary>
         /// Call this before execute, or nothing is sent. single and random go out as 1 or 0.
-        /// actor_name and anim_name are inserted unescaped.
+        /// actor_name and anim_name are inserted escaped.
         /// </summary>
         public void SetAttribute(String actor_name, int icloneIndex, String anim_name, bool single, bool random)
         {
@@ -43,7 +44,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             int iRandom = Convert.ToInt32(random);
             strRandom = iRandom.ToString();
             request_string = string.Format(
-                requestFormat, SERVICE_TYPE, SERVICE_NAME, actor_name, icloneIndex, anim_name, strSingle, strRandom);
+                requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(actor_name), icloneIndex, SecurityElement.Escape(anim_name), strSingle, strRandom);
         }
 
         public override string ToString()

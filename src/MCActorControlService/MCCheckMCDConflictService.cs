@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -66,7 +67,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
-                m_strTempFilePath);
+                SecurityElement.Escape(m_strTempFilePath));
 
             return m_strService;
         }

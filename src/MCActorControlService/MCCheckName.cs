@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -67,7 +68,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 m_strServiceType,
                 m_strServiceName,
                 m_strServiceState,
-                m_strCheckedName);
+                SecurityElement.Escape(m_strCheckedName));
             return m_strService;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -93,12 +94,12 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
 
-            // Values are inserted unescaped, so an actor or animation name holding XML characters
-            // such as '<' or '&' yields a request the server cannot parse.
+            // Names are escaped, so an actor or animation name holding XML characters such as '<'
+            // or '&' still yields a request the server can parse.
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,m_strState,
-                m_iActorId.ToString(),m_strActorName,
-                m_iCloneIndex, m_strAnimaName);
+                m_iActorId.ToString(),SecurityElement.Escape(m_strActorName),
+                m_iCloneIndex, SecurityElement.Escape(m_strAnimaName));
 
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -59,7 +60,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             // empty element.
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,m_iActorId.ToString(),
-                m_strActorName, m_iCloneIndex,m_strResult);
+                SecurityElement.Escape(m_strActorName), m_iCloneIndex,m_strResult);
 
             return m_strService;
         }

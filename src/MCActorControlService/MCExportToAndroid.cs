@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using System.Security;
 using Common.Net;
 using MiveNor.MCService;
 using NetService.TCPNetService;
@@ -189,7 +190,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
-                strProps, m_strEmailAddress);
+                strProps, SecurityElement.Escape(m_strEmailAddress));
 
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -132,8 +133,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,
-                m_iActorType,m_iActorId, m_strActorName, 
-                m_iCloneIndex, StrAnimationName);
+                m_iActorType,m_iActorId, SecurityElement.Escape(m_strActorName), 
+                m_iCloneIndex, SecurityElement.Escape(StrAnimationName));
 
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -95,8 +96,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             // m_iActorType is never assigned in this class, so ACTOR_TYPE is always sent as 0.
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, 
-                m_iCloneIndex, m_strAnimaSeqName);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), 
+                m_iCloneIndex, SecurityElement.Escape(m_strAnimaSeqName));
 
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 
@@ -61,8 +62,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         private int m_iCloneIndex;
 
         /// <summary>
-        /// The actor name is placed into the XML unescaped, so a name holding '&lt;' or '&amp;'
-        /// yields a request that is not well-formed.
+        /// The actor name is placed into the XML escaped, so a name holding '&lt;' or '&amp;'
+        /// still yields a well-formed request.
         /// </summary>
         public ServiceList.POSITION execute(string _strActorName, int _iCloneIndex)
         {
@@ -80,7 +81,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override string generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, 
-                m_strActorName, m_iCloneIndex);
+                SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             return m_strService;
         }

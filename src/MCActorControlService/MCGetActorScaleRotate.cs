@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 
@@ -111,7 +112,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override string generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType,
-                m_iActorId, m_strActorName, m_iCloneIndex);
+                m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             return m_strService;
         }

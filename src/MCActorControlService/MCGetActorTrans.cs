@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 using MiveNor;
@@ -106,7 +107,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             // FTranRate set by the caller is sent as is; it is formatted, and parsed on the way
             // back, with the invariant culture.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, iLookLike, m_fTranRate.ToString(CultureInfo.InvariantCulture));
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex, iLookLike, m_fTranRate.ToString(CultureInfo.InvariantCulture));
 
             return m_strService;
         }

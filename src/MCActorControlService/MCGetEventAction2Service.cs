@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 using MiveNor;
@@ -118,7 +119,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override string generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, m_parentActorName, m_strEventName);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex, SecurityElement.Escape(m_parentActorName), SecurityElement.Escape(m_strEventName));
 
             return m_strService;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -117,7 +118,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 m_strServiceName,
                 m_iActorType,
                 m_iActorId,
-                m_strActorName,
+                SecurityElement.Escape(m_strActorName),
                 m_iCloneIndex);
             return m_strService;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 
@@ -124,8 +125,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             }
             int temptype_code = (int)TEMP_CODE;
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, temptype_code,
-                                    TEMPTYPE_NAME, TEMP_NAME, TEMP_INTRODUCE, TEMP_AUTHOR, TEMP_PRODUCTIONDATE,
-                                    TEMP_CRC, iShare, TEMP_URL, TEMP_LOCAL_PATH);
+                                    SecurityElement.Escape(TEMPTYPE_NAME), SecurityElement.Escape(TEMP_NAME), SecurityElement.Escape(TEMP_INTRODUCE), SecurityElement.Escape(TEMP_AUTHOR), SecurityElement.Escape(TEMP_PRODUCTIONDATE),
+                                    SecurityElement.Escape(TEMP_CRC), iShare, SecurityElement.Escape(TEMP_URL), SecurityElement.Escape(TEMP_LOCAL_PATH));
 
             return m_strService;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Drawing;
+using System.Security;
 
 using Common.Net;
 
@@ -138,11 +139,11 @@ namespace SyleTec.MiveNor.MCActorControlService
             // Nineteen placeholders {0}–{18} must match these arguments in order; a mismatch
             // throws FormatException.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                                            m_strServiceState, m_iControlId, m_strControlName, m_iCloneIndex,
-                                            m_iWidth, m_iHeight, m_fontDesc.m_strFontName, m_fontDesc.m_iFontSize,
+                                            m_strServiceState, m_iControlId, SecurityElement.Escape(m_strControlName), m_iCloneIndex,
+                                            m_iWidth, m_iHeight, SecurityElement.Escape(m_fontDesc.m_strFontName), m_fontDesc.m_iFontSize,
                                             m_fontDesc.m_iRed, m_fontDesc.m_iGreen, m_fontDesc.m_iBlue, m_fontDesc.m_enumFontStyle,
                                             m_fontDesc.m_iFontSmooth, m_cursorDesc.m_iRed, m_cursorDesc.m_iGreen, m_cursorDesc.m_iBlue,
-                                            m_strFilePath);
+                                            SecurityElement.Escape(m_strFilePath));
 
 
 

@@ -3,6 +3,7 @@ using System.Xml;
 using Common.Net;
 using MiveNor.MCService;
 using System.Windows.Forms;
+using System.Security;
 using SyleTec.MiveNor.ServiceList;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -134,11 +135,11 @@ namespace SyleTec.MiveNor.MCActorControlService
                     m_strServiceName,
                     m_strServiceState,
                     m_iControlId,
-                    m_strControlName,
+                    SecurityElement.Escape(m_strControlName),
                     m_iCloneIndex,
                     m_iWidth,
                     m_iHeight,
-                    m_fontDesc.m_strFontName,
+                    SecurityElement.Escape(m_fontDesc.m_strFontName),
                     m_fontDesc.m_iFontSize,
                     m_fontDesc.m_iRed,
                     m_fontDesc.m_iGreen,
@@ -148,7 +149,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                     m_cursorDesc.m_iRed,
                     m_cursorDesc.m_iGreen,
                     m_cursorDesc.m_iBlue,
-                    m_strFilePath);
+                    SecurityElement.Escape(m_strFilePath));
             return m_strService;
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MiveNor.MCService;
 using Common.Net;
 using System.Xml;
+using System.Security;
 namespace SyleTec.MiveNor.MCActorControlService
 {
     /// <summary>
@@ -154,7 +155,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 }                
             }            
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_strServiceState, this.m_iPathType,this.m_iPathId,this.m_strPathName,this.IPathFrameCount, strPathNodeList,m_strResult);
+                this.m_strServiceState, this.m_iPathType,this.m_iPathId,SecurityElement.Escape(this.m_strPathName),this.IPathFrameCount, strPathNodeList,m_strResult);
             return m_strService;
         }
         

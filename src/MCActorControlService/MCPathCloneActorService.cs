@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 
@@ -90,8 +91,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_iActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex,
-                this.m_iPathId, this.m_strPathName, this.m_iCloneNum);
+                this.m_iActorType, this.m_iActorId, SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex,
+                this.m_iPathId, SecurityElement.Escape(this.m_strPathName), this.m_iCloneNum);
             return m_strService;
         }
         

@@ -1,3 +1,5 @@
+using System.Security;
+
 namespace SyleTec.MiveNor.MCActorControlService
 {
     /// <summary>
@@ -50,8 +52,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             string localy = mousey.ToString();
             string aniIdx = aniidx.ToString();
             // ToString returns null until this method has run, so call it before the request is
-            // sent. The actor name is inserted without XML escaping.
-            request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, actor_name, icloneindex, localx, localy, aniIdx);
+            // sent. The actor name is inserted with XML escaping.
+            request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(actor_name), icloneindex, localx, localy, aniIdx);
         }
 
         /// <summary>

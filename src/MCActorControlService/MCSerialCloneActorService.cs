@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 
@@ -94,7 +95,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_iActorType, this.m_iActorId, this.m_strActorName, this.m_iCloneIndex,
+                this.m_iActorType, this.m_iActorId, SecurityElement.Escape(this.m_strActorName), this.m_iCloneIndex,
                 this.m_iHCloneNum, this.m_iVCloneNum,this.m_iHBetInterval,this.m_iVBetInterval,this.m_iAutoInterval);
             return m_strService;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -118,15 +119,15 @@ namespace SyleTec.MiveNor.MCActorControlService
                 // elements go out empty.
                 m_strService = string.Format(m_strServiceFormat,
                    m_strServiceType,m_strServiceName,
-                    (int)m_enumChangedActorType,m_iChangedActorId,m_strChangedActorName,
-                    m_iChangedCloneIndex, (int)m_enumCreatedFontType, m_strFontName,
+                    (int)m_enumChangedActorType,m_iChangedActorId,SecurityElement.Escape(m_strChangedActorName),
+                    m_iChangedCloneIndex, (int)m_enumCreatedFontType, SecurityElement.Escape(m_strFontName),
                     null,
                     null,
                     null,
                     null,
                     null,
                     null,
-                    m_strStartChar, m_iCharNum);
+                    SecurityElement.Escape(m_strStartChar), m_iCharNum);
             }
             else if (m_enumCreatedFontType == ServiceList.enumFontType.TRUETYPE_FONT)
             {
@@ -134,8 +135,8 @@ namespace SyleTec.MiveNor.MCActorControlService
                 // elements of the image-font branch.
                 m_strService = string.Format(m_strServiceFormat,
                    m_strServiceType,m_strServiceName,
-                    (int)m_enumChangedActorType,m_iChangedActorId,m_strChangedActorName,
-                    m_iChangedCloneIndex, (int)m_enumCreatedFontType, m_strFontName,
+                    (int)m_enumChangedActorType,m_iChangedActorId,SecurityElement.Escape(m_strChangedActorName),
+                    m_iChangedCloneIndex, (int)m_enumCreatedFontType, SecurityElement.Escape(m_strFontName),
                     m_iFontSize, m_iRed, m_iGreen, m_iBlue, (int)m_enumFontStyle,
                     m_iFontSmooth,
                     "null",

@@ -2,6 +2,7 @@ using System;
 using MiveNor.MCService;
 using Common.Net;
 using System.Xml;
+using System.Security;
 
 namespace SyleTec.MiveNor.MCActorControlService
 {
@@ -118,8 +119,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,
-                this.m_strServiceState, this.StrTimerType, this.ITimerId, this.StrTimerName, this.ITimerRunInterval,
-                this.ITimerMinInterval, this.StrTimerRunType, this.ITimerRunCount);
+                this.m_strServiceState, SecurityElement.Escape(this.StrTimerType), this.ITimerId, SecurityElement.Escape(this.StrTimerName), this.ITimerRunInterval,
+                this.ITimerMinInterval, SecurityElement.Escape(this.StrTimerRunType), this.ITimerRunCount);
             return m_strService;
         }
 

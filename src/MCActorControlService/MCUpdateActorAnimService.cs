@@ -3,6 +3,7 @@ using SyleTec.MiveNor.ServiceList;
 using System;
 using System.IO;
 using System.Xml;
+using System.Security;
 using Common.Net;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -117,7 +118,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 			XmlDocument doc = new XmlDocument();
             // Actor type and clone index come from fields set in the constructor (1 and 0) unless
             // execute has overwritten the clone index.
-            m_strService = String.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, m_strAnimationName);
+            m_strService = String.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex, SecurityElement.Escape(m_strAnimationName));
 		 
 			doc.LoadXml(m_strService);
             // Pairs are read as (tag name, value), so the list must have an even length; an odd

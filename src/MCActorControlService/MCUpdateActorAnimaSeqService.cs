@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 
@@ -96,8 +97,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override String generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, this.m_strServiceType, this.m_strServiceName,this.m_iActorType,
-                this.m_iActorId,this.m_strActorName,this.m_iCloneIndex,
-                this.m_strAnimaSeqName,this.m_strFrameSeq,
+                this.m_iActorId,SecurityElement.Escape(this.m_strActorName),this.m_iCloneIndex,
+                SecurityElement.Escape(this.m_strAnimaSeqName),SecurityElement.Escape(this.m_strFrameSeq),
                 this.m_iFrameRate);
 
             return m_strService;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Xml;
+using System.Security;
 using Common.Net;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -224,7 +225,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                    XmlDocument doc = new XmlDocument();
                    // The template has no other braces, so String.Format succeeds; adding a literal
                    // brace to the template would need doubling.
-                   m_strService = String.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex);
+                   m_strService = String.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             doc.LoadXml(m_strService);
             // Values are written with the invariant culture, so a Single 0.5 is sent as "0.5"

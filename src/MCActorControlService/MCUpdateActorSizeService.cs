@@ -3,6 +3,7 @@ using System.Xml;
 using Common.Net;
 using MiveNor.MCService;
 using System.Windows.Forms;
+using System.Security;
 using SyleTec.MiveNor.ServiceList;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -99,7 +100,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 					//actor属性
 					m_iActorType,
 					m_iActorId,
-					m_strActorName,
+					SecurityElement.Escape(m_strActorName),
 					m_iCloneIndex,
 					m_iActorLeft,
 					m_iActorTop,

@@ -3,6 +3,7 @@ using System.Xml;
 using Common.Net;
 using MiveNor.MCService;
 using System.Windows.Forms;
+using System.Security;
 using SyleTec.MiveNor.ServiceList;
 
 namespace SyleTec.MiveNor.MCActorControlService
@@ -93,12 +94,12 @@ namespace SyleTec.MiveNor.MCActorControlService
 					//actor属性
 					m_iActorType,
 					m_iActorId,
-					m_strActorName,
+					SecurityElement.Escape(m_strActorName),
 					m_iCloneIndex,
 
 					m_iNewActorType,
 					m_iNewActorId,
-					m_strNewActorName,
+					SecurityElement.Escape(m_strNewActorName),
 					m_iNewCloneIndex);
 
 			return m_strService;

@@ -160,6 +160,9 @@ namespace MiveNor.Tests
             Assert.Equal(0, check.CheckActorName("actTextRenamed"));
             Assert.Equal("actTextRenamed", check.StrInfo);
             Assert.Equal(1, check.CheckActorName("actText"));
+            Service<MCUpdateEditActorNameService>(enumService.UPDATE_ACTORNAME).execute(1, "actTextRenamed", 0, 1, "Tom & Jerry");
+            Assert.Equal(0, check.CheckActorName("Tom & Jerry"));
+            Assert.Equal("Tom & Jerry", check.StrInfo);
         }
 
         [Fact]
@@ -192,6 +195,9 @@ namespace MiveNor.Tests
             Assert.Equal(1, timer.Delete(1, "timerA"));
             timer.Get(1, "timerA");
             Assert.Equal(0, timer.ITimerRunInterval);
+            timer.Add(3, "Tom & Jerry", "loop", 5, "run", 1, -1);
+            timer.Get(3, "Tom & Jerry");
+            Assert.Equal(5, timer.ITimerRunInterval);
         }
 
         [Fact]
@@ -209,6 +215,9 @@ namespace MiveNor.Tests
                 Assert.Equal("FontA2", (string)box.FontDesc.m_strFontName);
                 Assert.Equal("a.txt", (string)box.StrFilePath);
                 Assert.Equal(1, (int)box.Delete(1, "editA", 0));
+                box.Add(3, "Tom & Jerry", 0, 100, 20, new MCFontDesc { m_strFontName = "Font <A>", m_iFontSize = 9 }, cursor, "c&d.txt");
+                box.Get(3, "Tom & Jerry", 0, "");
+                Assert.Equal(new[] { "Font <A>", "c&d.txt" }, new[] { (string)box.FontDesc.m_strFontName, (string)box.StrFilePath });
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 using SyleTec;
@@ -89,7 +90,7 @@ namespace MiveNor.MCActorControlService
         {
             m_strService = string.Format(this.m_strServiceFormat, 
                 m_strServiceType, 
-                m_strServiceName,m_iActorType.ToString(),m_iActorId.ToString(),m_strActorName,
+                m_strServiceName,m_iActorType.ToString(),m_iActorId.ToString(),SecurityElement.Escape(m_strActorName),
                 m_iXPos.ToString(),m_iYPos.ToString(),m_strResult);
 
             return m_strService;
