@@ -1050,10 +1050,9 @@ namespace SyleTec.MiveNor.MCListService
         /// </summary> 
         public Dictionary<string, List<string>> execute()
         {
-            // Clearing first keeps names from an earlier call out of the result. The dictionary
-            // returned is this same instance, so a caller holding an earlier result sees it
-            // emptied and refilled.
-            m_lsMemVar.Clear();
+            // A new dictionary keeps names from an earlier call out of the result, and leaves an
+            // earlier result a caller holds as it was.
+            m_lsMemVar = new Dictionary<string, List<string>>();
             string strXmlPackage = generateServicePackage();
 
             string strXmlRespond = ServiceNetRequester.getInstance().sendRequest(strXmlPackage);

@@ -133,9 +133,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             //载入xml字符串
             pDom.LoadXml(xmlStr);
-            // The list is emptied before parsing, so DoDescList holds only the last reply's
-            // actions; the same list object is reused, so references held by callers change too.
-            m_lsDoDesc.Clear();
+            // A new list is filled, so DoDescList holds only the last reply's actions and a list
+            // a caller held from an earlier call stays as it was.
+            m_lsDoDesc = new List<MCDoDesc2>();
             // An empty ACTION_LIST gives zero children and leaves the list empty.
             XmlNodeList list = pDom.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/EVENT/ACTION_LIST").ChildNodes;
             for (int i = 0; i < list.Count; i++)

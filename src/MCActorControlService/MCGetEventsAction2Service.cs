@@ -130,9 +130,9 @@ namespace SyleTec.MiveNor.MCActorControlService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
             
-            // Emptied before parsing, so after a reply the dictionary holds only that reply's
-            // events.
-            m_lsEvents.Clear();
+            // A new dictionary is filled, so after a reply it holds only that reply's events, and
+            // one a caller held from an earlier call stays as it was.
+            m_lsEvents = new Dictionary<string, List<MCDoDesc2>>();
 
             #region 获取父Actor
 
