@@ -161,8 +161,10 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string xmlPath = "SERVICE/SERVICE_PARAS/";
 
-            // Parsing writes into m_fontDesc and m_cursorDesc in place; after Add or Update these
-            // are the caller's objects, so the caller's descriptors change too.
+            // Parsing writes into new font and cursor descriptors, so the ones a caller handed to
+            // Add or Update keep their values.
+            m_fontDesc = new MCFontDesc();
+            m_cursorDesc = new MCCCursorDesc(Color.FromArgb(0, 0, 0));
             m_iControlId = Int32.Parse(pDom.SelectSingleNode(xmlPath + "ACTOR_ID").InnerText);
             m_strControlName = pDom.SelectSingleNode(xmlPath + "ACTOR_NAME").InnerText;
             m_iCloneIndex = Int32.Parse(pDom.SelectSingleNode(xmlPath + "ACTOR_CLONEINDEX").InnerText);

@@ -171,8 +171,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_iCloneIndex = int.Parse(xmlDoc.SelectSingleNode(strPath + "ACTOR_CLONEINDEX").InnerText);
             m_iWidth = int.Parse(xmlDoc.SelectSingleNode(strPath + "WIDTH").InnerText);
             m_iHeight = int.Parse(xmlDoc.SelectSingleNode(strPath + "HEIGHT").InnerText);
-            // Writes into the font and cursor objects held by this service, which after Add or
-            // Update are the caller's own instances.
+            // Writes into new font and cursor objects, so the caller's own instances handed to Add
+            // or Update keep their values.
+            m_fontDesc = new MCFontDesc();
+            m_cursorDesc = new MCCCursorDesc(System.Drawing.Color.FromArgb(0, 0, 0));
             m_fontDesc.m_strFontName = xmlDoc.SelectSingleNode(strPath + "FONT/FONT_NAME").InnerText;
             m_fontDesc.m_iFontSize = int.Parse(xmlDoc.SelectSingleNode(strPath + "FONT/FONT_SIZE").InnerText);
             m_fontDesc.m_iRed = int.Parse(xmlDoc.SelectSingleNode(strPath + "FONT/FONT_COLOR/RED").InnerText);

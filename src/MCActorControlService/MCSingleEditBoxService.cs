@@ -166,8 +166,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 			m_iCloneIndex = int.Parse(xmlDoc.SelectSingleNode(strPath + "ACTOR_CLONEINDEX").InnerText);
             m_iWidth = int.Parse(xmlDoc.SelectSingleNode(strPath + "WIDTH").InnerText);
             m_iHeight = int.Parse(xmlDoc.SelectSingleNode(strPath + "HEIGHT").InnerText); 
-            // Overwrites fields of the current font and cursor objects, which may be the caller's
-            // instances.
+            // Fills new font and cursor objects, so the caller's instances keep their values.
+            m_fontDesc = new MCFontDesc();
+            m_cursorDesc = new MCCCursorDesc(System.Drawing.Color.FromArgb(0, 0, 0));
             m_fontDesc.m_strFontName = xmlDoc.SelectSingleNode(strPath + "FONT/FONT_NAME").InnerText;
             m_fontDesc.m_iFontSize = int.Parse(xmlDoc.SelectSingleNode(strPath + "FONT/FONT_SIZE").InnerText);
             m_fontDesc.m_iRed = int.Parse(xmlDoc.SelectSingleNode(strPath + "FONT/FONT_COLOR/RED").InnerText);
@@ -195,7 +196,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             
             m_iWidth = _iWidth;
             m_iHeight = _iHeight;
-            // Keeps the caller's references, so parsing the reply mutates those objects.
+            // Keeps the caller's references until the reply is parsed into new objects.
             m_fontDesc = _fontDesc;
             m_cursorDesc = _cursorDesc;
             m_strFilePath = _strFilePath;
