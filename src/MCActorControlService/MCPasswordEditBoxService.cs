@@ -203,8 +203,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             m_iWidth = _iWidth;
             m_iHeight = _iHeight;
-            // Stores the caller's objects by reference, so the reply parsed afterwards changes the
-            // caller's font and cursor too.
+            // Stores the caller's objects by reference until the reply parsed afterwards replaces
+            // them with new ones.
             m_fontDesc = _fontDesc;
             m_cursorDesc = _cursorDesc;
             m_strFilePath = _strFilePath;
