@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using MiveNor.MCService;
 using Common.Net;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using SyleTec.MiveNor;
@@ -550,10 +552,11 @@ namespace SyleTec.MiveNor.MCActorControlService
             // for the round trip.
             string strXmlRespond = ServiceNetRequester.getInstance().sendRequest(strXmlPackage);
 
-            spliteServicePackage(strXmlRespond);
+            int iResult = spliteServicePackage(strXmlRespond);
 
-            // Always returns 1; failures surface only as exceptions from the request or the parse.
-            return 1;
+            // Returns 0 when the server reports a failure; other failures surface as exceptions
+            // from the request or the parse.
+            return iResult;
 
         }
 
@@ -563,9 +566,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             // Only the type, id, name and clone index reach the request; the "null" placeholders
             // in the template go out as literal text for the server to fill in. The name is
-            // inserted without escaping, so a name containing '<' or '&' produces malformed XML.
+            // escaped, so a name containing '<' or '&' still gives well-formed XML.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName, 
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex);
 
             return m_strService;
         }
@@ -581,10 +584,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
 
-            // The RESULT text is read into a local and never compared or stored, so a failure
-            // reported by the server does not stop the parse below. A missing RESULT element makes
-            // Item(0) return null and throws.
+            // A failure reported by the server stops the parse here, and 0 is returned. A missing
+            // RESULT element makes Item(0) return null and throws.
             string result = xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText;
+            if (result.Trim() != "1")
+            {
+                return 0;
+            }
 
             //解析返回包的数据部分
             m_iActorId = int.Parse(xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/BASE_PROPS/ACTOR_ID").InnerText);
@@ -618,6 +624,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/ANIMATION_PROPS/ANIMATIONNAME_LIST");
             XmlNodeList nodeList = null;
+            m_lsAnimName = new List<string>();
             if (tmpNode != null)
             {
                 nodeList = tmpNode.ChildNodes;
@@ -628,9 +635,9 @@ namespace SyleTec.MiveNor.MCActorControlService
                 for (int i=0; i<nodeList.Count;i++)
                 {
                     string animName = nodeList[i].InnerText;
-                    // Names are appended to the list already held, and nothing here clears it, so
-                    // executing the same instance twice duplicates every name. The same holds for
-                    // the parent, path, inherit-from and event-action lists below.
+                    // Names go to a new list for each reply, so a second execute does not repeat
+                    // them. The same holds for the parent, path, inherit-from and event-action
+                    // lists below.
                     m_lsAnimName.Add(animName);
                 }                    
             }
@@ -687,13 +694,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/TRANS_RATE");
             if (tmpNode !=null && tmpNode.InnerText != "")
             {
-                m_fTransRate = float.Parse(tmpNode.InnerText);
+                m_fTransRate = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/DEPTH");
             if (tmpNode !=null && tmpNode.InnerText != "")
             {
-                m_fDepth = float.Parse(tmpNode.InnerText);
+                m_fDepth = float.Parse(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
 
 
@@ -701,9 +708,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ENABLEBOX2D");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                // Convert.ToInt32 and Convert.ToSingle use the current culture, as do int.Parse
-                // and float.Parse above; a server sending "1.5" to a client whose culture uses a
-                // comma as decimal separator fails to parse.
+                // Convert.ToSingle and float.Parse above use the invariant culture, so a server
+                // sending "1.5" reads the same whatever the client's culture.
                 enableBox2D = Convert.ToInt32(tmpNode.InnerText);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/STATICBODY");
@@ -719,47 +725,47 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/DENSITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                density = Convert.ToSingle(tmpNode.InnerText);
+                density = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/FRICTION");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                friction = Convert.ToSingle(tmpNode.InnerText);
+                friction = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/RESTITUTION");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                restitution = Convert.ToSingle(tmpNode.InnerText);
+                restitution = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/LINEARDAMPING");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                lineardamping = Convert.ToSingle(tmpNode.InnerText);
+                lineardamping = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ANGULARDAMPING");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                angulardamping = Convert.ToSingle(tmpNode.InnerText);
+                angulardamping = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/XVELOCITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                xvelocity = Convert.ToSingle(tmpNode.InnerText);
+                xvelocity = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/YVELOCITY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                yvelocity = Convert.ToSingle(tmpNode.InnerText);
+                yvelocity = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/SCALEX");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                scalex = Convert.ToSingle(tmpNode.InnerText);
+                scalex = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/SCALEY");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                scaley = Convert.ToSingle(tmpNode.InnerText);
+                scaley = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/ANGLE");
             if (tmpNode != null && tmpNode.InnerText != "")
@@ -769,17 +775,17 @@ namespace SyleTec.MiveNor.MCActorControlService
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_H");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_h = Convert.ToSingle(tmpNode.InnerText);
+                m_h = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_S");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_s = Convert.ToSingle(tmpNode.InnerText);
+                m_s = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/HSV_V");
             if (tmpNode != null && tmpNode.InnerText != "")
             {
-                m_v = Convert.ToSingle(tmpNode.InnerText);
+                m_v = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
             }
             
 
@@ -788,6 +794,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/PARENTNAME_LIST");
             XmlNodeList parentNodeList = null;
+            m_lsParentName = new List<string>();
             if (tmpNode != null)
             {
                 parentNodeList = tmpNode.ChildNodes;
@@ -818,6 +825,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             //position props - paths
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/PATHNAME_LIST");
             XmlNodeList pathNodeList = null;
+            m_lsPathName = new List<string>();
             if (tmpNode != null)
             {
                 pathNodeList = tmpNode.ChildNodes;
@@ -849,6 +857,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/EVENTINHERITFROM_LIST");
             XmlNodeList ineritNodeList = null;
+            m_lsIneritName = new List<string>();
             if (tmpNode != null)
             {
                 ineritNodeList = tmpNode.ChildNodes;
@@ -871,6 +880,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             tmpNode = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/POSITION_PROPS/EVENTACTION_LIST");
             XmlNodeList actionNodeList = null;
+            m_lsEventAction = new List<string>();
             if (tmpNode != null)
             {
                 actionNodeList = tmpNode.ChildNodes;
@@ -1040,10 +1050,9 @@ namespace SyleTec.MiveNor.MCListService
         /// </summary> 
         public Dictionary<string, List<string>> execute()
         {
-            // Clearing first keeps names from an earlier call out of the result. The dictionary
-            // returned is this same instance, so a caller holding an earlier result sees it
-            // emptied and refilled.
-            m_lsMemVar.Clear();
+            // A new dictionary keeps names from an earlier call out of the result, and leaves an
+            // earlier result a caller holds as it was.
+            m_lsMemVar = new Dictionary<string, List<string>>();
             string strXmlPackage = generateServicePackage();
 
             string strXmlRespond = ServiceNetRequester.getInstance().sendRequest(strXmlPackage);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -66,7 +67,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
-                m_strTempFilePath);
+                SecurityElement.Escape(m_strTempFilePath));
 
             return m_strService;
         }
@@ -80,9 +81,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strConflict = xmlDoc.GetElementsByTagName("CONFLICTACTOR_NAME").Item(0).InnerText;
 
-            // Clear empties the previous list in place, which also empties any reference a caller
-            // kept, before a new list replaces it.
-            m_lsConflictName.Clear();
+            // A new list replaces the previous one, so a list a caller kept stays as it was.
+            m_lsConflictName = new List<string>();
 
             // Names are separated by '|', for example "a|b" gives ["a","b"]; empty segments are
             // kept.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -60,7 +61,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
-                m_strTempFilePath);
+                SecurityElement.Escape(m_strTempFilePath));
 
             return m_strService;
         }
@@ -74,9 +75,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strConflict = xmlDoc.GetElementsByTagName("CONFLICTACTOR_NAME").Item(0).InnerText;
 
-            // Clear empties the old list, including any reference a caller kept, before the split
-            // result replaces it.
-            m_lsConflictName.Clear();
+            // A new list replaces the old one, so a list a caller kept stays as it was.
+            m_lsConflictName = new List<string>();
 
             // '|' separates names; an empty reply still yields one empty entry, so the list is
             // never empty.

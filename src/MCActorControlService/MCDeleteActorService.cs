@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -46,8 +47,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             String _strPack = generateServicePackage();
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
             spliteServicePackage(_strRecv);
-            // m_strResult is never assigned from the reply, so this compares the field's earlier
-            // value, not the server's answer.
+            // m_strResult holds the server's answer, read from the reply.
             if (m_strResult != "1")
                 Console.Write(m_strResult);
             // Always returns 1; the parsed reply is only kept in m_xmlDoc.
@@ -60,7 +60,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             // empty element.
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,m_iActorId.ToString(),
-                m_strActorName, m_iCloneIndex,m_strResult);
+                SecurityElement.Escape(m_strActorName), m_iCloneIndex,m_strResult);
 
             return m_strService;
         }
@@ -69,8 +69,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.LoadXml(_result);
-            // The reply is loaded only so malformed XML throws and the document is kept; no field
-            // is read from it.
+            // Only RESULT is read from the reply; the document is kept.
+            m_strResult = _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;
             return 1;
         }

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using System.Security;
 using Common.Net;
 using MiveNor.MCService;
 using NetService.TCPNetService;
@@ -189,7 +190,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_strService = string.Format(m_strServiceFormat,
                 m_strServiceType,
                 m_strServiceName,
-                strProps, m_strEmailAddress);
+                strProps, SecurityElement.Escape(m_strEmailAddress));
 
             return m_strService;
         }
@@ -209,8 +210,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             // Matches the 8192-byte chunks sent by SendServiceData.
             m_socketServer.SendBufferSize = 8192;
-            RequestService();
-            return 1;
+            int iResult = RequestService();
+            return iResult;
         }
 
         /// <summary>
@@ -373,7 +374,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         /// <summary>
         /// Waits after the upload for exactly the 14 bytes of "PACKAGE_FINISH"; the socket closes
-        /// only when they match.
+        /// only when they match. Returns 1 then, and 0 when the server closes before the marker.
         /// </summary>
         private int RequestService()
         {
@@ -392,9 +393,13 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 byteArray.Initialize();
 
-                // Asks only for the bytes still missing; a zero return from a closed connection
-                // keeps the loop spinning forever.
+                // Asks only for the bytes still missing; a zero return means the server closed the
+                // connection, so the rest of the marker never comes.
                 iNum = m_socketServer.Receive(byteArray, iDataLeft, SocketFlags.None);
+                if (iNum == 0)
+                {
+                    break;
+                }
                 iDataLeft = iDataLeft - iNum;
 
                 // Pieces are joined because a receive may return only part of the marker.
@@ -404,9 +409,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             if (strReturn == "PACKAGE_FINISH")
             {
                 m_socketServer.Close();
+                return 1;
             }
 
-            return 1;
+            return 0;
         }
 
         /// <summary>
@@ -437,11 +443,16 @@ namespace SyleTec.MiveNor.MCActorControlService
             // m_strExportName is never assigned in this class, so the file path is "./" plus an
             // empty name.
             FileStream fs = new FileStream("./" + m_strExportName, FileMode.Create);
-            // Writes exactly the announced number of bytes; a connection that closes early keeps
-            // this loop spinning, because Receive returns 0.
+            // Writes exactly the announced number of bytes; a connection that closes early makes
+            // Receive return 0, and the result 0.
             while (iLength > 0)
             {
                 int iNumber = m_socketClient.Receive(buffer);
+                if (iNumber == 0)
+                {
+                    fs.Close();
+                    return 0;
+                }
                 iLength = iLength - iNumber;
                 fs.Write(buffer, 0, iNumber);
             }

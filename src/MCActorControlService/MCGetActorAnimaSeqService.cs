@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Security;
 using MiveNor.MCService;
 using Common.Net;
 using SyleTec.MiveNor;
@@ -17,6 +18,13 @@ namespace SyleTec.MiveNor.MCActorControlService
         private string m_strActorName;
         private int m_iCloneIndex;
         private string m_strResult;
+        /// <summary>
+        /// The reply's RESULT; "1" when the frame fields come from a successful lookup.
+        /// </summary>
+        public string StrResult
+        {
+          get { return m_strResult; }
+        }
         private string m_strAnimaSeqName;
 
         public string StrFrameSeq
@@ -76,8 +84,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             String _strPack = generateServicePackage();
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
             spliteServicePackage(_strRecv);
-            // A RESULT other than "1" (after trimming) is only written to the console; StrFrameSeq
-            // and IFrameRate are still updated from that same reply.
+            // A RESULT other than "1" (after trimming) is written to the console and kept in
+            // StrResult; StrFrameSeq and IFrameRate are still updated from that same reply.
             if (m_strResult != "1")
                 System.Console.Write(m_strResult);
             return this;
@@ -88,8 +96,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             // m_iActorType is never assigned in this class, so ACTOR_TYPE is always sent as 0.
             m_strService = string.Format(m_strServiceFormat,
                m_strServiceType,m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, 
-                m_iCloneIndex, m_strAnimaSeqName);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), 
+                m_iCloneIndex, SecurityElement.Escape(m_strAnimaSeqName));
 
             return m_strService;
         }
@@ -99,11 +107,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.LoadXml(_result);
             StrFrameSeq= _xmlDoc.GetElementsByTagName("FRAME_SEQUENCE").Item(0).InnerText;
-            // int.Parse throws if the server leaves FRAME_RATE as the template's "null" text, so a
-            // failed lookup can raise before RESULT is read.
-            IFrameRate = int.Parse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText);
-            // RESULT is read after the frame fields, so a parse failure above leaves m_strResult
-            // holding its previous value.
+            // A FRAME_RATE the server leaves as the template's "null" text (a failed lookup) reads
+            // as 0, and RESULT is still read.
+            int.TryParse(_xmlDoc.GetElementsByTagName("FRAME_RATE").Item(0).InnerText, out m_iFrameRate);
+            // RESULT is read after the frame fields.
             m_strResult = _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;
             return 1;

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 using MiveNor;
@@ -30,6 +32,15 @@ namespace SyleTec.MiveNor.MCActorControlService
         {
             get { return m_fTranRate; }
             set { m_fTranRate = value; }
+        }
+
+        /// <summary>
+        /// Sent as ACTOR_TYPE; 0 unless a caller sets it before execute.
+        /// </summary>
+        public int IActorType
+        {
+            get { return m_iActorType; }
+            set { m_iActorType = value; }
         }
 
         public MCGetActorTrans()
@@ -73,8 +84,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             string sP = generateServicePackage();
             string strReceive = ServiceNetRequester.getInstance().sendRequest(sP);
             spliteServicePackage(strReceive);
-            // m_strResult is never assigned from the reply, so it stays null and this branch
-            // always runs.
+            // m_strResult holds the server's answer, read from the reply.
             if (m_strResult != "1")
             {
                 Console.Write(m_strResult);
@@ -94,10 +104,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 iLookLike = 0;
             }
-            // FTranRate set by the caller is sent as is; formatting follows the current culture,
-            // as does parsing on the way back.
+            // FTranRate set by the caller is sent as is; it is formatted, and parsed on the way
+            // back, with the invariant culture.
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, iLookLike, m_fTranRate);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex, iLookLike, m_fTranRate.ToString(CultureInfo.InvariantCulture));
 
             return m_strService;
         }
@@ -113,7 +123,8 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             string strTransRate = pDom.GetElementsByTagName("TRANS_RATE").Item(0).InnerText;
             // The reply overwrites FTranRate, so the value sent is lost after execute.
-            m_fTranRate = float.Parse(strTransRate);
+            m_fTranRate = float.Parse(strTransRate, CultureInfo.InvariantCulture);
+            m_strResult = pDom.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
 
 
             m_xmlDoc = pDom;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 
 using Common.Net;
 using MiveNor;
@@ -118,7 +119,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override string generateServicePackage()
         {
             m_strService = string.Format(m_strServiceFormat, m_strServiceType, m_strServiceName,
-                m_iActorType, m_iActorId, m_strActorName, m_iCloneIndex, m_parentActorName, m_strEventName);
+                m_iActorType, m_iActorId, SecurityElement.Escape(m_strActorName), m_iCloneIndex, SecurityElement.Escape(m_parentActorName), SecurityElement.Escape(m_strEventName));
 
             return m_strService;
         }
@@ -132,9 +133,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             //载入xml字符串
             pDom.LoadXml(xmlStr);
-            // The list is emptied before parsing, so DoDescList holds only the last reply's
-            // actions; the same list object is reused, so references held by callers change too.
-            m_lsDoDesc.Clear();
+            // A new list is filled, so DoDescList holds only the last reply's actions and a list
+            // a caller held from an earlier call stays as it was.
+            m_lsDoDesc = new List<MCDoDesc2>();
             // An empty ACTION_LIST gives zero children and leaves the list empty.
             XmlNodeList list = pDom.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_PROPS/EVENT/ACTION_LIST").ChildNodes;
             for (int i = 0; i < list.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 
 using SyleTec.MiveNor.ServiceList;
 using Common.Net;
@@ -117,7 +118,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 m_strServiceName,
                 m_iActorType,
                 m_iActorId,
-                m_strActorName,
+                SecurityElement.Escape(m_strActorName),
                 m_iCloneIndex);
             return m_strService;
         }
@@ -129,9 +130,9 @@ namespace SyleTec.MiveNor.MCActorControlService
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlStream);
             
-            // Emptied before parsing, so after a reply the dictionary holds only that reply's
-            // events.
-            m_lsEvents.Clear();
+            // A new dictionary is filled, so after a reply it holds only that reply's events, and
+            // one a caller held from an earlier call stays as it was.
+            m_lsEvents = new Dictionary<string, List<MCDoDesc2>>();
 
             #region 获取父Actor
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using MiveNor.MCActorControlService;
 using MiveNor.MCService;
 using SyleTec.MiveNor.MCActorControlService;
@@ -61,9 +63,12 @@ namespace MiveNor.Tests
             MCActorControl.GetInstance().updateActorProps(1, "actProps", iIndex, MCUpdateActorPropsService.LOCAL_X, 31, MCUpdateActorPropsService.PARENT_NAME, "actParent");
             MCActorControl.GetInstance().updateActorProps(2, "actPropsOther", iOther, "LOCAL_Y", 32, "DEPTH", 5, "LOCAL_WIDTH", 50);
             Service<MCUpdateActorSizeService>(enumService.UPDATE_ACTORSIZE).execute(1, 1, "actProps", iIndex, 1, 2, 30, 40);
+            Service<MCAddActorAnimService>(enumService.ADD_ACTORANIMATION).execute(1, "actProps", iIndex, "walk", "walk.png", 1, 0, 2, 1, 10);
             MCGetActorPropsService props = MCActorControl.GetInstance().getActorProps(1, "actProps", iIndex);
             Assert.Equal(new object[] { 31, 12, 0f, "actParent", 30, 40 },
                 new object[] { props.ILocalX, props.ILocalY, props.FDepth, props.StrParentName, props.ILocalWidth, props.ILocalHeight });
+            props.execute(1, "actProps", iIndex);
+            Assert.Equal(new[] { "walk" }, props.LsAnimName);
         }
 
         [Fact]
@@ -128,6 +133,18 @@ namespace MiveNor.Tests
             MCGetActorScaleRotate scale = Service<MCGetActorScaleRotate>(enumService.GET_ACTORSCALEROTATE);
             Assert.Equal(1, scale.execute(1, "actPos", iIndex));
             Assert.Equal(new[] { 1.5f, 2f, 90f }, new[] { scale.FScaleWidth, scale.FScaleHeight, scale.FRotate });
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                scale.execute(1, "actPos", iIndex);
+                trans.execute(1, "actPos", iIndex, false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { 1.5f, 2f, 90f, 0.25f }, new[] { scale.FScaleWidth, scale.FScaleHeight, scale.FRotate, trans.FTranRate });
         }
 
         [Fact]
@@ -143,6 +160,9 @@ namespace MiveNor.Tests
             Assert.Equal(0, check.CheckActorName("actTextRenamed"));
             Assert.Equal("actTextRenamed", check.StrInfo);
             Assert.Equal(1, check.CheckActorName("actText"));
+            Service<MCUpdateEditActorNameService>(enumService.UPDATE_ACTORNAME).execute(1, "actTextRenamed", 0, 1, "Tom & Jerry");
+            Assert.Equal(0, check.CheckActorName("Tom & Jerry"));
+            Assert.Equal("Tom & Jerry", check.StrInfo);
         }
 
         [Fact]
@@ -159,6 +179,8 @@ namespace MiveNor.Tests
             path.Get(1, "pathA");
             Assert.Empty(path.LsPathNode);
             Assert.Equal(0, path.IPathFrameCount);
+            path.Add(3, "pathC", 2, null);
+            Assert.Empty(path.LsPathNode);
         }
 
         [Fact]
@@ -173,6 +195,9 @@ namespace MiveNor.Tests
             Assert.Equal(1, timer.Delete(1, "timerA"));
             timer.Get(1, "timerA");
             Assert.Equal(0, timer.ITimerRunInterval);
+            timer.Add(3, "Tom & Jerry", "loop", 5, "run", 1, -1);
+            timer.Get(3, "Tom & Jerry");
+            Assert.Equal(5, timer.ITimerRunInterval);
         }
 
         [Fact]
@@ -190,6 +215,9 @@ namespace MiveNor.Tests
                 Assert.Equal("FontA2", (string)box.FontDesc.m_strFontName);
                 Assert.Equal("a.txt", (string)box.StrFilePath);
                 Assert.Equal(1, (int)box.Delete(1, "editA", 0));
+                box.Add(3, "Tom & Jerry", 0, 100, 20, new MCFontDesc { m_strFontName = "Font <A>", m_iFontSize = 9 }, cursor, "c&d.txt");
+                box.Get(3, "Tom & Jerry", 0, "");
+                Assert.Equal(new[] { "Font <A>", "c&d.txt" }, new[] { (string)box.FontDesc.m_strFontName, (string)box.StrFilePath });
             }
         }
 
