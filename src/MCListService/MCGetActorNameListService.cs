@@ -18,9 +18,9 @@ namespace SyleTec.MiveNor.MCListService
         private List<int> m_lsCloneIndex = new List<int>();
 
         public ActorName() { }
-        public ActorName(string actoName)
+        public ActorName(string _strActorName)
         {
-            m_strActorName = actoName;
+            m_strActorName = _strActorName;
         }
         public string StrActorName
         {
@@ -128,19 +128,19 @@ namespace SyleTec.MiveNor.MCListService
 
             // Format is actors separated by '|', each as "name,index,index"; e.g. "A,0,1|B" gives
             // A with clones 0 and 1, and B with none.
-            List<string> io = strActorList.Split('|').ToList();
-            for (int i = 0; i < io.Count; i++)
+            List<string> lsActor = strActorList.Split('|').ToList();
+            for (int i = 0; i < lsActor.Count; i++)
             {
-                string xx = io[i];
-                List<string> tt = xx.Split(',').ToList();
+                string strActor = lsActor[i];
+                List<string> lsActorPart = strActor.Split(',').ToList();
                 ActorName tempActor = new ActorName();
-                tempActor.StrActorName = tt[0];
-                for (int j = 1; j < tt.Count; j++)
+                tempActor.StrActorName = lsActorPart[0];
+                for (int j = 1; j < lsActorPart.Count; j++)
                 {
                     // int.Parse throws on a non-number or empty entry, leaving the list only
                     // partly rebuilt.
-                    int index = int.Parse(tt[j]);
-                    tempActor.AppendIndex(index);
+                    int iCloneIndex = int.Parse(lsActorPart[j]);
+                    tempActor.AppendIndex(iCloneIndex);
                 }
                 // Adds to the same list object that earlier calls returned, since it is cleared,
                 // not replaced.
