@@ -107,10 +107,10 @@ namespace SyleTec.MiveNor.MCListService
 
 
                 // Each line is built from its first point and its second point, in that order.
-                ActivationEventLine actor = new ActivationEventLine();
-                actor.Set(iCenterX,iCenterY,iActorX,iActorY);
+                ActivationEventLine eventLine = new ActivationEventLine();
+                eventLine.Set(iCenterX,iCenterY,iActorX,iActorY);
 
-                m_lsLines.Add(actor);
+                m_lsLines.Add(eventLine);
             }
 
             return 1;

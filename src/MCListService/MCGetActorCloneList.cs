@@ -14,7 +14,7 @@ namespace SyleTec.MiveNor.MCListService
     public class MCGetActorCloneList : MCService
     {
         private string m_strActorName;
-        private List<int> m_lsActorCloneName = new List<int>();
+        private List<int> m_lsCloneIndex = new List<int>();
 
         public MCGetActorCloneList() : base()
         {
@@ -51,7 +51,7 @@ namespace SyleTec.MiveNor.MCListService
             //处理服务响应
             //(服务响应，分解成需要的数据)
             spliteServicePackage(strResult);
-            return m_lsActorCloneName;
+            return m_lsCloneIndex;
         }
 
         protected override string generateServicePackage()
@@ -79,14 +79,14 @@ namespace SyleTec.MiveNor.MCListService
             // list is always cleared.
             if (lsCloneList.Count != 0)
             {
-                m_lsActorCloneName.Clear();
+                m_lsCloneIndex.Clear();
                 foreach (string strCloneIndex in lsCloneList)
                 {
                     // A reply of "null" yields an empty list; any other non-numeric entry,
                     // including an empty one from "1,,2", makes Convert.ToInt32 throw.
                     if (!strCloneIndex.Equals("null"))
                     {
-                        m_lsActorCloneName.Add(Convert.ToInt32(strCloneIndex));
+                        m_lsCloneIndex.Add(Convert.ToInt32(strCloneIndex));
                     }
                 }
             }

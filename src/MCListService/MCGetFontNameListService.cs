@@ -76,9 +76,9 @@ namespace SyleTec.MiveNor.MCListService
             // entries.
             for (int i = 0; i < lsXmlNode.Count; i++)
             {
-                String strPacakgeName =
+                String strFontName =
                      lsXmlNode[i].InnerText.TrimEnd();
-                m_lsFontName.Add(strPacakgeName);
+                m_lsFontName.Add(strFontName);
             }
             return 1;
         }

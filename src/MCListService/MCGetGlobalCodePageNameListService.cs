@@ -73,11 +73,11 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.LoadXml(strXmlContent);
             // InnerText is trimmed, so no surrounding whitespace stays on the first and last
             // names. For example, "\n a,b \n" gives "a" and "b".
-            String strLsCustomVarGroupName =
+            String strLsGlobalCodePageName =
                 xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALCODEPAGENAME_LIST").InnerText.Trim();
 
             // An empty text still yields one "" entry, never an empty list.
-            m_lsGlobalCodePage = strLsCustomVarGroupName.Split(',').ToList();
+            m_lsGlobalCodePage = strLsGlobalCodePageName.Split(',').ToList();
 
             return 1;
         }

@@ -63,11 +63,11 @@ namespace SyleTec.MiveNor.MCListService
             xmlDoc.LoadXml(strXmlContent);
             // A missing GLOBALVAR_LIST element throws a NullReferenceException. The InnerText is
             // trimmed before splitting.
-            String strLsCustomVarGroupName =
+            String strLsGlobalVar =
                 xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/GLOBALVAR_LIST").InnerText.Trim();
 
             // Empty pieces are kept, so an empty reply gives [""].
-            m_lsGlobalVar = strLsCustomVarGroupName.Split(',').ToList();
+            m_lsGlobalVar = strLsGlobalVar.Split(',').ToList();
 
             return 1;
         }

@@ -67,11 +67,11 @@ namespace SyleTec.MiveNor.MCListService
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(strXmlContent);
-            String strLsCustomVarGroupName =
+            String strLsMulFile =
                 xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FILEPATH_LIST").InnerText.Trim();
 
             // Paths containing commas get split apart; whitespace around the list is trimmed off.
-            m_lsMulFile = strLsCustomVarGroupName.Split(',').ToList();
+            m_lsMulFile = strLsMulFile.Split(',').ToList();
 
 			return 1;
 		}
