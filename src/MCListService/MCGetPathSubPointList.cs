@@ -98,14 +98,14 @@ namespace SyleTec.MiveNor.MCListService
             // Expected format is "x,y|x,y", e.g. "10,20|30,40" gives (10,20) and (30,40); empty text
             // (a path with no sub points) gives none. "null" text or a pair without a comma throws
             // during parsing.
-            List<string>list1 = strListXML.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
+            List<string>lsSubPointText = strListXML.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
 
-            for (int i = 0; i < list1.Count; i++)
+            for (int i = 0; i < lsSubPointText.Count; i++)
             {
-                string str = list1[i];
-                List<string> list2 = str.Split(',').ToList<string>();
-                int x = int.Parse(list2[0]);
-                int y = int.Parse(list2[1]);
+                string strSubPoint = lsSubPointText[i];
+                List<string> lsCoordinate = strSubPoint.Split(',').ToList<string>();
+                int x = int.Parse(lsCoordinate[0]);
+                int y = int.Parse(lsCoordinate[1]);
 
                 Point p = new Point(x, y);
                 m_lsSubPoint.Add(p);
