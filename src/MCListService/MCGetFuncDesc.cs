@@ -72,9 +72,8 @@ namespace SyleTec.MiveNor.MCListService
 
             // A missing FUNC_DESC element throws a NullReferenceException. An empty element gives
             // "", not null.
-            String _Result =
+            this.m_strFuncDesc =
                   xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FUNC_DESC").InnerText.Trim();
-            this.m_strFuncDesc = _Result;
             return 1;
         }
     }
