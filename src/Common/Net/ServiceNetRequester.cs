@@ -21,8 +21,8 @@ namespace Common.Net
         private UdpClient m_udpClient = new UdpClient();
 
         static Process m_process = new Process();
-        static int m_iMinPoint = 10000;
-        static int m_iMaxPoint = 20000;
+        static int m_iMinPort = 10000;
+        static int m_iMaxPort = 20000;
 
         #region 构造方法
 
@@ -63,8 +63,8 @@ namespace Common.Net
                 {
                     strLine = strLine.Trim();
                     Regex r = new Regex(@"\s+");
-                    string[] Pctstr = r.Split(strLine);
-                    strPortStr += Pctstr[1] + "|\r\n";
+                    string[] arrstrColumns = r.Split(strLine);
+                    strPortStr += arrstrColumns[1] + "|\r\n";
                 }
                 strLine = reader.ReadLine();
             }
@@ -84,13 +84,13 @@ namespace Common.Net
         /// </summary>
         private static int GeneratorPort()
         {
-            int pc1 = (int)DateTime.Now.ToBinary();
-            Random random = new Random(pc1);
+            int iSeed = (int)DateTime.Now.ToBinary();
+            Random random = new Random(iSeed);
             bool bBusy = false;
             int iPort;
             do
             {
-                iPort = random.Next(m_iMinPoint, m_iMaxPoint);
+                iPort = random.Next(m_iMinPort, m_iMaxPort);
                 bBusy = CheckPortUsed(iPort);
             }
             while (bBusy);
