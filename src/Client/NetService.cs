@@ -108,20 +108,16 @@ namespace Client
         /// </summary>
         public virtual string sendRequest(string _strXmlStreamSend)
         {
-            String strXmlStreamResult;
             try
             {
                 lock (this)
                 {
-                    String strResult = _strXmlStreamSend;
-                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(strResult);
+                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(_strXmlStreamSend);
                     m_udpClient.Send(arrbyStreamSend, arrbyStreamSend.Length, m_ipEndPoint);
                     Byte[] arrbyStreamRecive = m_udpClient.Receive(ref m_ipEndPoint);
                     if (arrbyStreamRecive.GetLength(0) > 0)
                     {
-                        String strRetXmlStreamResult = Encoding.Default.GetString(arrbyStreamRecive);
-                        strXmlStreamResult = strRetXmlStreamResult;
-                        return strXmlStreamResult;
+                        return Encoding.Default.GetString(arrbyStreamRecive);
                     }
                 }
             }

@@ -106,9 +106,7 @@ namespace Common.Net
             if (static_instance == null)
             {
                 static_instance = new ServiceNetRequester();
-                int pPort = 0;
-                pPort = GeneratorPort();
-                static_instance.M_ipEndPoint = new IPEndPoint(IPAddress.Parse("127.0.0.1"), pPort);
+                static_instance.M_ipEndPoint = new IPEndPoint(IPAddress.Parse("127.0.0.1"), GeneratorPort());
             }
             return static_instance;
         }
@@ -120,20 +118,16 @@ namespace Common.Net
         /// </summary>
         public String sendRequest(String _strXmlStreamSend)
         {
-            String strXmlStreamResult;
             try
             {
                 lock (this)
                 {
-                    String strResult = _strXmlStreamSend;
-                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(strResult);
+                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(_strXmlStreamSend);
                     m_udpClient.Send(arrbyStreamSend, arrbyStreamSend.Length, m_ipEndPoint);
                     Byte[] arrbyStreamRecive = m_udpClient.Receive(ref m_ipEndPoint);
                     if (arrbyStreamRecive.GetLength(0) > 0)
                     {
-                        String strRetXmlStreamResult = Encoding.Default.GetString(arrbyStreamRecive);
-                        strXmlStreamResult = strRetXmlStreamResult;
-                        return strXmlStreamResult;
+                        return Encoding.Default.GetString(arrbyStreamRecive);
                     }
                 }
             }
