@@ -81,7 +81,7 @@ namespace MiveNor.MCService
             SyleTec.MiveNor.ServiceList.enumService name = _oldMCService.EnumServiceName;
             // Removes only if this exact instance is registered, so a stale service cannot remove
             // the one that replaced it.
-            if ((this.m_htService != null) && this.m_htService[name] == (object)_oldMCService)
+            if ((this.m_htService != null) && this.m_htService[name] == _oldMCService)
             {
                 this.m_htService.Remove(name);
             }

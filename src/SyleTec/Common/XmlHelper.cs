@@ -22,7 +22,7 @@ namespace SyleTec.Common
                 // With no resolver, LoadXml does not fetch external DTDs or entities.
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(xmlString);
-                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlNode xn = xmlDoc.SelectSingleNode(node);
                 strValue = attribute.Equals("") ? xn.InnerText : xn.Attributes[attribute].Value;
             }
             catch { }
@@ -42,7 +42,7 @@ namespace SyleTec.Common
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(xmlString);
-                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlNode xn = xmlDoc.SelectSingleNode(node);
                 if (element.Equals(""))
                 {
                     if (!attribute.Equals(""))
@@ -76,7 +76,7 @@ namespace SyleTec.Common
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(xmlString);
-                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlNode xn = xmlDoc.SelectSingleNode(node);
                 XmlElement xe = (XmlElement)xn;
                 if (attribute.Equals("")) xe.InnerText = value;
                 else xe.SetAttribute(attribute, value);
@@ -100,7 +100,7 @@ namespace SyleTec.Common
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(xmlString);
-                XmlNode xn = (XmlNode)xmlDoc.SelectSingleNode(node);
+                XmlNode xn = xmlDoc.SelectSingleNode(node);
                 XmlElement xe = (XmlElement)xn;
                 if (attribute.Equals("")) xn.ParentNode.RemoveChild(xn);
                 else xe.RemoveAttribute(attribute);
