@@ -44,8 +44,7 @@ namespace MiveNor
 		public MCEventServiceAction getMCEventAction(SyleTec.MiveNor.ServiceList.enumEventAction _enumEventActionType)
 		{
 			// Yields null when no action is registered for this kind.
-			MCEventServiceAction mc_event = (MCEventServiceAction)m_htEventAction[_enumEventActionType];
-			return mc_event;
+			return (MCEventServiceAction)m_htEventAction[_enumEventActionType];
 		}
 
 		public Hashtable getMCServiceEventAction(){

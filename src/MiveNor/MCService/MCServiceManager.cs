@@ -39,9 +39,7 @@ namespace MiveNor.MCService
 
         public MCService getMCService(SyleTec.MiveNor.ServiceList.enumService _enumServiceType)
         {
-            MCService service = (MCService)(this.m_htService[_enumServiceType]);
-
-            return service;
+            return (MCService)this.m_htService[_enumServiceType];
         }
 
         public Hashtable getMCService()
