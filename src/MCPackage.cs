@@ -39,34 +39,33 @@ public class MCExportPackage : MCPackage
     {
         
         byte[] byteData=null;
-        MemoryStream strToByte = new MemoryStream();
+        MemoryStream msPackage = new MemoryStream();
         string strTem = m_iPackageType.ToString();
         // Write uses the string length as the byte count, which matches only while every character
         // encodes to one byte; digits and '-' do.
         byteData = System.Text.Encoding.Default.GetBytes(strTem);
-        strToByte.Write(byteData, 0, strTem.Length);
+        msPackage.Write(byteData, 0, strTem.Length);
         // Type 42 gives "42" followed by 8 zero bytes; a value longer than 10 characters makes the
         // array size negative and throws.
         byteData = new byte[10 - strTem.Length];
-        strToByte.Write(byteData, 0, byteData.Length);
+        msPackage.Write(byteData, 0, byteData.Length);
 
         strTem = m_iPackageIndex.ToString();
         byteData = System.Text.Encoding.Default.GetBytes(strTem);
-        strToByte.Write(byteData, 0, strTem.Length);
+        msPackage.Write(byteData, 0, strTem.Length);
         byteData = new byte[10 - strTem.Length];
-        strToByte.Write(byteData, 0, byteData.Length);
+        msPackage.Write(byteData, 0, byteData.Length);
 
         strTem = m_iPackageSize.ToString();
         byteData = System.Text.Encoding.Default.GetBytes(strTem);
-        strToByte.Write(byteData, 0, strTem.Length);
+        msPackage.Write(byteData, 0, strTem.Length);
         byteData = new byte[10 - strTem.Length];
-        strToByte.Write(byteData, 0, byteData.Length);
+        msPackage.Write(byteData, 0, byteData.Length);
         
         // Writes exactly m_iPackageSize bytes, so m_data must hold at least that many or Write
         // throws.
-        strToByte.Write(m_data, 0, m_iPackageSize);
-        byte[] package = strToByte.ToArray();
-        return package;
+        msPackage.Write(m_data, 0, m_iPackageSize);
+        return msPackage.ToArray();
     }
 }
 public class MCLoginPackage : MCPackage
