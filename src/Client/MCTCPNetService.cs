@@ -14,9 +14,8 @@ namespace Client
             int iRetCode = 1;
 
             byte[] byteDatagram = _exportPackage.ToStream();
-            int sizePackage = byteDatagram.Length;
 
-            TCPNetService.SendData(_socketServer,byteDatagram,sizePackage,3);
+            TCPNetService.SendData(_socketServer,byteDatagram,byteDatagram.Length,3);
             return iRetCode;
         }
         public MCPackage ReciveMCPackage(byte[] DataStream)
