@@ -21,8 +21,8 @@ namespace Common.Net
         private UdpClient m_udpClient = new UdpClient();
 
         static Process m_process = new Process();
-        static int m_iMinPoint = 10000;
-        static int m_iMaxPoint = 20000;
+        static int m_iMinPort = 10000;
+        static int m_iMaxPort = 20000;
 
         #region 构造方法
 
@@ -63,8 +63,8 @@ namespace Common.Net
                 {
                     strLine = strLine.Trim();
                     Regex r = new Regex(@"\s+");
-                    string[] Pctstr = r.Split(strLine);
-                    strPortStr += Pctstr[1] + "|\r\n";
+                    string[] arrstrColumns = r.Split(strLine);
+                    strPortStr += arrstrColumns[1] + "|\r\n";
                 }
                 strLine = reader.ReadLine();
             }
@@ -84,13 +84,13 @@ namespace Common.Net
         /// </summary>
         private static int GeneratorPort()
         {
-            int pc1 = (int)DateTime.Now.ToBinary();
-            Random random = new Random(pc1);
+            int iSeed = (int)DateTime.Now.ToBinary();
+            Random random = new Random(iSeed);
             bool bBusy = false;
             int iPort;
             do
             {
-                iPort = random.Next(m_iMinPoint, m_iMaxPoint);
+                iPort = random.Next(m_iMinPort, m_iMaxPort);
                 bBusy = CheckPortUsed(iPort);
             }
             while (bBusy);
@@ -106,9 +106,7 @@ namespace Common.Net
             if (static_instance == null)
             {
                 static_instance = new ServiceNetRequester();
-                int pPort = 0;
-                pPort = GeneratorPort();
-                static_instance.M_ipEndPoint = new IPEndPoint(IPAddress.Parse("127.0.0.1"), pPort);
+                static_instance.M_ipEndPoint = new IPEndPoint(IPAddress.Parse("127.0.0.1"), GeneratorPort());
             }
             return static_instance;
         }
@@ -120,20 +118,16 @@ namespace Common.Net
         /// </summary>
         public String sendRequest(String _strXmlStreamSend)
         {
-            String strXmlStreamResult;
             try
             {
                 lock (this)
                 {
-                    String strResult = _strXmlStreamSend;
-                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(strResult);
+                    Byte[] arrbyStreamSend = Encoding.Default.GetBytes(_strXmlStreamSend);
                     m_udpClient.Send(arrbyStreamSend, arrbyStreamSend.Length, m_ipEndPoint);
                     Byte[] arrbyStreamRecive = m_udpClient.Receive(ref m_ipEndPoint);
                     if (arrbyStreamRecive.GetLength(0) > 0)
                     {
-                        String strRetXmlStreamResult = Encoding.Default.GetString(arrbyStreamRecive);
-                        strXmlStreamResult = strRetXmlStreamResult;
-                        return strXmlStreamResult;
+                        return Encoding.Default.GetString(arrbyStreamRecive);
                     }
                 }
             }
