@@ -210,9 +210,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             string strPackage = this.generateServicePackage();
             // Blocks on the request, then the reply replaces what was just set.
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 0;
             
@@ -231,9 +231,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "DELETE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return 1;
         }
         public int Update(int _iActorId, string _strActorName, int _iActorIndex, MCEventServiceAction _eventAction, enumActorType _enumCollActorType, int _iCollActorId,string _strCollActorName,int _iCollCloneIndex)
@@ -250,9 +250,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "UPDATE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 1;
         }
@@ -273,9 +273,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "GET";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             // Returns the caller's action filled from the reply, or null.
             return this.EventAction;
         }
@@ -296,9 +296,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "OVERRIDE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return this.EventAction;
         }
     }

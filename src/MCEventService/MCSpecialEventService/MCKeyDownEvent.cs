@@ -266,9 +266,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             string strPackage = this.generateServicePackage();
             // The reply string replaces local state through spliteServicePackage, so the server's
             // values win over the arguments.
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 0;
         }
@@ -288,9 +288,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "DELETE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return 1;
         }
         
@@ -311,9 +311,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "UPDATE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 1;
         }
@@ -334,9 +334,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "GET";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
 
             //返回行为
             return this.EventAction;
@@ -363,9 +363,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "OVERRIDE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
 
             //返回行为
             return this.EventAction;

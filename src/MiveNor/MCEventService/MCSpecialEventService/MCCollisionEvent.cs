@@ -239,9 +239,9 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             string strPackage = this.generateServicePackage();
             // Every request takes the same path: state set, package built, sent, reply parsed over
             // local fields.
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 0;
             
@@ -266,9 +266,9 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "DELETE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return 1;
         }
         public int Update(int _iActorId, string _strActorName, int _iActorCloneIndex,  MCEventServiceAction _eventAction, enumActorType _enumCollActorType, int _iCollActorId,string _strCollActorName,int _iCollCloneIndex,string _strCollCondition,bool _bRepeat)
@@ -287,9 +287,9 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "UPDATE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 1;
         }
@@ -312,9 +312,9 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "GET";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             // The caller's own action object, filled from the reply; null if none was given.
             return this.EventAction;
         }
@@ -334,9 +334,9 @@ namespace MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "OVERRIDE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return this.EventAction;
         }
     }    
