@@ -55,15 +55,12 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
         }
 
 
-        /// <summary>
-        /// The fourth parameter holds the timer id despite its string-style name.
-        /// </summary>
-        public void SetParas(int _iChangedActorId, string _strActorName, int _iCloneIndex, int _strTimerId, string _strTimerName)
+        public void SetParas(int _iChangedActorId, string _strActorName, int _iCloneIndex, int _iTimerId, string _strTimerName)
         {
             m_iActorId = _iChangedActorId;
             m_strActorName = _strActorName;
             m_iCloneIndex = _iCloneIndex;
-            m_iTimerId = _strTimerId;
+            m_iTimerId = _iTimerId;
             m_strTimerName = _strTimerName;
         }
         #endregion

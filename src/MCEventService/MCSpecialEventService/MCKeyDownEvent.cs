@@ -73,7 +73,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         public virtual int setParas(int _iEventActorId, string _strEventActorName, int _iActorIndex, 
                                     int _iAnyKey, string _strKeyDownSerial,
-                                    enumKeyDownActionWhen _strActionWhen, int _iRepeat)
+                                    enumKeyDownActionWhen _enumActionWhen, int _iRepeat)
         {            
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -81,7 +81,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             return 1;
@@ -246,7 +246,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         //重载MCService的接口
         public int Add(int _iEventActorId, string _strEventActorName, int _iActorIndex,
                        int _iAnyKey, string _strKeyDownSerial,
-                       enumKeyDownActionWhen _strActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
+                       enumKeyDownActionWhen _enumActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -254,7 +254,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             // A null action sends the "null" defaults and skips reading action fields from the
@@ -296,7 +296,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         
         public int Update(int _iEventActorId, string _strEventActorName, int _iActorIndex,
                       int _iAnyKey, string _strKeyDownSerial,
-                      enumKeyDownActionWhen _strActionWhen,int _iRepeat, MCEventServiceAction _eventAction)
+                      enumKeyDownActionWhen _enumActionWhen,int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -304,7 +304,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.EventAction = _eventAction;
             this.m_iRepeatEvent = _iRepeat;
 
@@ -347,7 +347,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         public MCEventServiceAction Override(int _iActorId, string _strActorName, int _iActorIndex,
                                             int _iAnyKey, string _strKeyDownSerial,
-                                            enumKeyDownActionWhen _strActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
+                                            enumKeyDownActionWhen _enumActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
@@ -357,7 +357,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             this.StrServiceState = "OVERRIDE";
