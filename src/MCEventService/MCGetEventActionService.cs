@@ -111,11 +111,9 @@ namespace SyleTec.MiveNor.MCEventService
 
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // The list is cleared in place before parsing, so a reference taken earlier now
             // reflects only this reply.

@@ -92,14 +92,13 @@ namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
         //分拆服务反馈包
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXml = _strXmlStream;
             XmlDocument xmlDocument = new XmlDocument();
             // A null resolver means external entities and DTD references in the reply are never
             // fetched.
             xmlDocument.XmlResolver = null;
             // A reply that is empty or not valid XML throws XmlException, and the exception
             // propagates out of Add, Delete and the other request methods.
-            xmlDocument.LoadXml(strXml);
+            xmlDocument.LoadXml(_strXmlStream);
 
             // With no action, the reply is parsed and then discarded.
             if (EventAction != null)

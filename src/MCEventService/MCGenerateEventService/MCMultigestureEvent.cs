@@ -104,11 +104,10 @@ namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
         //分拆服务反馈包
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXml = _strXmlStream;
             XmlDocument xmlDocument = new XmlDocument();
             // External entities in the reply are not resolved.
             xmlDocument.XmlResolver = null;
-            xmlDocument.LoadXml(strXml);
+            xmlDocument.LoadXml(_strXmlStream);
             //处理特殊参数
             m_gestureType = xmlDocument.GetElementsByTagName("GESTURE_TYPE").Item(0).InnerText;
 

@@ -120,13 +120,12 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             //<Action paras from action_package>
             #region get action paras mess
-            string p = _strXmlStream;
 
             XmlDocument doc = new XmlDocument();
             // A null resolver stops the parser from fetching any external resources the response
             // refers to.
             doc.XmlResolver = null;
-            doc.LoadXml(p);
+            doc.LoadXml(_strXmlStream);
 
             //<Source actor paras from Action msg>
             m_strNotifierActor = doc.GetElementsByTagName("NOTIFIERACTOR_NAME").Item(0).InnerText;

@@ -125,13 +125,12 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         {
 
             #region get animation event paras mess
-            string p = _strXmlStream;
 
             XmlDocument doc = new XmlDocument();
             // A null resolver stops the parser from fetching any external resources the response
             // refers to.
             doc.XmlResolver = null;
-            doc.LoadXml(p);
+            doc.LoadXml(_strXmlStream);
 
             // Only the first ANIMATION_NAME element in the whole document is read. If the action
             // XML also held one, document order would decide which element is taken.

@@ -167,12 +167,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string tmp_strXmlStream = _strXmlStream;
-
             XmlDocument tmp_xmlDoc = new XmlDocument();
             // A null resolver stops external entities from being loaded.
             tmp_xmlDoc.XmlResolver = null;
-            tmp_xmlDoc.LoadXml(tmp_strXmlStream);
+            tmp_xmlDoc.LoadXml(_strXmlStream);
 
             this.m_enumCollActorType = (enumActorType)Convert.ToInt32(tmp_xmlDoc.GetElementsByTagName("COLACTOR_TYPE").Item(0).InnerText);
             this.m_iCollActorId = Convert.ToInt32(tmp_xmlDoc.GetElementsByTagName("COLACTOR_ID").Item(0).InnerText);

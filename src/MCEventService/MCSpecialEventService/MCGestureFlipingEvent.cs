@@ -105,11 +105,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         //分拆服务反馈包
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXml = _strXmlStream;
             XmlDocument xmlDocument = new XmlDocument();
             // External entities in the reply are not resolved.
             xmlDocument.XmlResolver = null;
-            xmlDocument.LoadXml(strXml);
+            xmlDocument.LoadXml(_strXmlStream);
             //处理特殊参数
             XmlNode flipTypeNode = xmlDocument.SelectSingleNode("SERVICE/SERVICE_EVENT/EVENT_PARAS/FLIPTYPE");
             // If FLIPTYPE is missing, SelectSingleNode returns null and this throws even when

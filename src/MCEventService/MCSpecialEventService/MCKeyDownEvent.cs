@@ -218,12 +218,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string tmp_strXmlStream = _strXmlStream;
-
             XmlDocument tmp_xmlDoc = new XmlDocument();
             // Null resolver keeps external entities and DTDs in the reply from being fetched.
             tmp_xmlDoc.XmlResolver = null;
-            tmp_xmlDoc.LoadXml(tmp_strXmlStream);
+            tmp_xmlDoc.LoadXml(_strXmlStream);
 
             // int.Parse throws on a non-numeric value such as "null" in these numeric tags.
             this.m_iAnyKey = int.Parse(tmp_xmlDoc.GetElementsByTagName("ANY_KEY").Item(0).InnerText);

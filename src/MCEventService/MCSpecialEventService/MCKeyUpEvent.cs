@@ -119,12 +119,11 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXML = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, LoadXml does not fetch external entities or DTDs named in the
             // reply.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXML);
+            xmlDoc.LoadXml(_strXmlStream);
             //Get Service Event Parameter
             m_iAnyKey = Int32.Parse(xmlDoc.GetElementsByTagName("ANY_KEY").Item(0).InnerText);
             m_strKeyUp = xmlDoc.GetElementsByTagName("KEY").Item(0).InnerText;

@@ -122,11 +122,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXML = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             // Throws XmlException if the reply is not well-formed, and nothing is caught here.
-            xmlDoc.LoadXml(strXML);
+            xmlDoc.LoadXml(_strXmlStream);
             //Get Service Event Parameter
             m_strMouseDownType = xmlDoc.GetElementsByTagName("MOUSE_DOWN").Item(0).InnerText.TrimEnd();
             m_iDragActor = Convert.ToInt32(xmlDoc.GetElementsByTagName("DRAG_ACTOR").Item(0).InnerText);

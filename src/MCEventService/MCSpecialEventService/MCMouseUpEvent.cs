@@ -89,12 +89,11 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXML = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             // Throws XmlException on malformed input. With the resolver null, no external
             // resources are loaded.
-            xmlDoc.LoadXml(strXML);
+            xmlDoc.LoadXml(_strXmlStream);
             //Get Service Event Parameter
             m_strMouseUpType = xmlDoc.GetElementsByTagName("MOUSE_UP").Item(0).InnerText;
             //Get Action

@@ -230,10 +230,8 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(strXmlStream);
+            doc.LoadXml(_strXmlStream);
 
             //获取所有通知事件
             XmlNodeList notifyEventsNodeList = doc.SelectNodes("SERVICE/SERVICE_EVENT/EVENT_PARAS/NOTIFYEVENTS/EVENT");

@@ -92,12 +92,11 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXML = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             // Throws XmlException on a malformed reply. The null resolver stops external entities
             // from being fetched.
-            xmlDoc.LoadXml(strXML);
+            xmlDoc.LoadXml(_strXmlStream);
             //Get Service Event Parameter
             m_iPathId = Convert.ToInt32(xmlDoc.GetElementsByTagName("PATH_ID").Item(0).InnerText);
             m_strPathName = xmlDoc.GetElementsByTagName("PATH_NAME").Item(0).InnerText;

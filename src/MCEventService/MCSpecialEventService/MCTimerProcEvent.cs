@@ -120,14 +120,12 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStream = _strXmlStream;
-
             //读取XML流
             XmlDocument xmlDoc = new XmlDocument();
             // A null resolver stops the document from fetching external entities or DTDs while
             // loading the server reply.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(xmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
             int iEventActorType = Convert.ToInt32(xmlDoc.GetElementsByTagName("EVENTACTOR_TYPE").Item(0).InnerText);
             m_iEventActorId = Convert.ToInt32(xmlDoc.GetElementsByTagName("EVENTACTOR_ID").Item(0).InnerText);
             m_strEventActorName = xmlDoc.GetElementsByTagName("EVENTACTOR_NAME").Item(0).InnerText;

@@ -190,12 +190,10 @@ namespace MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string tmp_strXmlStream = _strXmlStream;
-
             XmlDocument tmp_xmlDoc = new XmlDocument();
             // A null resolver keeps external resources named in the reply from being loaded.
             tmp_xmlDoc.XmlResolver = null;
-            tmp_xmlDoc.LoadXml(tmp_strXmlStream);
+            tmp_xmlDoc.LoadXml(_strXmlStream);
 
             // Convert.ToInt32 throws on a non-numeric value, so COLACTOR_TYPE must come back as a
             // number, as the package sends it.
