@@ -218,7 +218,7 @@ namespace SyleTec.MiveNor.MCEventService.MCAction
             if (m_enumCreatedFontType == enumFontType.TRUETYPE_FONT)
             {
                 strRet = String.Format("{0},{1}号,style{2},R{3},G{4},B{5}", m_strFilePath,m_iFontSize,(int)m_enumFontStyle,m_iRed,m_iGreen,m_iBlue);
-                if (m_iFontSmooth != (int)0)
+                if (m_iFontSmooth != 0)
                 {
                     strRet += ",平滑";
                 }

@@ -132,7 +132,7 @@ namespace SyleTec.MiveNor.MCEventService.MCGenerateEventService
             m_gestureType = _gestureType;
             StrServiceState = "ADD";
             // The result is unused. The send reads m_strService.
-            string strService = this.generateServicePackage();
+            this.generateServicePackage();
             string strResponse = ServiceNetRequester.getInstance().sendRequest(this.m_strService);
             spliteServicePackage(strResponse);
             return 0;

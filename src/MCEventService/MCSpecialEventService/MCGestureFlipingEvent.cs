@@ -137,7 +137,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             StrServiceState = "ADD";
             // The returned string is unused. The send reads m_strService, which this call has just
             // set.
-            string strService = this.generateServicePackage();
+            this.generateServicePackage();
             string strResponse = ServiceNetRequester.getInstance().sendRequest(this.m_strService);
             spliteServicePackage(strResponse);
             return 0;

@@ -57,8 +57,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             {
                 get
                 {
-                    int tmp_EnumActionWhen = (int)this.m_enumActionWhen;
-                    return tmp_EnumActionWhen;
+                    return (int)this.m_enumActionWhen;
                 }
             }
             public Boolean Repeat
