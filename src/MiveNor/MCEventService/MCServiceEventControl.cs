@@ -23,9 +23,9 @@ namespace MiveNor.MCEventService
         /// 添加一个服务事件
         /// </summary>
         /// <param name="_serviceEvent">服务事件对象</param>
-        /// <param name="_strServiceAction">要添加的服务动作</param>
+        /// <param name="_serviceAction">要添加的服务动作</param>
         /// <returns></returns>
-        public int addEvent(EventService _serviceEvent, MCEventServiceAction _strServiceAction)
+        public int addEvent(EventService _serviceEvent, MCEventServiceAction _serviceAction)
         {
             // Every method of this class returns 0 without using its arguments.
             return 0;
