@@ -105,11 +105,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         //分拆服务反馈包
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXml = _strXmlStream;
             XmlDocument xmlDocument = new XmlDocument();
             // External entities in the reply are not resolved.
             xmlDocument.XmlResolver = null;
-            xmlDocument.LoadXml(strXml);
+            xmlDocument.LoadXml(_strXmlStream);
             //处理特殊参数
             XmlNode flipTypeNode = xmlDocument.SelectSingleNode("SERVICE/SERVICE_EVENT/EVENT_PARAS/FLIPTYPE");
             // If FLIPTYPE is missing, SelectSingleNode returns null and this throws even when
@@ -138,7 +137,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             StrServiceState = "ADD";
             // The returned string is unused. The send reads m_strService, which this call has just
             // set.
-            string strService = this.generateServicePackage();
+            this.generateServicePackage();
             string strResponse = ServiceNetRequester.getInstance().sendRequest(this.m_strService);
             spliteServicePackage(strResponse);
             return 0;

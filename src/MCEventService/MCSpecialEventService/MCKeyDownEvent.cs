@@ -57,8 +57,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             {
                 get
                 {
-                    int tmp_EnumActionWhen = (int)this.m_enumActionWhen;
-                    return tmp_EnumActionWhen;
+                    return (int)this.m_enumActionWhen;
                 }
             }
             public Boolean Repeat
@@ -73,7 +72,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         public virtual int setParas(int _iEventActorId, string _strEventActorName, int _iActorIndex, 
                                     int _iAnyKey, string _strKeyDownSerial,
-                                    enumKeyDownActionWhen _strActionWhen, int _iRepeat)
+                                    enumKeyDownActionWhen _enumActionWhen, int _iRepeat)
         {            
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -81,7 +80,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             return 1;
@@ -218,12 +217,10 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string tmp_strXmlStream = _strXmlStream;
-
             XmlDocument tmp_xmlDoc = new XmlDocument();
             // Null resolver keeps external entities and DTDs in the reply from being fetched.
             tmp_xmlDoc.XmlResolver = null;
-            tmp_xmlDoc.LoadXml(tmp_strXmlStream);
+            tmp_xmlDoc.LoadXml(_strXmlStream);
 
             // int.Parse throws on a non-numeric value such as "null" in these numeric tags.
             this.m_iAnyKey = int.Parse(tmp_xmlDoc.GetElementsByTagName("ANY_KEY").Item(0).InnerText);
@@ -246,7 +243,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         //重载MCService的接口
         public int Add(int _iEventActorId, string _strEventActorName, int _iActorIndex,
                        int _iAnyKey, string _strKeyDownSerial,
-                       enumKeyDownActionWhen _strActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
+                       enumKeyDownActionWhen _enumActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -254,7 +251,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             // A null action sends the "null" defaults and skips reading action fields from the
@@ -266,9 +263,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             string strPackage = this.generateServicePackage();
             // The reply string replaces local state through spliteServicePackage, so the server's
             // values win over the arguments.
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 0;
         }
@@ -288,15 +285,15 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "DELETE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             return 1;
         }
         
         public int Update(int _iEventActorId, string _strEventActorName, int _iActorIndex,
                       int _iAnyKey, string _strKeyDownSerial,
-                      enumKeyDownActionWhen _strActionWhen,int _iRepeat, MCEventServiceAction _eventAction)
+                      enumKeyDownActionWhen _enumActionWhen,int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iEventActorId;
             this.StrEventActorName = _strEventActorName;
@@ -304,16 +301,16 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.EventAction = _eventAction;
             this.m_iRepeatEvent = _iRepeat;
 
             this.StrServiceState = "UPDATE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
             //暂时不处理返回值
             return 1;
         }
@@ -334,9 +331,9 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
             this.StrServiceState = "GET";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
 
             //返回行为
             return this.EventAction;
@@ -347,7 +344,7 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
         /// </summary>
         public MCEventServiceAction Override(int _iActorId, string _strActorName, int _iActorIndex,
                                             int _iAnyKey, string _strKeyDownSerial,
-                                            enumKeyDownActionWhen _strActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
+                                            enumKeyDownActionWhen _enumActionWhen, int _iRepeat, MCEventServiceAction _eventAction)
         {
             this.IEventActorId = _iActorId;
             this.StrEventActorName = _strActorName;
@@ -357,15 +354,15 @@ namespace SyleTec.MiveNor.MCEventService.MCSpecialEventService
 
             this.m_iAnyKey = _iAnyKey;
             this.m_strKeyDownSerial = _strKeyDownSerial;
-            this.m_enumActionWhen = _strActionWhen;
+            this.m_enumActionWhen = _enumActionWhen;
             this.m_iRepeatEvent = _iRepeat;
 
             this.StrServiceState = "OVERRIDE";
 
             string strPackage = this.generateServicePackage();
-            string tmp_strErrStream = ServiceNetRequester.getInstance().sendRequest(strPackage);
+            string strResponse = ServiceNetRequester.getInstance().sendRequest(strPackage);
             //解析已经交互完成的请求/回应数据包字符流
-            this.spliteServicePackage(tmp_strErrStream);
+            this.spliteServicePackage(strResponse);
 
             //返回行为
             return this.EventAction;
