@@ -804,8 +804,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 for (int i = 0; i < parentNodeList.Count; i++)
                 {
-                    string animName = parentNodeList[i].InnerText;
-                    m_lsParentName.Add(animName);
+                    string strParentName = parentNodeList[i].InnerText;
+                    m_lsParentName.Add(strParentName);
                 }                    
             }
 
@@ -835,8 +835,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 for (int i = 0; i < pathNodeList.Count; i++)
                 {
-                    string animName = pathNodeList[i].InnerText;
-                    m_lsPathName.Add(animName);
+                    string strPathName = pathNodeList[i].InnerText;
+                    m_lsPathName.Add(strPathName);
                 }
             }
 
@@ -867,8 +867,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 for (int i = 0; i < ineritNodeList.Count; i++)
                 {
-                    string animName = ineritNodeList[i].InnerText;
-                    m_lsIneritName.Add(animName);
+                    string strInheritName = ineritNodeList[i].InnerText;
+                    m_lsIneritName.Add(strInheritName);
                 }
             }
 
@@ -890,8 +890,8 @@ namespace SyleTec.MiveNor.MCActorControlService
             {
                 for (int i = 0; i < actionNodeList.Count; i++)
                 {
-                    string animName = actionNodeList[i].InnerText;
-                    m_lsEventAction.Add(animName);
+                    string strActionName = actionNodeList[i].InnerText;
+                    m_lsEventAction.Add(strActionName);
                 }
             }
             
@@ -1013,7 +1013,7 @@ namespace SyleTec.MiveNor.MCListService
     public class MCGetAllActorAnimations : MCService
     {
 
-        Dictionary<string, List<string>> m_lsMemVar = new Dictionary<string, List<string>>();
+        Dictionary<string, List<string>> m_lsActorAnim = new Dictionary<string, List<string>>();
 
         /// <summary>
         /// 构造函数
@@ -1052,14 +1052,14 @@ namespace SyleTec.MiveNor.MCListService
         {
             // A new dictionary keeps names from an earlier call out of the result, and leaves an
             // earlier result a caller holds as it was.
-            m_lsMemVar = new Dictionary<string, List<string>>();
+            m_lsActorAnim = new Dictionary<string, List<string>>();
             string strXmlPackage = generateServicePackage();
 
             string strXmlRespond = ServiceNetRequester.getInstance().sendRequest(strXmlPackage);
 
             spliteServicePackage(strXmlRespond);
 
-            return m_lsMemVar;
+            return m_lsActorAnim;
 
         }
 
@@ -1102,7 +1102,7 @@ namespace SyleTec.MiveNor.MCListService
                 tempList = tempAnim.Split(',').ToList<String>();
                 // Dictionary.Add throws ArgumentException if two ACTORANIM entries carry the same
                 // NAME, which aborts the parse part way with the earlier entries already stored.
-                m_lsMemVar.Add(tempName,tempList);
+                m_lsActorAnim.Add(tempName,tempList);
             }
             return 1;
         }

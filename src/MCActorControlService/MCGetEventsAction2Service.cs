@@ -145,15 +145,15 @@ namespace SyleTec.MiveNor.MCActorControlService
 
             #region 获取Do1及其action，并添加到Dictionary中
 
-            XmlNodeList actorNodeList = xmlDoc.SelectNodes("SERVICE/SERVICE_PARAS/ACTOR_PROPS/EVENT");
-            for (int i = 0; i < actorNodeList.Count; ++i)
+            XmlNodeList eventNodeList = xmlDoc.SelectNodes("SERVICE/SERVICE_PARAS/ACTOR_PROPS/EVENT");
+            for (int i = 0; i < eventNodeList.Count; ++i)
             {
                 List<MCDoDesc2> actionList = new List<MCDoDesc2>();
-                XmlNode actorNode = actorNodeList[i];
+                XmlNode eventNode = eventNodeList[i];
                 
-                string strEventName = actorNode.SelectSingleNode("EVENT_NAME").InnerText;
+                string strEventName = eventNode.SelectSingleNode("EVENT_NAME").InnerText;
 
-                XmlNodeList doList = actorNode.SelectSingleNode("ACTION_LIST").ChildNodes;
+                XmlNodeList doList = eventNode.SelectSingleNode("ACTION_LIST").ChildNodes;
                 foreach (XmlNode action in doList)
                 {
                     MCDoDesc2 doHandle = new MCDoDesc2();

@@ -48,12 +48,12 @@ namespace SyleTec.MiveNor.MCActorControlService
         /// <param name="aniidx">动画ID</param>
         public void SetAttribute(string actor_name, int icloneindex, int mousex, int mousey, int aniidx)
         {
-            string localx = mousex.ToString();
-            string localy = mousey.ToString();
-            string aniIdx = aniidx.ToString();
+            string strMouseX = mousex.ToString();
+            string strMouseY = mousey.ToString();
+            string strAnimIdx = aniidx.ToString();
             // ToString returns null until this method has run, so call it before the request is
             // sent. The actor name is inserted with XML escaping.
-            request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(actor_name), icloneindex, localx, localy, aniIdx);
+            request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(actor_name), icloneindex, strMouseX, strMouseY, strAnimIdx);
         }
 
         /// <summary>

@@ -69,10 +69,10 @@ namespace SyleTec.MiveNor.MCActorControlService
             set { m_iTimerRunCount = value; }
         }
 
-        public void SetParas(string _strTimerType, int _strTimerId, string _strTimerName, int _iRunInterval, string _strRunType, int _iMinInterval, int _iRunCount)
+        public void SetParas(string _strTimerType, int _iTimerId, string _strTimerName, int _iRunInterval, string _strRunType, int _iMinInterval, int _iRunCount)
         {
             this.StrTimerType = _strTimerType;
-            this.ITimerId = _strTimerId;
+            this.ITimerId = _iTimerId;
             this.StrTimerName = _strTimerName;
             this.ITimerRunInterval = _iRunInterval;
             this.StrTimerRunType = _strRunType;
