@@ -157,7 +157,7 @@ namespace SyleTec.MiveNor.MCActorControlService
                 {
                     // A type-2 entry with no child node makes FirstChild null and the attribute
                     // read throws.
-                    XmlNode pParentAction = (XmlNode)list[i].FirstChild;//アクションシーケンスの中に含まれた最初のアクション
+                    XmlNode pParentAction = list[i].FirstChild;//アクションシーケンスの中に含まれた最初のアクション
                     strDoID = pParentAction.Attributes.GetNamedItem("id").Value;
                     // An id of "-1" marks an empty sequence, so no parent description is set.
                     if (!strDoID.Equals("-1")) //アクションありの場合
