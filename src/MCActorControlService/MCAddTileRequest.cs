@@ -38,13 +38,11 @@ namespace SyleTec.MiveNor.MCActorControlService
         /// </summary>
         public void SetAttribute(String actor_name, int _iCloneIndex, int mousex, int mousey, int aniidx)
         {
-            string _strActorName = actor_name;
-            int _iCloneIdx = _iCloneIndex;
             string _strMouseX = mousex.ToString();
             string _strMouseY = mousey.ToString();
             string _strAnimIdx = aniidx.ToString();
             request_string = string.Format(
-                requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(_strActorName), _iCloneIdx, _strMouseX, _strMouseY, _strAnimIdx);
+                requestFormat, SERVICE_TYPE, SERVICE_NAME, SecurityElement.Escape(actor_name), _iCloneIndex, _strMouseX, _strMouseY, _strAnimIdx);
         }
 
         public override string ToString()

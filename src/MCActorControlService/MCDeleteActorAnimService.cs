@@ -73,8 +73,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
             // The return value is the server's RESULT as parsed by spliteServicePackage; a
             // non-numeric RESULT throws FormatException instead of returning.
-            int r = spliteServicePackage(_strRecv);
-            return r;
+            return spliteServicePackage(_strRecv);
         }
         public int execute(int _iActorId, string _strActorName,
             int _iCloneIndex, string _strAnimName)

@@ -111,8 +111,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             string sP = generateServicePackage();
             string strReceive = ServiceNetRequester.getInstance().sendRequest(sP);
             // Returns the parse result, which is 1 whenever parsing does not throw.
-            int nRet = spliteServicePackage(strReceive);
-            return nRet;
+            return spliteServicePackage(strReceive);
         }
 
         protected override string generateServicePackage()

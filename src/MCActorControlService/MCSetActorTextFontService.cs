@@ -165,8 +165,7 @@ namespace SyleTec.MiveNor.MCActorControlService
             m_iChangedCloneIndex = _iChangedCloneIndex;
             String _strPack = generateServicePackage();
             String _strRecv = ServiceNetRequester.getInstance().sendRequest(_strPack);
-            int ret = spliteServicePackage(_strRecv);
-            return ret;
+            return spliteServicePackage(_strRecv);
 
         }
     }
