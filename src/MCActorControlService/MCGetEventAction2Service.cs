@@ -28,7 +28,7 @@ namespace SyleTec.MiveNor.MCActorControlService
         private List<MCDoDesc2> m_lsDoDesc = new List<MCDoDesc2>();
 
         /// <summary>
-        /// The parent actor name is always sent as the text "null"; nothing in the shown code
+        /// The parent actor name is always sent as the text "null"; nothing in this class
         /// changes it.
         /// </summary>
         private string m_parentActorName = "null";

@@ -73,7 +73,7 @@ namespace SyleTec.MiveNor.MCActorControlService
 		private String m_strInfo;
 		private Object[] m_paramList;
         /// <summary>
-        /// These lists are created here and never filled in the shown code.
+        /// These lists are created here and never filled in this class.
         /// </summary>
         private List<String> m_lsAnimName = new List<String>();
         private List<String> m_lsParentName = new List<String>();
