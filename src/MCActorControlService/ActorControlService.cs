@@ -577,12 +577,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             // A null resolver stops the parser from fetching external entities or DTDs named in
             // the response.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // A failure reported by the server stops the parse here, and 0 is returned. A missing
             // RESULT element makes Item(0) return null and throws.
@@ -983,10 +982,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             //解析返回包的数据部分
 
@@ -1077,10 +1075,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             //解析返回包的数据部分
             XmlNodeList nodeList = xmlDoc.SelectNodes("SERVICE/SERVICE_PARAS/ACTORANIM");

@@ -124,11 +124,10 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             // No resolver, so a DOCTYPE or external entity in the reply is never fetched.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // Throws NullReferenceException if the reply has no RESULT element.
             m_strResult = xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText;

@@ -150,10 +150,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override Int32 spliteServicePackage(String _strXmlStream)
         {
-            String strXmlDoc = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
             _xmlDoc.XmlResolver = null;
-            _xmlDoc.LoadXml(strXmlDoc);
+            _xmlDoc.LoadXml(_strXmlStream);
 
             // Takes the first RESULT element anywhere in the reply. With none, Item(0) is null and
             // this throws. The Trim lets " 1 " still compare equal to "1" in execute.

@@ -64,10 +64,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // int.Parse throws FormatException on a non-numeric RESULT such as "null", and a
             // missing element throws NullReferenceException.

@@ -74,10 +74,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             m_iRet = int.Parse(xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText);
             // The INFO text is read only for result 0, which is the case that carries the server's

@@ -68,10 +68,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             string strConflict = xmlDoc.GetElementsByTagName("CONFLICTACTOR_NAME").Item(0).InnerText;
 

@@ -93,13 +93,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
 		protected override int spliteServicePackage(string _strXmlStream)
 		{
-			string strXmlStream = _strXmlStream;
-
 			//splite the package.可以使用其它格式解析服务端返回通讯协议
 			XmlDocument xmlDoc = new XmlDocument();
 			// External entities in the reply are not resolved.
 			xmlDoc.XmlResolver = null;
-			xmlDoc.LoadXml(strXmlStream);
+			xmlDoc.LoadXml(_strXmlStream);
 
 			// Throws NullReferenceException if the reply has no RESULT element; the trimmed value
 			// is not kept.

@@ -104,9 +104,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         }
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
-            _xmlDoc.LoadXml(_result);
+            _xmlDoc.LoadXml(_strXmlStream);
             // Throws if the reply has no RESULT element or its text is not an integer.
             m_iRet = int.Parse(_xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText);
             m_strInfo = _xmlDoc.GetElementsByTagName("INFO").Item(0).InnerText;

@@ -66,9 +66,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         }
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
-            _xmlDoc.LoadXml(_result);
+            _xmlDoc.LoadXml(_strXmlStream);
             // Only RESULT is read from the reply; the document is kept.
             m_strResult = _xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText.Trim();
             m_xmlDoc = _xmlDoc;

@@ -144,9 +144,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         /// </summary>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
-            _xmlDoc.LoadXml(_result);
+            _xmlDoc.LoadXml(_strXmlStream);
             // Fields are assigned in document order, every one from this reply.
             StrAnimationFilePath = _xmlDoc.GetElementsByTagName("ANIMATION_FILEPATH").Item(0).InnerText;
             int.TryParse(_xmlDoc.GetElementsByTagName("SINGLE_FILETYPE").Item(0).InnerText, out m_iSingleFileType);

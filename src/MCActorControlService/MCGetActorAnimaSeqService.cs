@@ -103,9 +103,8 @@ namespace SyleTec.MiveNor.MCActorControlService
         }
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string _result = _strXmlStream;
             XmlDocument _xmlDoc = new XmlDocument();
-            _xmlDoc.LoadXml(_result);
+            _xmlDoc.LoadXml(_strXmlStream);
             StrFrameSeq= _xmlDoc.GetElementsByTagName("FRAME_SEQUENCE").Item(0).InnerText;
             // A FRAME_RATE the server leaves as the template's "null" text (a failed lookup) reads
             // as 0, and RESULT is still read.

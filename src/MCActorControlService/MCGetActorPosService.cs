@@ -89,12 +89,11 @@ namespace SyleTec.MiveNor.MCActorControlService
         //解析数据
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStr = _strXmlStream;
             //定义xmlDocument对象
             XmlDocument pDom = new XmlDocument();
 
             //载入xml字符串
-            pDom.LoadXml(xmlStr);
+            pDom.LoadXml(_strXmlStream);
 
             // SelectSingleNode returns null if the path is absent, so reading InnerText then
             // throws.

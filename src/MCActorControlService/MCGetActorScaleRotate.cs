@@ -119,12 +119,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStr = _strXmlStream;
             //定义xmlDocument对象
             XmlDocument pDom = new XmlDocument();
 
             //载入xml字符串
-            pDom.LoadXml(xmlStr);
+            pDom.LoadXml(_strXmlStream);
 
             //获得アクタ幅パラメータ
             string strScaleWidth = pDom.GetElementsByTagName("SCALE_WIDTH").Item(0).InnerText;

@@ -114,12 +114,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStr = _strXmlStream;
             //定义xmlDocument对象
             XmlDocument pDom = new XmlDocument();
 
             //载入xml字符串
-            pDom.LoadXml(xmlStr);
+            pDom.LoadXml(_strXmlStream);
 
             string strTransRate = pDom.GetElementsByTagName("TRANS_RATE").Item(0).InnerText;
             // The reply overwrites FTranRate, so the value sent is lost after execute.

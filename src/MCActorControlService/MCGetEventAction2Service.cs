@@ -127,12 +127,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStr = _strXmlStream;
             //定义xmlDocument对象
             XmlDocument pDom = new XmlDocument();
 
             //载入xml字符串
-            pDom.LoadXml(xmlStr);
+            pDom.LoadXml(_strXmlStream);
             // A new list is filled, so DoDescList holds only the last reply's actions and a list
             // a caller held from an earlier call stays as it was.
             m_lsDoDesc = new List<MCDoDesc2>();

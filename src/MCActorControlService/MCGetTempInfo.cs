@@ -132,12 +132,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStr = _strXmlStream;
             //定义xmlDocument对象
             XmlDocument pDom = new XmlDocument();
 
             //载入xml字符串
-            pDom.LoadXml(xmlStr);
+            pDom.LoadXml(_strXmlStream);
 
             string strCode = pDom.SelectSingleNode("SERVICE/SERVICE_PARAS/TEMP_CODE").InnerText;
             // The integer is cast to TEMPTYPE without a range check, so an unknown code becomes an

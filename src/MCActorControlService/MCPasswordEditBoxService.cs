@@ -155,13 +155,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             //splite the package.
             XmlDocument xmlDoc = new XmlDocument();
             // No resolver, so external entities or DTDs in the reply are never fetched.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             string strPath = "SERVICE/SERVICE_PARAS/";
             // Every node lookup assumes the reply carries the full parameter set; a missing node

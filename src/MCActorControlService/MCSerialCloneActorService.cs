@@ -108,11 +108,10 @@ namespace SyleTec.MiveNor.MCActorControlService
         protected override int spliteServicePackage(string _strXmlStream)
         {
             //解析XML:参考MCNewActorService.cs
-            string strXmlStream = _strXmlStream;
 
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // GetElementsByTagName === .GetElementsByTagName("RESULT")[0]
             string strResult = xmlDoc.GetElementsByTagName("RESULT").Item(0).InnerText;

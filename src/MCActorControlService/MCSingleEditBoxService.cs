@@ -150,13 +150,11 @@ namespace SyleTec.MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             //splite the package.
             XmlDocument xmlDoc = new XmlDocument();
             // Disables resolution of external resources referenced in the reply.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             string strPath = "SERVICE/SERVICE_PARAS/";
             // Assumes each element exists in the reply; absence throws NullReferenceException and

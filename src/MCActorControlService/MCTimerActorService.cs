@@ -131,11 +131,9 @@ namespace SyleTec.MiveNor.MCActorControlService
         /// <returns></returns>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             //内嵌子结点的解析XML DOM C#格式：参考MC_SolutionEditor.py Volume66:46
             string strPath = "SERVICE/SERVICE_PARAS/TIMER_PROPS/";

@@ -149,10 +149,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 		/// <returns> True/False 成功/失败 </returns>
         protected override int spliteServicePackage(String _strXmlStream)
 		{
-			String strXml = _strXmlStream;
 			XmlDocument doc = new XmlDocument();
 			
-			doc.LoadXml(strXml);
+			doc.LoadXml(_strXmlStream);
             // The reply must hold a RESULT element, otherwise Item(0) is null and reading
             // InnerText throws.
             m_strResult = doc.GetElementsByTagName("RESULT").Item(0).InnerText;

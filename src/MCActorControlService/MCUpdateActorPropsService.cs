@@ -254,10 +254,9 @@ namespace SyleTec.MiveNor.MCActorControlService
 		/// <returns> True/False 成功/失败 </returns>
         protected override int spliteServicePackage(String _strXmlStream)
 		{
-			String strXml = _strXmlStream;
 			XmlDocument doc = new XmlDocument();
 			
-			doc.LoadXml(strXml);
+			doc.LoadXml(_strXmlStream);
 			// The path is rooted at SERVICE, so the reply's root element must be SERVICE and it
 			// must contain both RESULT and INFO, or this throws.
 			m_strResult = doc.SelectSingleNode("SERVICE/RESULT").InnerText;

@@ -98,12 +98,10 @@ namespace MiveNor.MCActorControlService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStream = _strXmlStream;
-
             //读取XML流
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(xmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
             // Throws if the tag is missing; Trim handles whitespace around the number, but "null"
             // or empty text makes int.Parse throw.
             string cloneIndex = xmlDoc.GetElementsByTagName("ACTOR_CLONEINDEX").Item(0).InnerText;
