@@ -76,9 +76,8 @@ namespace SyleTec.MiveNor.MCListService
         /// <param name="_strXmlStream">服务请求过程报文</param>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(strXmlStream);
+            doc.LoadXml(_strXmlStream);
 
             //获取所有直线数据
             XmlNodeList lines = doc.SelectSingleNode("SERVICE/SERVICE_PARAS").ChildNodes;

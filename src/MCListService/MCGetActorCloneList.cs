@@ -66,10 +66,8 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(strXmlStream);
+            doc.LoadXml(_strXmlStream);
 
             string strCloneList = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/CLONE_LIST").InnerText;
 

@@ -60,10 +60,8 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(strXmlStream);
+            doc.LoadXml(_strXmlStream);
 
             // The element's surrounding whitespace and newlines are trimmed off.
             string strResult = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/MEMVAR_LIST").InnerText.Trim();

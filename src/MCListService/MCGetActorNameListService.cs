@@ -114,10 +114,8 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(strXmlStream);
+            doc.LoadXml(_strXmlStream);
 
             XmlNode nodeActorList = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_LIST");
 

@@ -86,13 +86,11 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, external entities and DTD references in the reply are never
             // fetched.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             // If the reply has no ANIMATION_LIST element, SelectSingleNode returns null and
             // reading ChildNodes throws a NullReferenceException.
             XmlNodeList lsXmlNode =

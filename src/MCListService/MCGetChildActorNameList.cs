@@ -66,10 +66,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // A missing ACTOR_CHILDNAMELIST element throws a NullReferenceException here.
             String strChildActorNameList = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/ACTOR_CHILDNAMELIST").InnerText;

@@ -56,11 +56,9 @@ namespace SyleTec.MiveNor.MCListService
         }
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             // A missing CUSTOMFUNC_LIST element throws a NullReferenceException. The text is
             // trimmed, so no indentation stays on the outer entries.
             String strLsCustomFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/CUSTOMFUNC_LIST").InnerText.Trim();

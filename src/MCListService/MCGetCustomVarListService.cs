@@ -63,11 +63,9 @@ namespace SyleTec.MiveNor.MCListService
         }
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // Each call starts a new list, so a list returned earlier is left as it was; for any
             // other enum value no branch fills it and it stays empty.

@@ -62,11 +62,9 @@ namespace SyleTec.MiveNor.MCListService
         }
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             // If FONT_LIST is absent, this throws a NullReferenceException.
             XmlNodeList lsXmlNode =
                 xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FONT_LIST").ChildNodes;

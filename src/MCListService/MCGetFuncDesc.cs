@@ -64,11 +64,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
 
             // A missing FUNC_DESC element throws a NullReferenceException. An empty element gives
             // "", not null.

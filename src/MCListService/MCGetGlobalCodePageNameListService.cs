@@ -66,11 +66,9 @@ namespace SyleTec.MiveNor.MCListService
 
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             // InnerText is trimmed, so no surrounding whitespace stays on the first and last
             // names. For example, "\n a,b \n" gives "a" and "b".
             String strLsGlobalCodePageName =

@@ -56,11 +56,9 @@ namespace SyleTec.MiveNor.MCListService
         }
         protected override int spliteServicePackage(String _strXmlStream)
         {
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             // A missing GLOBALVAR_LIST element throws a NullReferenceException. The InnerText is
             // trimmed before splitting.
             String strLsGlobalVar =

@@ -62,11 +62,9 @@ namespace SyleTec.MiveNor.MCListService
 
 		protected override int spliteServicePackage(String _strXmlStream)
 		{
-            String strXmlContent = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlContent);
+            xmlDoc.LoadXml(_strXmlStream);
             String strLsMulFile =
                 xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FILEPATH_LIST").InnerText.Trim();
 

@@ -84,12 +84,10 @@ namespace SyleTec.MiveNor.MCListService
         #region 解析数据
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStream = _strXmlStream;
-
             //读取XML流
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(xmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
             string strListXML = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/SUBPOINT_LIST").InnerText;
 
             //解析

@@ -81,11 +81,9 @@ namespace SyleTec.MiveNor.MCListService
         /// <returns></returns>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
-
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             string strRegionName = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/REGION_NAMELIST").InnerText.Trim();
             this.m_lsRegionName.Clear();

@@ -77,10 +77,9 @@ namespace SyleTec.MiveNor.MCListService
         /// <returns></returns>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
                        
             XmlNodeList fontList = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/FONT_LIST").ChildNodes; 
 

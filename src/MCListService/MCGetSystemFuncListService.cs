@@ -72,10 +72,9 @@ namespace SyleTec.MiveNor.MCListService
         /// <returns></returns>
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string strXmlStream = _strXmlStream;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(strXmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
 
             string strSystemFunc = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/SYSTEMFUNC_LIST").InnerText.Trim();
             this.m_lsSystemFuncList = strSystemFunc.Split(',').ToList();

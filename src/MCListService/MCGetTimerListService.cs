@@ -76,12 +76,10 @@ namespace SyleTec.MiveNor.MCListService
         #region 解析数据
         protected override int spliteServicePackage(string _strXmlStream)
         {
-            string xmlStream = _strXmlStream;
-
             //读取XML流
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(xmlStream);
+            xmlDoc.LoadXml(_strXmlStream);
             // Throws if the reply lacks SERVICE/SERVICE_PARAS/TIMER_LIST; every child node counts
             // as one name, including a "null" placeholder.
             XmlNodeList xmlNodeList = xmlDoc.SelectSingleNode("SERVICE/SERVICE_PARAS/TIMER_LIST").ChildNodes;
