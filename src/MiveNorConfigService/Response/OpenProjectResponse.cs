@@ -515,98 +515,98 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 foreach (XmlNode node in actorNodeList)
                 {
 
-                    CloneActor _actor;
+                    CloneActor nodeActor;
                     // ACTOR_INDEX 0 builds a SimpleActor and any other index builds a CloneActor;
                     // both are handled through the CloneActor variable, so every field set below
                     // must exist on CloneActor.
                     if (Convert.ToInt32(node.SelectSingleNode("ACTOR_INDEX").InnerText) == 0)
                     {
-                        _actor = new SimpleActor();
+                        nodeActor = new SimpleActor();
                     }
                     else
                     {
-                        _actor = new CloneActor();
+                        nodeActor = new CloneActor();
                     }
 
                     // Every child element read with SelectSingleNode(...).InnerText is required; a
                     // missing one throws and stops the parse. Only CURRENT_ANIM, FONT, TILE,
                     // ANIMATION_LIST and ANIMPATH_LIST are checked for null first.
-                    _actor.actorName = ConverToString(node.SelectSingleNode("ACTOR_NAME").InnerText);
-                    _actor.actorIndex = Convert.ToInt32(node.SelectSingleNode("ACTOR_INDEX").InnerText);
-                    _actor.actorType = ConvertToActorType(node.SelectSingleNode("ACTOR_TYPE").InnerText);
-                    _actor.x = Convert.ToInt32(node.SelectSingleNode("ACTOR_X").InnerText);
-                    _actor.y = Convert.ToInt32(node.SelectSingleNode("ACTOR_Y").InnerText);
-                    _actor.width = Convert.ToInt32(node.SelectSingleNode("ACTOR_W").InnerText);
-                    _actor.height = Convert.ToInt32(node.SelectSingleNode("ACTOR_H").InnerText);
-                    _actor.originalFrameSizeX = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_FRAME_SIZEX").InnerText);
-                    _actor.originalFrameSizeY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_FRAME_SIZEY").InnerText);
-                    _actor.originalHotSpotX = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTX").InnerText);
-                    _actor.originalHotSpotY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTY").InnerText);
-                    _actor.deltaHotToOriginX = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINX").InnerText);
-                    _actor.deltaHotToOriginY = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINY").InnerText);
-                    _actor.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText, CultureInfo.InvariantCulture);
-                    _actor.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText, CultureInfo.InvariantCulture);
+                    nodeActor.actorName = ConverToString(node.SelectSingleNode("ACTOR_NAME").InnerText);
+                    nodeActor.actorIndex = Convert.ToInt32(node.SelectSingleNode("ACTOR_INDEX").InnerText);
+                    nodeActor.actorType = ConvertToActorType(node.SelectSingleNode("ACTOR_TYPE").InnerText);
+                    nodeActor.x = Convert.ToInt32(node.SelectSingleNode("ACTOR_X").InnerText);
+                    nodeActor.y = Convert.ToInt32(node.SelectSingleNode("ACTOR_Y").InnerText);
+                    nodeActor.width = Convert.ToInt32(node.SelectSingleNode("ACTOR_W").InnerText);
+                    nodeActor.height = Convert.ToInt32(node.SelectSingleNode("ACTOR_H").InnerText);
+                    nodeActor.originalFrameSizeX = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_FRAME_SIZEX").InnerText);
+                    nodeActor.originalFrameSizeY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_FRAME_SIZEY").InnerText);
+                    nodeActor.originalHotSpotX = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTX").InnerText);
+                    nodeActor.originalHotSpotY = Convert.ToInt32(node.SelectSingleNode("ORIGINAL_HOT_SPOTY").InnerText);
+                    nodeActor.deltaHotToOriginX = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINX").InnerText);
+                    nodeActor.deltaHotToOriginY = Convert.ToInt32(node.SelectSingleNode("DELTA_HOTTO_ORIGINY").InnerText);
+                    nodeActor.transparency = Convert.ToSingle(node.SelectSingleNode("TRANSPARENCY").InnerText, CultureInfo.InvariantCulture);
+                    nodeActor.zdeep = Convert.ToSingle(node.SelectSingleNode("ZDEPTH").InnerText, CultureInfo.InvariantCulture);
                     // Scale and angle are read as integers, so a fractional value such as "1.5"
                     // throws instead of rounding.
-                    _actor.scaleX = Convert.ToInt32(node.SelectSingleNode("SCALE_X").InnerText);
-                    _actor.scaleY = Convert.ToInt32(node.SelectSingleNode("SCALE_Y").InnerText);
-                    _actor.angle = Convert.ToInt32(node.SelectSingleNode("ANGLE").InnerText);
+                    nodeActor.scaleX = Convert.ToInt32(node.SelectSingleNode("SCALE_X").InnerText);
+                    nodeActor.scaleY = Convert.ToInt32(node.SelectSingleNode("SCALE_Y").InnerText);
+                    nodeActor.angle = Convert.ToInt32(node.SelectSingleNode("ANGLE").InnerText);
                     // The integer is cast to EnumFillType without a range check, so any number is
                     // accepted here.
-                    _actor.fillType = (EnumFillType)Convert.ToInt32(node.SelectSingleNode("FILLTYPE").InnerText);
-                    _actor.isLocked = (Convert.ToInt32(node.SelectSingleNode("IS_LOCK").InnerText) == 0) ? false : true;
+                    nodeActor.fillType = (EnumFillType)Convert.ToInt32(node.SelectSingleNode("FILLTYPE").InnerText);
+                    nodeActor.isLocked = (Convert.ToInt32(node.SelectSingleNode("IS_LOCK").InnerText) == 0) ? false : true;
 
                     XmlNode currentAnimNode = node.SelectSingleNode("CURRENT_ANIM");
                     if (currentAnimNode != null)
                     {
-                        _actor.currentAnim = new SimpleCurrentAnim();
-                        _actor.currentAnim.name = currentAnimNode.SelectSingleNode("ANIM_NAME").InnerText;
-                        _actor.currentAnim.index = Convert.ToInt32(currentAnimNode.SelectSingleNode("ANIM_IDX").InnerText);
+                        nodeActor.currentAnim = new SimpleCurrentAnim();
+                        nodeActor.currentAnim.name = currentAnimNode.SelectSingleNode("ANIM_NAME").InnerText;
+                        nodeActor.currentAnim.index = Convert.ToInt32(currentAnimNode.SelectSingleNode("ANIM_IDX").InnerText);
                     }
 
                     XmlNode fontNode = node.SelectSingleNode("FONT");
                     if (fontNode != null)
                     {
-                        _actor.font = new SimpleFont();
-                        _actor.font.full_name = fontNode.SelectSingleNode("FONT_FULL_NAME").InnerText;
-                        _actor.font.name = fontNode.SelectSingleNode("FONT_NAME").InnerText;
-                        _actor.font.startChar = fontNode.SelectSingleNode("START_CHAR").InnerText;
-                        _actor.font.type = Convert.ToInt32(fontNode.SelectSingleNode("FONT_TYPE").InnerText);
-                        _actor.font.size = Convert.ToInt32(fontNode.SelectSingleNode("FONT_SIZE").InnerText);
-                        _actor.font.charNum = Convert.ToInt32(fontNode.SelectSingleNode("CHAR_NUM").InnerText);
-                        _actor.font.r = Convert.ToInt32(fontNode.SelectSingleNode("FONT_R").InnerText);
-                        _actor.font.g = Convert.ToInt32(fontNode.SelectSingleNode("FONT_G").InnerText);
-                        _actor.font.b = Convert.ToInt32(fontNode.SelectSingleNode("FONT_B").InnerText);
-                        _actor.font.smooth = ConvertToBoolean(fontNode.SelectSingleNode("FONT_SMOOTH").InnerText);
-                        _actor.font.ttf = ConvertToBoolean(fontNode.SelectSingleNode("FONT_TTF").InnerText);
+                        nodeActor.font = new SimpleFont();
+                        nodeActor.font.full_name = fontNode.SelectSingleNode("FONT_FULL_NAME").InnerText;
+                        nodeActor.font.name = fontNode.SelectSingleNode("FONT_NAME").InnerText;
+                        nodeActor.font.startChar = fontNode.SelectSingleNode("START_CHAR").InnerText;
+                        nodeActor.font.type = Convert.ToInt32(fontNode.SelectSingleNode("FONT_TYPE").InnerText);
+                        nodeActor.font.size = Convert.ToInt32(fontNode.SelectSingleNode("FONT_SIZE").InnerText);
+                        nodeActor.font.charNum = Convert.ToInt32(fontNode.SelectSingleNode("CHAR_NUM").InnerText);
+                        nodeActor.font.r = Convert.ToInt32(fontNode.SelectSingleNode("FONT_R").InnerText);
+                        nodeActor.font.g = Convert.ToInt32(fontNode.SelectSingleNode("FONT_G").InnerText);
+                        nodeActor.font.b = Convert.ToInt32(fontNode.SelectSingleNode("FONT_B").InnerText);
+                        nodeActor.font.smooth = ConvertToBoolean(fontNode.SelectSingleNode("FONT_SMOOTH").InnerText);
+                        nodeActor.font.ttf = ConvertToBoolean(fontNode.SelectSingleNode("FONT_TTF").InnerText);
 
-                        _actor.font.text = fontNode.SelectSingleNode("FONT_TEXT").InnerText;
+                        nodeActor.font.text = fontNode.SelectSingleNode("FONT_TEXT").InnerText;
                     }
 
                     XmlNode tileNode = node.SelectSingleNode("TILE");
                     if (tileNode != null)
                     {
-                        _actor.tile = new SimpleTile();
-                        _actor.tile.tileSize = Convert.ToInt32(tileNode.SelectSingleNode("TILE_SIZE").InnerText);
-                        _actor.tile.tileInix = Convert.ToInt32(tileNode.SelectSingleNode("TILE_INIX").InnerText);
-                        _actor.tile.tileIniy = Convert.ToInt32(tileNode.SelectSingleNode("TILE_INIY").InnerText);
-                        _actor.tile.actualx = Convert.ToInt32(tileNode.SelectSingleNode("ACTUAL_X").InnerText);
-                        _actor.tile.actualy = Convert.ToInt32(tileNode.SelectSingleNode("ACTUAL_Y").InnerText);
-                        _actor.tile.imouse = Convert.ToInt32(tileNode.SelectSingleNode("IMOUSE").InnerText);
-                        _actor.tile.jmouse = Convert.ToInt32(tileNode.SelectSingleNode("JMOUSE").InnerText);
+                        nodeActor.tile = new SimpleTile();
+                        nodeActor.tile.tileSize = Convert.ToInt32(tileNode.SelectSingleNode("TILE_SIZE").InnerText);
+                        nodeActor.tile.tileInix = Convert.ToInt32(tileNode.SelectSingleNode("TILE_INIX").InnerText);
+                        nodeActor.tile.tileIniy = Convert.ToInt32(tileNode.SelectSingleNode("TILE_INIY").InnerText);
+                        nodeActor.tile.actualx = Convert.ToInt32(tileNode.SelectSingleNode("ACTUAL_X").InnerText);
+                        nodeActor.tile.actualy = Convert.ToInt32(tileNode.SelectSingleNode("ACTUAL_Y").InnerText);
+                        nodeActor.tile.imouse = Convert.ToInt32(tileNode.SelectSingleNode("IMOUSE").InnerText);
+                        nodeActor.tile.jmouse = Convert.ToInt32(tileNode.SelectSingleNode("JMOUSE").InnerText);
 
                         // When TILE is present, TILE_ELEMENTS_LIST is required, and elemList is
                         // expected to exist already on a new SimpleTile.
                         XmlNodeList eleNodeList = tileNode.SelectSingleNode("TILE_ELEMENTS_LIST").ChildNodes;
-                        foreach (XmlNode node2 in eleNodeList)
+                        foreach (XmlNode eleNode in eleNodeList)
                         {
                             SimpleTileElem ele = new SimpleTileElem();
-                            ele.x = Convert.ToInt32(node2.SelectSingleNode("ELEMENTS_X").InnerText);
-                            ele.y = Convert.ToInt32(node2.SelectSingleNode("ELEMENTS_Y").InnerText);
-                            ele.animName = ConverToString(node2.SelectSingleNode("ELEMENTS_ANIM_NAME").InnerText);
-                            ele.slot = Convert.ToInt32(node2.SelectSingleNode("ELEMENTS_SLOT").InnerText);
+                            ele.x = Convert.ToInt32(eleNode.SelectSingleNode("ELEMENTS_X").InnerText);
+                            ele.y = Convert.ToInt32(eleNode.SelectSingleNode("ELEMENTS_Y").InnerText);
+                            ele.animName = ConverToString(eleNode.SelectSingleNode("ELEMENTS_ANIM_NAME").InnerText);
+                            ele.slot = Convert.ToInt32(eleNode.SelectSingleNode("ELEMENTS_SLOT").InnerText);
 
-                            _actor.tile.elemList.Add(ele);
+                            nodeActor.tile.elemList.Add(ele);
                         }
                     }
 
@@ -616,55 +616,55 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                     {
 
                         XmlNodeList animNodeList = animListNode.ChildNodes;
-                        foreach (XmlNode node2 in animNodeList)
+                        foreach (XmlNode animNode in animNodeList)
                         {
                             // animationList is created only when ANIMATION_LIST has at least one
                             // child, so an empty list element leaves it as it was.
-                            if (_actor.animationList == null)
+                            if (nodeActor.animationList == null)
                             {
-                                _actor.animationList = new List<SimpleAnimation>();
+                                nodeActor.animationList = new List<SimpleAnimation>();
                             }
 
                             SimpleAnimation sAnimation = new SimpleAnimation();
-                            sAnimation.anim_name = node2.SelectSingleNode("ANIM_NAME").InnerText;
-                            sAnimation.name = node2.SelectSingleNode("SEQU_NAME").InnerText;
-                            sAnimation.frames_str = node2.SelectSingleNode("FRAMES_STR").InnerText;
-                            sAnimation.filePath = node2.SelectSingleNode("FILE_PATH").InnerText;
+                            sAnimation.anim_name = animNode.SelectSingleNode("ANIM_NAME").InnerText;
+                            sAnimation.name = animNode.SelectSingleNode("SEQU_NAME").InnerText;
+                            sAnimation.frames_str = animNode.SelectSingleNode("FRAMES_STR").InnerText;
+                            sAnimation.filePath = animNode.SelectSingleNode("FILE_PATH").InnerText;
 
-                            XmlNode animpathListNode = node2.SelectSingleNode("ANIMPATH_LIST");
+                            XmlNode animpathListNode = animNode.SelectSingleNode("ANIMPATH_LIST");
                             if (animpathListNode != null)
                             {
 
                                 XmlNodeList animpathNodeList = animpathListNode.ChildNodes;
-                                foreach (XmlNode node3 in animpathNodeList)
+                                foreach (XmlNode animpathNode in animpathNodeList)
                                 {
                                     // Each child's text is added unchanged; "null" is not mapped
                                     // to an empty string here.
-                                    sAnimation.listAnimPath.Add(node3.InnerText);
+                                    sAnimation.listAnimPath.Add(animpathNode.InnerText);
                                 }
                             }
 
-                            sAnimation.singleFile = ConvertToBoolean(node2.SelectSingleNode("SINGLE_FILE").InnerText);
+                            sAnimation.singleFile = ConvertToBoolean(animNode.SelectSingleNode("SINGLE_FILE").InnerText);
 
-                            sAnimation.autoTrans = ConvertToBoolean((node2.SelectSingleNode("AUTO_TRANS").InnerText));
-                            sAnimation.sequence = ConvertToBoolean((node2.SelectSingleNode("SEQUENCE").InnerText));
-                            sAnimation.hFrame = Convert.ToInt32(node2.SelectSingleNode("H_FRAME").InnerText);
-                            sAnimation.vFrame = Convert.ToInt32(node2.SelectSingleNode("V_FRAME").InnerText);
-                            sAnimation.frameRate = Convert.ToInt32(node2.SelectSingleNode("FRAME_RATE").InnerText);
+                            sAnimation.autoTrans = ConvertToBoolean(animNode.SelectSingleNode("AUTO_TRANS").InnerText);
+                            sAnimation.sequence = ConvertToBoolean(animNode.SelectSingleNode("SEQUENCE").InnerText);
+                            sAnimation.hFrame = Convert.ToInt32(animNode.SelectSingleNode("H_FRAME").InnerText);
+                            sAnimation.vFrame = Convert.ToInt32(animNode.SelectSingleNode("V_FRAME").InnerText);
+                            sAnimation.frameRate = Convert.ToInt32(animNode.SelectSingleNode("FRAME_RATE").InnerText);
 
-                            _actor.animationList.Add(sAnimation);
+                            nodeActor.animationList.Add(sAnimation);
                         }
                     }
 
 
 
-                    if (preActorName != _actor.actorName)
+                    if (preActorName != nodeActor.actorName)
                     {
                         // The list entry is a fresh SimpleActor filled by CopyFromCloneActor from
                         // the parsed node, not the parsed object itself; later nodes with the same
                         // name are attached to this copy's cloneList.
                         actor = new SimpleActor();
-                        actor.CopyFromCloneActor(_actor);
+                        actor.CopyFromCloneActor(nodeActor);
 
                         _actor_list.Add(actor);
                     }
@@ -678,12 +678,12 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                             actor.cloneList = new List<CloneActor>();
                         }
 
-                        actor.cloneList.Add(_actor);
+                        actor.cloneList.Add(nodeActor);
                     }
 
                     // Updated after every node, including clones, so a run of same-name nodes
                     // stays attached to the first actor of that run.
-                    preActorName = _actor.actorName;
+                    preActorName = nodeActor.actorName;
 
                 }
 
@@ -736,13 +736,13 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
         /// Returns "" when the path matches no node, because the null dereference is caught, so
         /// callers cannot tell a missing node from an empty one.
         /// </summary>
-        public string getNodeValue(XmlDocument doc, string node)
+        public string getNodeValue(XmlDocument doc, string nodePath)
         {
             string rtnstr = "";
             try
             {
                 XmlNode xnode;
-                xnode = doc.SelectSingleNode(node);
+                xnode = doc.SelectSingleNode(nodePath);
                 rtnstr = xnode.InnerText;
             }
             catch
