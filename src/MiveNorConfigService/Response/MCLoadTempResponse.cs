@@ -114,9 +114,9 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
             // SelectSingleNode return null and ChildNodes throws.
             XmlNodeList actorInstList = doc.SelectSingleNode("SERVICE/SERVICE_PARAS/TEMP_PARAM/ACTOR_LIST")
                                                 .ChildNodes;
-            // sa_mc holds the parent actor most recently added, so clones that follow it can be
+            // parentActor is the actor most recently added to the list, so clones that follow it can be
             // attached to it.
-            SimpleActor sa_mc = null;
+            SimpleActor parentActor = null;
             string lastActorName = null;
             foreach (XmlNode node in actorInstList)
             {
@@ -211,8 +211,8 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                 if (animationListNode != null)
                 {
                     //!获取每一个动画类信息
-                    XmlNodeList tileAnimation = animationListNode.ChildNodes;
-                    foreach (XmlNode eleNode in tileAnimation)
+                    XmlNodeList animNodeList = animationListNode.ChildNodes;
+                    foreach (XmlNode animNode in animNodeList)
                     {
                         // The list is only created once there is at least one child, so an empty
                         // ANIMATION_LIST still leaves animationList null.
@@ -221,13 +221,13 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                             cloneActor_node.animationList = new List<SimpleAnimation>();
                         }
                         SimpleAnimation anim = new SimpleAnimation();
-                        anim.anim_name = eleNode.SelectSingleNode("ANIM_NAME").InnerText;
-                        anim.name = eleNode.SelectSingleNode("SEQU_NAME").InnerText;
-                        anim.frames_str = eleNode.SelectSingleNode("FRAMES_STR").InnerText;
-                        anim.filePath = eleNode.SelectSingleNode("FILE_PATH").InnerText;
+                        anim.anim_name = animNode.SelectSingleNode("ANIM_NAME").InnerText;
+                        anim.name = animNode.SelectSingleNode("SEQU_NAME").InnerText;
+                        anim.frames_str = animNode.SelectSingleNode("FRAMES_STR").InnerText;
+                        anim.filePath = animNode.SelectSingleNode("FILE_PATH").InnerText;
 
                         // ANIMPATH_LIST is optional, and its entries are added in document order.
-                        XmlNode pathNode = eleNode.SelectSingleNode("ANIMPATH_LIST");
+                        XmlNode pathNode = animNode.SelectSingleNode("ANIMPATH_LIST");
                         if (pathNode != null)
                         {
                             XmlNodeList nodeList = pathNode.ChildNodes;
@@ -237,30 +237,30 @@ namespace SyleTec.MiveNor.MiveNorConfigService.Response
                             }
                         }
 
-                        anim.singleFile = ConvertToBoolean(eleNode.SelectSingleNode("SINGLE_FILE").InnerText);
-                        anim.autoTrans = ConvertToBoolean(eleNode.SelectSingleNode("AUTO_TRANS").InnerText);
-                        anim.sequence = ConvertToBoolean(eleNode.SelectSingleNode("SEQUENCE").InnerText);
-                        anim.hFrame = Convert.ToInt32(eleNode.SelectSingleNode("H_FRAME").InnerText);
-                        anim.vFrame = Convert.ToInt32(eleNode.SelectSingleNode("V_FRAME").InnerText);
-                        anim.frameRate = Convert.ToInt32(eleNode.SelectSingleNode("FRAME_RATE").InnerText);
+                        anim.singleFile = ConvertToBoolean(animNode.SelectSingleNode("SINGLE_FILE").InnerText);
+                        anim.autoTrans = ConvertToBoolean(animNode.SelectSingleNode("AUTO_TRANS").InnerText);
+                        anim.sequence = ConvertToBoolean(animNode.SelectSingleNode("SEQUENCE").InnerText);
+                        anim.hFrame = Convert.ToInt32(animNode.SelectSingleNode("H_FRAME").InnerText);
+                        anim.vFrame = Convert.ToInt32(animNode.SelectSingleNode("V_FRAME").InnerText);
+                        anim.frameRate = Convert.ToInt32(animNode.SelectSingleNode("FRAME_RATE").InnerText);
                         cloneActor_node.animationList.Add(anim);
                     }
                 }
                 //给父元素有没有赋过。一个判断过来就可以了。。
                 if (lastActorName != cloneActor_node.actorName)
                 {
-                    sa_mc = new SimpleActor();
+                    parentActor = new SimpleActor();
                     // The parent stored in the list is a new SimpleActor copied from the node, not
                     // the node itself, so the same node is never in both the parent list and a
                     // clone list.
-                    sa_mc.CopyFromCloneActor(cloneActor_node);
-                    _actor_list.Add(sa_mc);
+                    parentActor.CopyFromCloneActor(cloneActor_node);
+                    _actor_list.Add(parentActor);
                 }
                 else
                 {
-                    if(sa_mc.cloneList == null)
-                        sa_mc.cloneList = new List<CloneActor>();
-                    sa_mc.cloneList.Add(cloneActor_node);
+                    if(parentActor.cloneList == null)
+                        parentActor.cloneList = new List<CloneActor>();
+                    parentActor.cloneList.Add(cloneActor_node);
                 }
                 lastActorName = cloneActor_node.actorName;
             }
