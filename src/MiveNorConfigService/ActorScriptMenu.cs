@@ -52,13 +52,12 @@ namespace SyleTec.MiveNor.MiveNorConfigService
             MCEventService.MCAction.MCScriptEditorAction action = 
                 (MCEventService.MCAction.MCScriptEditorAction)
                 MCEventActionManager.getInstance().getMCEventAction(ServiceList.enumEventAction.SCRIPT_EDITOR);
-            Response.CheckScriptResponse cheR = new Response.CheckScriptResponse();
+            Response.CheckScriptResponse checkResponse = new Response.CheckScriptResponse();
             // No request is built or sent here; request_string keeps whatever the last Update or
             // Get produced.
-            int result=action.CheckScript(_strFilePath);
-            cheR.IRet = result;
-            cheR.StrRet = action.StrCheckResult;
-            response = cheR;
+            checkResponse.IRet = action.CheckScript(_strFilePath);
+            checkResponse.StrRet = action.StrCheckResult;
+            response = checkResponse;
             return response.ToCheckScriptResponse();
         }
         public Response.UpdateASResponse Update(int _iActorScriptActionId, string _strFilePath)
@@ -86,7 +85,6 @@ namespace SyleTec.MiveNor.MiveNorConfigService
             m_iActorScriptActionId, "null", "null", 0);
             base.execute();
             response = (Response.GetASResponse)base.response;
-            base.response.ToGetASResponse();
             return response.ToGetASResponse();
         }
     }
