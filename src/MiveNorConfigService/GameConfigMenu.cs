@@ -155,7 +155,7 @@ namespace SyleTec.MiveNor.MiveNorConfigService
         public override string ToString()
         {
             // The caller-given texts are escaped as XML text.
-            string request_string = string.Format(
+            return string.Format(
                 requestFormat, 
                 SERVICE_TYPE, 
                 SERVICE_NAME, 
@@ -186,7 +186,6 @@ namespace SyleTec.MiveNor.MiveNorConfigService
                 _gravity_x.ToString(CultureInfo.InvariantCulture),
                 _gravity_y.ToString(CultureInfo.InvariantCulture),
                 _floor_y.ToString());
-            return request_string;
         }
         #endregion
 
