@@ -69,13 +69,13 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 		/// This overload takes the template fields, while the call at its end goes to the
 		/// parameterless execute, which parses the reply into the response set up here.
 		/// </summary>
-		public void execute(TEMPTYPE _TEMPCODE, string _strTempName, string _strIntroduce,
+		public void execute(TEMPTYPE _enumTempCode, string _strTempName, string _strIntroduce,
 		                            string _strAuthor, string _strProductionDate, string _strCRC,
 		                            bool _bShare, string _strURL, string _strLocalPath)
 		{
 			base.response = new BaseResponse();
 			
-			TEMP_CODE = _TEMPCODE;
+			TEMP_CODE = _enumTempCode;
 			// Only BUTTON and WINDOW set a type name; for any other code TEMPTYPE_NAME keeps its
 			// value from the previous call, or null on the first.
 			if(TEMP_CODE == TEMPTYPE.BUTTON)
@@ -96,17 +96,17 @@ namespace SyleTec.MiveNor.MiveNorConfigService
 			TEMP_LOCAL_PATH = _strLocalPath;
 			
 			// The template code is sent as its numeric enum value and the share flag as 1 or 0.
-			int TEMPCODE = (int)TEMP_CODE;
-			int TEMPSHARE = 0;
+			int iTempCode = (int)TEMP_CODE;
+			int iTempShare = 0;
 			if(TEMP_SHARE)
 			{
-				TEMPSHARE = 1;
+				iTempShare = 1;
 			}
 			
 			
-			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, TEMPCODE, TEMPTYPE_NAME,
+			request_string = string.Format(requestFormat, SERVICE_TYPE, SERVICE_NAME, iTempCode, TEMPTYPE_NAME,
 			                               SecurityElement.Escape(TEMP_NAME), SecurityElement.Escape(TEMP_INTRODUCE), SecurityElement.Escape(TEMP_AUTHOR), SecurityElement.Escape(TEMP_PRODUCTIONDATE), SecurityElement.Escape(TEMP_CRC), 
-			                               TEMPSHARE, SecurityElement.Escape(TEMP_URL), SecurityElement.Escape(TEMP_LOCAL_PATH));
+			                               iTempShare, SecurityElement.Escape(TEMP_URL), SecurityElement.Escape(TEMP_LOCAL_PATH));
 			this.execute();
 			
 			response = base.response;
